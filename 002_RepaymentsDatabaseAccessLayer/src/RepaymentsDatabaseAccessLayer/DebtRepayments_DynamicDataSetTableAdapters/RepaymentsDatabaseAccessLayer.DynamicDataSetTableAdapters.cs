@@ -1,0 +1,46 @@
+#pragma warning disable 1591
+
+namespace RepaymentsDatabaseAccessLayer.DebtRepayments_DynamicDataSetTableAdapters {
+    
+    
+    /// <summary>
+    ///Represents the connection and commands used to retrieve and save data.
+    ///</summary>
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.ComponentModel.ToolboxItem(true)]
+    [global::System.ComponentModel.DataObjectAttribute(true)]
+    [global::System.ComponentModel.DesignerAttribute("Microsoft.VSDesigner.DataSource.Design.TableAdapterDesigner, Microsoft.VSDesigner" +
+        ", Version=10.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+    [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.TableAdapter")]
+    public partial class Repayment_BondTableAdapter : global::System.ComponentModel.Component {
+        
+        /// <summary>
+        /// Updates one bond row by passing every new column value together with the values the row
+        /// held when it was read. Per the description, the stored row is matched on those original
+        /// values, so any concurrent change is detected. The int returned comes straight from the
+        /// other Update overload. There is no parameter for a new Repayment_Bond_Id, so this
+        /// overload cannot move a row to a different id. Nullable parameters let a caller pass null
+        /// for columns that may be empty in the table; Issue_Dttm, Maturity_Dttm, Interest_Rate and
+        /// the bool indicators are not nullable, so a value must always be supplied for them. Each
+        /// Original_ parameter must hold exactly what was read, not a new or normalised value;
+        /// otherwise the original-value match fails.
+        /// </summary>
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+        [global::System.ComponentModel.DataObjectMethodAttribute(global::System.ComponentModel.DataObjectMethodType.Update, true)]
+        [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.TableAdapter")]
+        public virtual int Update(string Issuer_Nm, string Series_Nm, System.DateTime Issue_Dttm, System.Nullable<System.DateTime> Delivery_Dttm, System.Nullable<System.DateTime> First_Call_Dttm, System.Nullable<System.DateTime> First_Interest_Pay_Dttm, System.Nullable<System.DateTime> Refinance_Conversion_Dttm, System.DateTime Maturity_Dttm, System.Nullable<System.DateTime> Final_Maturity_Dttm, string Bond_Type_Nm, System.Nullable<int> Legacy_Bond_Type_Id, string Component_Nm, string DBC_Component_Desc, System.Nullable<int> DBC_Series_Id, string DBC_Series_Desc, string Series_Event_Type_Cd, System.Nullable<System.DateTime> DBC_Series_Event_Dttm, string DBC_Series_Debt_Type_Cd, System.Nullable<decimal> Initial_Principal_Amt, System.Nullable<decimal> Current_Principal_Amt, decimal Interest_Rate, System.Nullable<int> Interest_Payment_Frequency_Qty, System.Nullable<int> Interest_Rate_Reset_Frequency_Qty, System.Nullable<int> Interest_Compounding_Frequency_Qty, string Interest_Calculation_Method_Cd, string Interest_Pay_Option_Cd, System.Nullable<int> Rate_Forward_Id, System.Nullable<int> Rate_Spread_Id, string Required_Forward_Cd, string Call_Prem_Comp_Method_Cd, string DayCount_Calculation_Method_Cd, string Amortization_Redemption_Type_Cd, string Call_Redemption_Type_Cd, System.Nullable<decimal> Minimum_Call_Amt, bool Partial_Call_Allowed_Ind, bool Callability_Ind, bool Rollability_Ind, bool Taxable_Ind, System.Nullable<decimal> Denomination_Amt, System.Nullable<decimal> Maturity_Denomination_Amt, System.Nullable<System.DateTime> First_Interest_Rate_Reset_Dttm, System.Nullable<System.DateTime> Last_Interest_Rate_Reset_Dttm, System.Nullable<System.DateTime> Last_Call_Dttm, bool Payment_Plan_Ind, string Update_User_Id, System.DateTime Update_Dttm, int Original_Repayment_Bond_Id, string Original_Issuer_Nm, string Original_Series_Nm, System.DateTime Original_Issue_Dttm, System.Nullable<System.DateTime> Original_Delivery_Dttm, System.Nullable<System.DateTime> Original_First_Call_Dttm, System.Nullable<System.DateTime> Original_First_Interest_Pay_Dttm, System.Nullable<System.DateTime> Original_Refinance_Conversion_Dttm, System.DateTime Original_Maturity_Dttm, System.Nullable<System.DateTime> Original_Final_Maturity_Dttm, string Original_Bond_Type_Nm, System.Nullable<int> Original_Legacy_Bond_Type_Id, string Original_Component_Nm, string Original_DBC_Component_Desc, System.Nullable<int> Original_DBC_Series_Id, string Original_DBC_Series_Desc, string Original_Series_Event_Type_Cd, System.Nullable<System.DateTime> Original_DBC_Series_Event_Dttm, string Original_DBC_Series_Debt_Type_Cd, System.Nullable<decimal> Original_Initial_Principal_Amt, System.Nullable<decimal> Original_Current_Principal_Amt, decimal Original_Interest_Rate, System.Nullable<int> Original_Interest_Payment_Frequency_Qty, System.Nullable<int> Original_Interest_Rate_Reset_Frequency_Qty, System.Nullable<int> Original_Interest_Compounding_Frequency_Qty, string Original_Interest_Calculation_Method_Cd, string Original_Interest_Pay_Option_Cd, System.Nullable<int> Original_Rate_Forward_Id, System.Nullable<int> Original_Rate_Spread_Id, string Original_Required_Forward_Cd, string Original_Call_Prem_Comp_Method_Cd, string Original_DayCount_Calculation_Method_Cd, string Original_Amortization_Redemption_Type_Cd, string Original_Call_Redemption_Type_Cd, System.Nullable<decimal> Original_Minimum_Call_Amt, bool Original_Partial_Call_Allowed_Ind, bool Original_Callability_Ind, bool Original_Rollability_Ind, bool Original_Taxable_Ind, System.Nullable<decimal> Original_Denomination_Amt, System.Nullable<decimal> Original_Maturity_Denomination_Amt, System.Nullable<System.DateTime> Original_First_Interest_Rate_Reset_Dttm, System.Nullable<System.DateTime> Original_Last_Interest_Rate_Reset_Dttm, System.Nullable<System.DateTime> Original_Last_Call_Dttm, bool Original_Payment_Plan_Ind, string Original_Update_User_Id, System.DateTime Original_Update_Dttm) {
+            // Every argument is passed by position, and long runs of them share a type: string
+            // codes, nullable DateTime values and bool indicators. If two of them are swapped, the
+            // code still compiles and the wrong column is silently written or matched. Any change
+            // to the column order must therefore be made in this list, in the parameter list above
+            // and in the called overload all together. Original_Repayment_Bond_Id appears twice:
+            // once in its place among the original values, and again as the very last argument.
+            // This means the id value given to the called overload is always the caller's original
+            // id.
+            return this.Update(Issuer_Nm, Series_Nm, Issue_Dttm, Delivery_Dttm, First_Call_Dttm, First_Interest_Pay_Dttm, Refinance_Conversion_Dttm, Maturity_Dttm, Final_Maturity_Dttm, Bond_Type_Nm, Legacy_Bond_Type_Id, Component_Nm, DBC_Component_Desc, DBC_Series_Id, DBC_Series_Desc, Series_Event_Type_Cd, DBC_Series_Event_Dttm, DBC_Series_Debt_Type_Cd, Initial_Principal_Amt, Current_Principal_Amt, Interest_Rate, Interest_Payment_Frequency_Qty, Interest_Rate_Reset_Frequency_Qty, Interest_Compounding_Frequency_Qty, Interest_Calculation_Method_Cd, Interest_Pay_Option_Cd, Rate_Forward_Id, Rate_Spread_Id, Required_Forward_Cd, Call_Prem_Comp_Method_Cd, DayCount_Calculation_Method_Cd, Amortization_Redemption_Type_Cd, Call_Redemption_Type_Cd, Minimum_Call_Amt, Partial_Call_Allowed_Ind, Callability_Ind, Rollability_Ind, Taxable_Ind, Denomination_Amt, Maturity_Denomination_Amt, First_Interest_Rate_Reset_Dttm, Last_Interest_Rate_Reset_Dttm, Last_Call_Dttm, Payment_Plan_Ind, Update_User_Id, Update_Dttm, Original_Repayment_Bond_Id, Original_Issuer_Nm, Original_Series_Nm, Original_Issue_Dttm, Original_Delivery_Dttm, Original_First_Call_Dttm, Original_First_Interest_Pay_Dttm, Original_Refinance_Conversion_Dttm, Original_Maturity_Dttm, Original_Final_Maturity_Dttm, Original_Bond_Type_Nm, Original_Legacy_Bond_Type_Id, Original_Component_Nm, Original_DBC_Component_Desc, Original_DBC_Series_Id, Original_DBC_Series_Desc, Original_Series_Event_Type_Cd, Original_DBC_Series_Event_Dttm, Original_DBC_Series_Debt_Type_Cd, Original_Initial_Principal_Amt, Original_Current_Principal_Amt, Original_Interest_Rate, Original_Interest_Payment_Frequency_Qty, Original_Interest_Rate_Reset_Frequency_Qty, Original_Interest_Compounding_Frequency_Qty, Original_Interest_Calculation_Method_Cd, Original_Interest_Pay_Option_Cd, Original_Rate_Forward_Id, Original_Rate_Spread_Id, Original_Required_Forward_Cd, Original_Call_Prem_Comp_Method_Cd, Original_DayCount_Calculation_Method_Cd, Original_Amortization_Redemption_Type_Cd, Original_Call_Redemption_Type_Cd, Original_Minimum_Call_Amt, Original_Partial_Call_Allowed_Ind, Original_Callability_Ind, Original_Rollability_Ind, Original_Taxable_Ind, Original_Denomination_Amt, Original_Maturity_Denomination_Amt, Original_First_Interest_Rate_Reset_Dttm, Original_Last_Interest_Rate_Reset_Dttm, Original_Last_Call_Dttm, Original_Payment_Plan_Ind, Original_Update_User_Id, Original_Update_Dttm, Original_Repayment_Bond_Id);
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,124 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using System.Collections.Generic;
+namespace PluginArchitecture
+{
+    [Serializable()]
+    public static class EnumUtils
+    {
+        /// <summary>
+        /// These static caches are not locked, and caches keyed by string do not include the enum
+        /// type.
+        /// </summary>
+        private static Dictionary<Object, string> KeyDescriptionCache = new Dictionary<Object, string>();
+        private static Dictionary<Object, string> KeyValueCache = new Dictionary<Object, string>();
+        private static Dictionary<string, Object> EnumDescriptionCache = new Dictionary<string, Object>();
+        private static Dictionary<string, Object> EnumValueCache = new Dictionary<string, Object>();
+        public static string stringDescriptionOf(Enum Desc)
+        {
+            string ret = "";
+            // Enum values are boxed keys compared by type and value, so equal numbers from
+            // different enums do not collide.
+            if (KeyDescriptionCache.ContainsKey(Desc))
+            {
+                ret = KeyDescriptionCache[Desc];
+            }
+            else
+            {
+                string key1 = Desc.ToString();
+                // A value with no named field, such as a flag combination, makes info null here.
+                FieldInfo info = Desc.GetType().GetField(key1);
+                DescriptionAttribute[] attributes = (DescriptionAttribute[])
+                    info.GetCustomAttributes(typeof(DescriptionAttribute), false);
+                if (attributes.Length > 0)
+                {
+                    ret = attributes[0].Description;
+                }
+                else
+                {
+                    ret = key1;
+                }
+                KeyDescriptionCache[Desc] = ret;
+            }
+            return ret;
+        }
+        public static string stringValueOf(Enum value)
+        {
+            string ret = "";
+            if (KeyValueCache.ContainsKey(value))
+            {
+               ret =  KeyValueCache[value];
+            }
+            else
+            {
+                string key1 = value.ToString();
+                FieldInfo info = value.GetType().GetField(key1);
+                DefaultValueAttribute[] attributes = (DefaultValueAttribute[])
+                    info.GetCustomAttributes(typeof(DefaultValueAttribute), false);
+                if (attributes.Length > 0)
+                {
+                    // The DefaultValue on the field is the stored text; without one the member
+                    // name is used.
+                    ret = attributes[0].Value.ToString();
+                }
+                else
+                {
+                    ret =  key1;
+                }
+                KeyValueCache[value] = ret;
+            }
+            return ret;
+        }
+        public static Object enumValueOf(string value, Type enumType)
+        {
+            Object ret = null;
+            // The lookup is by text only, so a value cached for one enum type is returned for any
+            // other type asked for later.
+            if (EnumValueCache.ContainsKey(value))
+            {
+                ret = EnumValueCache[value];
+            }
+            else
+            {
+                string[] names =  Enum.GetNames(enumType);
+                foreach(string key1 in names)
+                {
+                    if (stringValueOf((Enum)Enum.Parse(enumType, key1)).Equals(value))
+                    {
+                        ret = Enum.Parse(enumType, key1);
+                        // Nothing is cached when no member matches, so misses are searched again
+                        // on each call and return null.
+                        EnumValueCache[value] = ret;
+                        break;
+                    }
+                }
+            }
+            return ret;
+        }
+        public static Object enumDescriptionOf(string Desc, Type enumType)
+        {
+            Object ret = null;
+            if (EnumDescriptionCache.ContainsKey(Desc))
+            {
+                ret =  EnumDescriptionCache[Desc];
+            }
+            else
+            {
+                string[] names = Enum.GetNames(enumType);
+                foreach(string key1 in names)
+                {
+                    // The first member whose description matches wins; a duplicate description
+                    // never maps to later members.
+                    if (stringDescriptionOf((Enum)Enum.Parse(enumType, key1)).Equals(Desc))
+                    {
+                        ret = Enum.Parse(enumType, key1);
+                        EnumDescriptionCache[Desc] = ret;
+                        break;
+                    }
+                }
+            }
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DynamicRepaymentsObjectModel;
+using PluginArchitecture;
+using RepaymentsDatabaseAccessLayer;
+
+namespace RepaymentPlugins
+{
+    /// <summary>
+    /// This class implements the Scale Down Call Premium Computation Method Plugin.  The
+    /// Scale Down Call Premium Computation Method implements the IRepaymentCalculationMethod
+    /// interface as defined by the Repayment Plugins Architecture.  Any class that 
+    /// implements the IRepaymentsCalculationMethod interface must implement methods
+    /// to support the ability to calculate a value based on 1) a date or 2) date span 
+    /// governed by an operator type.
+    /// </summary>
+    [PluginContext(PluginContext.SCENARIO)]
+    [PluginOperation(PluginOperation.SCALE_DOWM_CALL_PREMIUM)]
+    [Serializable]
+    public class ScaleDownCallPremiumComputationMethod : MarshalByRefObject, IRepaymentsCalculationMethod
+    {
+        // The runtime context - this attribute is initialized within the 
+        // Initialize method passed to the plugin through the
+        // IRepaymentObjectCalculationMethod interface.  This context attribute
+        // is read-only from within the implemented plugin class. 
+        private IRepaymentRuntimeContext _Context;
+
+        /// <summary>
+        /// Standard repayments plugin interface attribute to identify if the plugin has
+        /// been initialized by the controller
+        /// </summary>
+        private bool _Initialized;
+
+        /// <summary>
+        /// The default constructor - 
+        /// The constructor sets the plugin's runtime context to null.
+        /// The controller will initialize the _Context variable after the 
+        /// plugin is created and before it is used.
+        /// </summary>
+        public ScaleDownCallPremiumComputationMethod()
+        {
+            _Initialized = false;
+        }
+
+        public void Initialize(IRepaymentRuntimeContext context)
+        {
+            _Context = context;
+            if (_Context != null)
+                _Initialized = true;
+            else
+                _Initialized = false;
+        }
+
+        /// <summary>
+        /// Premium = Amount × rate × remaining share of the premium window, rounded to
+        /// RoundingDecimals.
+        /// </summary>
+        public decimal CalculateOn(IDebtObject bond, DateTime Date, decimal Amount)
+        {
+            var rate = bond.GetInterestRate(Date);
+            DateTime padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.START_DATE);
+            DateTime cpDate = (DateTime) bond.MergedPropertyValue(DebtPropertyName.CALL_PREMIUM_EXPIRE);
+            var method = (IRepaymentsDayCountMethod)bond.PropertyValue(DebtPropertyName.DAY_COUNT_METHOD, Date);
+            // Once the call-premium expiry date has passed, the window runs from that expiry to
+            // maturity instead of from the start date.
+            if (Date > cpDate)
+            {
+              padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.CALL_PREMIUM_EXPIRE);
+              cpDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MATURITY_DATE);
+            }
+            decimal full = (decimal)method.CalculateDayCount(cpDate, padate);
+            decimal left = (decimal)method.CalculateDayCount(Date, padate);
+            // Share of the window still ahead. Example: a 3650-day window with 1000 days elapsed
+            // gives 2650/3650, about 0.726.
+            decimal oneFull = (full - left) / full;
+            // The rate × share product is rounded before it is multiplied by the amount, so the
+            // result can differ from rounding only once.
+            var time = Math.Round(rate * oneFull, _Context.RoundingDecimals);
+            var interest = Amount * time;
+
+            return Math.Round(interest, _Context.RoundingDecimals);
+        }
+
+        public PluginContext Context
+        {
+            get { return PluginContext.SCENARIO; }
+        }
+
+        public PluginOperation Operation
+        {
+            get { return PluginOperation.SCALE_DOWM_CALL_PREMIUM; }
+        }
+
+        public string Name
+        {
+            get { return "Scale Down Call Premium Computation Method"; }
+        }
+
+        public string Version
+        {
+            get { return "1.0"; }
+        }
+
+        public List<string> Operators
+        {
+            get
+            {
+                List<string> ops = new List<string>();
+                return ops;
+            }
+        }
+
+        public bool Initialized
+        {
+            get { return _Initialized; }
+        }
+
+        public string Type
+        {
+            get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.SCALE_DOWN); }
+        }
+        /// <summary>
+        /// The following on ensures that the class will never create a lease.  Since this 
+        /// class is an MarshalByRefObject, it instantiates a lease when it is used across 
+        /// application domains.  When the lease expires,  the garbage collector sets it for
+        /// deletion.  This method will create in infinite lease that prevents this from happening.
+        /// This will maintain the communication channel between the client app and the class instance.
+        /// Don't forget to delete the class explicitely.
+        /// </summary>
+        /// <returns></returns>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
+    }
+}

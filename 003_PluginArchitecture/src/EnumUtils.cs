@@ -43,7 +43,7 @@ namespace PluginArchitecture
             }
             return ret;
         }
-        public static string stringValueOf(Enum value)
+        public static string stringValueOf(this Enum value)
         {
             string ret = "";
             if (KeyValueCache.ContainsKey(value))

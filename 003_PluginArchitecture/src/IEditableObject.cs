@@ -2,12 +2,6 @@ using System;
 
 namespace PluginArchitecture
 {
-    /// <summary>
-    /// Both delegates pass the object that raised the event, so one handler can serve many objects.
-    /// </summary>
-    public delegate void ChangedEventHandler(IEditableObject sender);
-    public delegate void DeleteEventHandler(IEditableObject sender);
-
     public interface IEditableObject: IPluginArg
     {
         // this interface promises to implementing entities that they will have all of these properties and methods

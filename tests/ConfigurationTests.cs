@@ -23,6 +23,13 @@ namespace DynamicRepayments.Tests
         }
 
         [Fact]
+        public void EqualCodesOfDifferentEnumsDoNotCollide()
+        {
+            Assert.Equal(InterestCalculationMethod.Fixed, EnumUtils.enumValueOf("Fixed", typeof(InterestCalculationMethod)));
+            Assert.Equal(CallPremiumComputationMethod.Fixed, EnumUtils.enumValueOf("Fixed", typeof(CallPremiumComputationMethod)));
+        }
+
+        [Fact]
         public void EnumCodesAndDescriptionsRoundTrip()
         {
             string code = CallPremiumComputationMethod.CouponScaleDown.stringValueOf();

@@ -11,6 +11,8 @@ namespace PluginArchitecture {
 		[Description("Federal")][DefaultValue(typeof(string), "Federal")]
 		Federal,
 		[Description("Non-Federal")][DefaultValue(typeof(string), "NonFederal")]
-		NonFederal
+		NonFederal,
+		[Description("Indirect")][DefaultValue(typeof(string), "Indirect")]
+		Indirect
 	}	//	public enum BondClassification...
 }	//	namespace PluginArchitecture...

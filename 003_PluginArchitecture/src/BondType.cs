@@ -25,6 +25,21 @@ namespace PluginArchitecture {
 		/// Negative Bond, which results in a creation of money
 		/// </summary>
 		[Description("Negative Bond")][DefaultValue(typeof(string), "NegativeBond")]
-		NegativeBond
+		NegativeBond,
+		/// <summary>
+		/// Note, never callable or rollable
+		/// </summary>
+		[Description("Note")][DefaultValue(typeof(string), "Note")]
+		Note,
+		/// <summary>
+		/// Law, never callable or rollable
+		/// </summary>
+		[Description("Law")][DefaultValue(typeof(string), "Law")]
+		Law,
+		/// <summary>
+		/// Fixed bond, a candidate for calls
+		/// </summary>
+		[Description("Fixed")][DefaultValue(typeof(string), "Fixed")]
+		Fixed
 	}	//	public enum BondType...
 }	//	namespace PluginArchitecture...

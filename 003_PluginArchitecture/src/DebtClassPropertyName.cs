@@ -102,6 +102,150 @@ namespace PluginArchitecture {
 		/// <summary>
 		/// IDebtClass.Taxable Property Name
 		/// </summary>
-		Taxable
+		Taxable,
+		/// <summary>
+		/// IDebtClass.Active Property Name
+		/// </summary>
+		Active,
+		/// <summary>
+		/// IDebtClass.AmortizationName Property Name
+		/// </summary>
+		AmortizationName,
+		/// <summary>
+		/// IDebtClass.Assignable Property Name
+		/// </summary>
+		Assignable,
+		/// <summary>
+		/// IDebtClass.BaseClassification Property Name
+		/// </summary>
+		BaseClassification,
+		/// <summary>
+		/// IDebtClass.BondLife Property Name
+		/// </summary>
+		BondLife,
+		/// <summary>
+		/// IDebtClass.BondLifeUnits Property Name
+		/// </summary>
+		BondLifeUnits,
+		/// <summary>
+		/// IDebtClass.BondRedemptionTypeID Property Name
+		/// </summary>
+		BondRedemptionTypeID,
+		/// <summary>
+		/// IDebtClass.CallMethodName Property Name
+		/// </summary>
+		CallMethodName,
+		/// <summary>
+		/// IDebtClass.CallTrackDate Property Name
+		/// </summary>
+		CallTrackDate,
+		/// <summary>
+		/// IDebtClass.CallTreasury Property Name
+		/// </summary>
+		CallTreasury,
+		/// <summary>
+		/// IDebtClass.CustomInterestPaymentFreq Property Name
+		/// </summary>
+		CustomInterestPaymentFreq,
+		/// <summary>
+		/// IDebtClass.DebtClassName Property Name
+		/// </summary>
+		DebtClassName,
+		/// <summary>
+		/// IDebtClass.Description Property Name
+		/// </summary>
+		Description,
+		/// <summary>
+		/// IDebtClass.EarliestAllowableCallDate Property Name
+		/// </summary>
+		EarliestAllowableCallDate,
+		/// <summary>
+		/// IDebtClass.ForwardRateTerm Property Name
+		/// </summary>
+		ForwardRateTerm,
+		/// <summary>
+		/// IDebtClass.InitialInterestRate Property Name
+		/// </summary>
+		InitialInterestRate,
+		/// <summary>
+		/// IDebtClass.InterestPaymentFreqTypeID Property Name
+		/// </summary>
+		InterestPaymentFreqTypeID,
+		/// <summary>
+		/// IDebtClass.InterestRate Property Name
+		/// </summary>
+		InterestRate,
+		/// <summary>
+		/// IDebtClass.IOorPO Property Name
+		/// </summary>
+		IOorPO,
+		/// <summary>
+		/// IDebtClass.LastUpdated Property Name
+		/// </summary>
+		LastUpdated,
+		/// <summary>
+		/// IDebtClass.LegacyFactor Property Name
+		/// </summary>
+		LegacyFactor,
+		/// <summary>
+		/// IDebtClass.Name Property Name
+		/// </summary>
+		Name,
+		/// <summary>
+		/// IDebtClass.Nickname Property Name
+		/// </summary>
+		Nickname,
+		/// <summary>
+		/// IDebtClass.ParentDebtClassID Property Name
+		/// </summary>
+		ParentDebtClassID,
+		/// <summary>
+		/// IDebtClass.Quantity Property Name
+		/// </summary>
+		Quantity,
+		/// <summary>
+		/// IDebtClass.RepayFromBalance Property Name
+		/// </summary>
+		RepayFromBalance,
+		/// <summary>
+		/// IDebtClass.RepaymentsName Property Name
+		/// </summary>
+		RepaymentsName,
+		/// <summary>
+		/// IDebtClass.RollForwardTable Property Name
+		/// </summary>
+		RollForwardTable,
+		/// <summary>
+		/// IDebtClass.RoundingFactor Property Name
+		/// </summary>
+		RoundingFactor,
+		/// <summary>
+		/// IDebtClass.SinkFirstPayPeriod Property Name
+		/// </summary>
+		SinkFirstPayPeriod,
+		/// <summary>
+		/// IDebtClass.SinkFreqPayPeriod Property Name
+		/// </summary>
+		SinkFreqPayPeriod,
+		/// <summary>
+		/// IDebtClass.SinkingFundPercIssue Property Name
+		/// </summary>
+		SinkingFundPercIssue,
+		/// <summary>
+		/// IDebtClass.SinkingFundQuantity Property Name
+		/// </summary>
+		SinkingFundQuantity,
+		/// <summary>
+		/// IDebtClass.SinkingFundType Property Name
+		/// </summary>
+		SinkingFundType,
+		/// <summary>
+		/// IDebtClass.StartDate Property Name
+		/// </summary>
+		StartDate,
+		/// <summary>
+		/// IDebtClass.Treasury Property Name
+		/// </summary>
+		Treasury
 	}	//	DebtClassPropertyName...
 }	//	namespace PluginArchitecture...

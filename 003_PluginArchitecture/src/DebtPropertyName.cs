@@ -230,6 +230,282 @@ namespace PluginArchitecture {
 		/// <summary>
 		/// DebtInfo.VariableRateSchedule Property Name
 		/// </summary>
-		[Description("Variable Rate Schedule")]VariableRateSchedule
+		[Description("Variable Rate Schedule")]VariableRateSchedule,
+		/// <summary>
+		/// DebtInfo.Name Property Name
+		/// </summary>
+		[Description("Name")]Name,
+		/// <summary>
+		/// DebtInfo.Nickname Property Name
+		/// </summary>
+		[Description("Nickname")]Nickname,
+		/// <summary>
+		/// DebtInfo.Active Property Name
+		/// </summary>
+		[Description("Active")]Active,
+		/// <summary>
+		/// DebtInfo.Weight Property Name
+		/// </summary>
+		[Description("Weight")]Weight,
+		/// <summary>
+		/// DebtInfo.RepaymentsMethod Property Name
+		/// </summary>
+		[Description("Repayments Method")]RepaymentsMethod,
+		/// <summary>
+		/// DebtInfo.AmortizationMethod Property Name
+		/// </summary>
+		[Description("Amortization Method")]AmortizationMethod,
+		/// <summary>
+		/// DebtInfo.StartingBalance Property Name
+		/// </summary>
+		[Description("Starting Balance")]StartingBalance,
+		/// <summary>
+		/// DebtInfo.Treasury Property Name
+		/// </summary>
+		[Description("Treasury")]Treasury,
+		/// <summary>
+		/// DebtInfo.TreasuryMaturity Property Name
+		/// </summary>
+		[Description("Treasury Maturity")]TreasuryMaturity,
+		/// <summary>
+		/// DebtInfo.CallMaturityDate Property Name
+		/// </summary>
+		[Description("Call Maturity Date")]CallMaturityDate,
+		/// <summary>
+		/// DebtInfo.CallMethodName Property Name
+		/// </summary>
+		[Description("Call Method Name")]CallMethodName,
+		/// <summary>
+		/// DebtInfo.MinimumYTM Property Name
+		/// </summary>
+		[Description("Minimum YTM")]MinimumYTM,
+		/// <summary>
+		/// DebtInfo.RoundingFactor Property Name
+		/// </summary>
+		[Description("Rounding Factor")]RoundingFactor,
+		/// <summary>
+		/// DebtInfo.CallTreasury Property Name
+		/// </summary>
+		[Description("Call Treasury")]CallTreasury,
+		/// <summary>
+		/// DebtInfo.CallTrackDate Property Name
+		/// </summary>
+		[Description("Call Track Date")]CallTrackDate,
+		/// <summary>
+		/// DebtInfo.ForwardRateTerm Property Name
+		/// </summary>
+		[Description("Forward Rate Term")]ForwardRateTerm,
+		/// <summary>
+		/// DebtInfo.Roll Property Name
+		/// </summary>
+		[Description("Roll")]Roll,
+		/// <summary>
+		/// DebtInfo.StepCallDate Property Name
+		/// </summary>
+		[Description("Step Call Date")]StepCallDate,
+		/// <summary>
+		/// DebtInfo.DatedDate Property Name
+		/// </summary>
+		[Description("Dated Date")]DatedDate,
+		/// <summary>
+		/// DebtInfo.IssueAmount Property Name
+		/// </summary>
+		[Description("Issue Amount")]IssueAmount,
+		/// <summary>
+		/// DebtInfo.OriginalParamount Property Name
+		/// </summary>
+		[Description("Original Paramount")]OriginalParamount,
+		/// <summary>
+		/// DebtInfo.RollActiveDate Property Name
+		/// </summary>
+		[Description("Roll Active Date")]RollActiveDate,
+		/// <summary>
+		/// DebtInfo.RollForwardTable Property Name
+		/// </summary>
+		[Description("Roll Forward Table")]RollForwardTable,
+		/// <summary>
+		/// DebtInfo.RollInterestDataTable Property Name
+		/// </summary>
+		[Description("Roll Interest Data Table")]RollInterestDataTable,
+		/// <summary>
+		/// DebtInfo.RollNote Property Name
+		/// </summary>
+		[Description("Roll Note")]RollNote,
+		/// <summary>
+		/// DebtInfo.AssignableToProject Property Name
+		/// </summary>
+		[Description("Assignable To Project")]AssignableToProject,
+		/// <summary>
+		/// DebtInfo.NumberOfAssignableBonds Property Name
+		/// </summary>
+		[Description("Number Of Assignable Bonds")]NumberOfAssignableBonds,
+		/// <summary>
+		/// DebtInfo.ProhibitionYears Property Name
+		/// </summary>
+		[Description("Prohibition Years")]ProhibitionYears,
+		/// <summary>
+		/// DebtInfo.StatusChange Property Name
+		/// </summary>
+		[Description("Status Change")]StatusChange,
+		/// <summary>
+		/// DebtInfo.CallDataTable Property Name
+		/// </summary>
+		[Description("Call Data Table")]CallDataTable,
+		/// <summary>
+		/// DebtInfo.InterestDataTable Property Name
+		/// </summary>
+		[Description("Interest Data Table")]InterestDataTable,
+		/// <summary>
+		/// DebtInfo.BlockedPayments Property Name
+		/// </summary>
+		[Description("Blocked Payments")]BlockedPayments,
+		/// <summary>
+		/// DebtInfo.InterestMethodID Property Name
+		/// </summary>
+		[Description("Interest Method ID")]InterestMethodID,
+		/// <summary>
+		/// DebtInfo.ForwardRateDate Property Name
+		/// </summary>
+		[Description("Forward Rate Date")]ForwardRateDate,
+		/// <summary>
+		/// DebtInfo.Issuer Property Name
+		/// </summary>
+		[Description("Issuer")]Issuer,
+		/// <summary>
+		/// DebtInfo.CUSIP Property Name
+		/// </summary>
+		[Description("CUSIP")]CUSIP,
+		/// <summary>
+		/// DebtInfo.AllowCall Property Name
+		/// </summary>
+		[Description("Allow Call")]AllowCall,
+		/// <summary>
+		/// DebtInfo.ParentDebtClassAggregator Property Name
+		/// </summary>
+		[Description("Parent Debt Class Aggregator")]ParentDebtClassAggregator,
+		/// <summary>
+		/// DebtInfo.InterestCalculationStartDate Property Name
+		/// </summary>
+		[Description("Interest Calculation Start Date")]InterestCalculationStartDate,
+		/// <summary>
+		/// DebtInfo.InterestCalculationEndDate Property Name
+		/// </summary>
+		[Description("Interest Calculation End Date")]InterestCalculationEndDate,
+		/// <summary>
+		/// DebtInfo.RateForwardID Property Name
+		/// </summary>
+		[Description("Rate Forward ID")]RateForwardID,
+		/// <summary>
+		/// DebtInfo.RateSpreadID Property Name
+		/// </summary>
+		[Description("Rate Spread ID")]RateSpreadID,
+		/// <summary>
+		/// DebtInfo.StudySetBondID Property Name
+		/// </summary>
+		[Description("Study Set Bond ID")]StudySetBondID,
+		/// <summary>
+		/// DebtInfo.BondCount Property Name
+		/// </summary>
+		[Description("Bond Count")]BondCount,
+		/// <summary>
+		/// DebtInfo.RunID Property Name
+		/// </summary>
+		[Description("Run ID")]RunID,
+		/// <summary>
+		/// DebtInfo.CallAmount Property Name
+		/// </summary>
+		[Description("Call Amount")]CallAmount,
+		/// <summary>
+		/// DebtInfo.InterestScheduleModel Property Name
+		/// </summary>
+		[Description("Interest Schedule Model")]InterestScheduleModel,
+		/// <summary>
+		/// DebtInfo.CallPremiumExpirationDate Property Name
+		/// </summary>
+		[Description("Call Premium Expiration Date")]CallPremiumExpirationDate,
+		/// <summary>
+		/// DebtInfo.AmortType Property Name
+		/// </summary>
+		[Description("Amort Type")]AmortType,
+		/// <summary>
+		/// DebtInfo.ProgramName Property Name
+		/// </summary>
+		[Description("Program Name")]ProgramName,
+		/// <summary>
+		/// DebtInfo.BondYear Property Name
+		/// </summary>
+		[Description("Bond Year")]BondYear,
+		/// <summary>
+		/// DebtInfo.Term Property Name
+		/// </summary>
+		[Description("Term")]Term,
+		/// <summary>
+		/// DebtInfo.CallType Property Name
+		/// </summary>
+		[Description("Call Type")]CallType,
+		/// <summary>
+		/// DebtInfo.CallDate Property Name
+		/// </summary>
+		[Description("Call Date")]CallDate,
+		/// <summary>
+		/// DebtInfo.RollYear Property Name
+		/// </summary>
+		[Description("Roll Year")]RollYear,
+		/// <summary>
+		/// DebtInfo.HistApprovalDate Property Name
+		/// </summary>
+		[Description("Hist Approval Date")]HistApprovalDate,
+		/// <summary>
+		/// DebtInfo.Rolled Property Name
+		/// </summary>
+		[Description("Rolled")]Rolled,
+		/// <summary>
+		/// DebtInfo.Spread Property Name
+		/// </summary>
+		[Description("Spread")]Spread,
+		/// <summary>
+		/// DebtInfo.IncludedInEstimating Property Name
+		/// </summary>
+		[Description("Included In Estimating")]IncludedInEstimating,
+		/// <summary>
+		/// DebtInfo.SpreadTableUsageIndicator Property Name
+		/// </summary>
+		[Description("Spread Table Usage Indicator")]SpreadTableUsageIndicator,
+		/// <summary>
+		/// DebtInfo.RateType Property Name
+		/// </summary>
+		[Description("Rate Type")]RateType,
+		/// <summary>
+		/// DebtInfo.FirstAmortizationDate Property Name
+		/// </summary>
+		[Description("First Amortization Date")]FirstAmortizationDate,
+		/// <summary>
+		/// DebtInfo.ClientBondID Property Name
+		/// </summary>
+		[Description("Client Bond ID")]ClientBondID,
+		/// <summary>
+		/// DebtInfo.TwelveDigitCUSIP Property Name
+		/// </summary>
+		[Description("Twelve Digit CUSIP")]TwelveDigitCUSIP,
+		/// <summary>
+		/// DebtInfo.UnderlyingCohortDate Property Name
+		/// </summary>
+		[Description("Underlying Cohort Date")]UnderlyingCohortDate,
+		/// <summary>
+		/// DebtInfo.SecondArbitrageDate Property Name
+		/// </summary>
+		[Description("Second Arbitrage Date")]SecondArbitrageDate,
+		/// <summary>
+		/// DebtInfo.CapitalizedInterestDate Property Name
+		/// </summary>
+		[Description("Capitalized Interest Date")]CapitalizedInterestDate,
+		/// <summary>
+		/// DebtInfo.NextCouponDate Property Name
+		/// </summary>
+		[Description("Next Coupon Date")]NextCouponDate,
+		/// <summary>
+		/// DebtInfo.NextPrincipalDate Property Name
+		/// </summary>
+		[Description("Next Principal Date")]NextPrincipalDate
 	}	//	enum
 }	//	namespace PluginArchitecture

@@ -8,8 +8,8 @@ namespace PluginArchitecture
     public static class EnumUtils
     {
         /// <summary>
-        /// These static caches are not locked, and caches keyed by string do not include the enum
-        /// type.
+        /// These static caches are not locked; the caches keyed by string include the enum type's
+        /// name, so equal texts of different enums do not collide.
         /// </summary>
         private static Dictionary<Object, string> KeyDescriptionCache = new Dictionary<Object, string>();
         private static Dictionary<Object, string> KeyValueCache = new Dictionary<Object, string>();
@@ -73,11 +73,10 @@ namespace PluginArchitecture
         public static Object enumValueOf(string value, Type enumType)
         {
             Object ret = null;
-            // The lookup is by text only, so a value cached for one enum type is returned for any
-            // other type asked for later.
-            if (EnumValueCache.ContainsKey(value))
+            string cacheKey = enumType.FullName + ":" + value;
+            if (EnumValueCache.ContainsKey(cacheKey))
             {
-                ret = EnumValueCache[value];
+                ret = EnumValueCache[cacheKey];
             }
             else
             {
@@ -89,7 +88,7 @@ namespace PluginArchitecture
                         ret = Enum.Parse(enumType, key1);
                         // Nothing is cached when no member matches, so misses are searched again
                         // on each call and return null.
-                        EnumValueCache[value] = ret;
+                        EnumValueCache[cacheKey] = ret;
                         break;
                     }
                 }
@@ -99,9 +98,10 @@ namespace PluginArchitecture
         public static Object enumDescriptionOf(string Desc, Type enumType)
         {
             Object ret = null;
-            if (EnumDescriptionCache.ContainsKey(Desc))
+            string cacheKey = enumType.FullName + ":" + Desc;
+            if (EnumDescriptionCache.ContainsKey(cacheKey))
             {
-                ret =  EnumDescriptionCache[Desc];
+                ret =  EnumDescriptionCache[cacheKey];
             }
             else
             {
@@ -113,7 +113,7 @@ namespace PluginArchitecture
                     if (stringDescriptionOf((Enum)Enum.Parse(enumType, key1)).Equals(Desc))
                     {
                         ret = Enum.Parse(enumType, key1);
-                        EnumDescriptionCache[Desc] = ret;
+                        EnumDescriptionCache[cacheKey] = ret;
                         break;
                     }
                 }

@@ -178,7 +178,10 @@ namespace PluginArchitecture {
         TotalAmortization,
         TotalCalls,
         TotalInterest,
-        TotalCallExpense
+        TotalCallExpense,
+        WhenFederalCall,
+        WhenNonFederalCall,
+        WhenDefeasement
     }
     #endregion
 

@@ -27,8 +27,8 @@ namespace RepaymentPlugins
     ///         the properties of a bond object on a given payment date.   The additional interest schedule
     ///         calculator will compute additional interest expense only
     /// </summary>
-    [PluginContext(PluginContext.DEBT_FACTORY)]
-    [PluginOperation(PluginOperation.ADDITIONAL_INTEREST_SCHEDULE_CALCULATION)]
+    [PluginContext(PluginContext.Debt_Object)]
+    [PluginOperation(PluginOperation.Additional_Interest_Schedule_Calculator)]
     [Serializable]
     public class AdditionalInterestScheduleCalculator : MarshalByRefObject, IRepaymentsScheduleCalculationMethod
     {
@@ -116,12 +116,42 @@ namespace RepaymentPlugins
         }
 
         /// <summary>
+        /// Calculates the additional interest for one period on the bond's principal amount
+        /// </summary>
+        /// <param name="bond"></param>
+        /// <param name="PaymentDate">The end of the period</param>
+        /// <param name="PreviousDate">The start of the period</param>
+        /// <returns>The additional interest for the period</returns>
+        public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate)
+        {
+            var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.PRINCIPAL_AMOUNT);
+            return CalculateOnePayment(bond, PaymentDate, PreviousDate, psUp);
+        }
+
+        /// <summary>
+        /// Calculates the additional interest for one period on the given amount, with the rate in
+        /// force at the start of the period as CalculateOn does
+        /// </summary>
+        /// <param name="bond"></param>
+        /// <param name="PaymentDate">The end of the period</param>
+        /// <param name="PreviousDate">The start of the period</param>
+        /// <param name="Amount">The principal the interest runs on</param>
+        /// <returns>The additional interest for the period</returns>
+        public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate, decimal Amount)
+        {
+            var method = (IRepaymentsDayCountMethod)bond.MergedPropertyValue(DebtPropertyName.DAY_COUNT_METHOD);
+            var interest = bond.GetInterestRate(PreviousDate);
+            var fraction = method.CalculateDateFraction(PreviousDate, PaymentDate);
+            return Amount * interest * fraction;
+        }
+
+        /// <summary>
         /// Standard repayments plugin interface attribute containing the context in which
         /// the Plugin can operate
         /// </summary>
         public PluginContext Context
         {
-            get { return PluginContext.DEBT_FACTORY; }
+            get { return PluginContext.Debt_Object; }
         }
         /// <summary>
         /// Standard repayments plugin interface attribute containing the operation the 
@@ -129,7 +159,7 @@ namespace RepaymentPlugins
         /// </summary>
         public PluginOperation Operation
         {
-            get { return PluginOperation.ADDITIONAL_INTEREST_SCHEDULE_CALCULATION; }
+            get { return PluginOperation.Additional_Interest_Schedule_Calculator; }
         }
         /// <summary>
         /// Standard repayments plugin interface attribute containing the name of the Plugin
@@ -173,7 +203,7 @@ namespace RepaymentPlugins
         /// </summary>
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.ADDITIONAL_INTEREST_SCHEDULE_CALCULATION); }
+            get { return EnumUtils.stringValueOf(PluginOperation.Additional_Interest_Schedule_Calculator); }
         }
 
         /// <summary>

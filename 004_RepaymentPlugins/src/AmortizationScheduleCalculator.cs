@@ -27,8 +27,8 @@ namespace RepaymentPlugins
   ///         the properties of a bond object on a given payment date.   The amortization schedule calculator
   ///         amortizes the principal remaining on the last payment date of a bond object.
   /// </summary> 
-  [PluginContext(PluginContext.DEBT_FACTORY)]
-  [PluginOperationAttribute(PluginOperation.AMORTIZATION_SCHEDULE_CALCULATION)]
+  [PluginContext(PluginContext.Debt_Object)]
+  [PluginOperationAttribute(PluginOperation.Amortization_Schedule_Calculator)]
   [Serializable]
   public class AmortizationScheduleCalculator : MarshalByRefObject, IRepaymentsScheduleCalculationMethod
   {
@@ -90,8 +90,8 @@ namespace RepaymentPlugins
 
       if (amount > Decimal.Zero)
       {
-        var type = (RedemptionType)bond.PropertyValue(DebtPropertyName.REDEMPTION_TYPE, paydate);
-        if (type == RedemptionType.AMORTIZABLE)
+        var type = (RedemptionType)bond.PropertyValue(DebtPropertyName.AmortizationRedemptionType, paydate);
+        if (type == RedemptionType.GAAP)
         {
           // The earlier share of a split payment is booked one calendar year before the payment
           // date.
@@ -137,12 +137,44 @@ namespace RepaymentPlugins
     }
 
     /// <summary>
+    /// Calculates the amortization on one payment date: the principal remaining on that date
+    /// </summary>
+    /// <param name="bond"></param>
+    /// <param name="PaymentDate"></param>
+    /// <param name="PreviousDate"></param>
+    /// <returns>The amount amortized on the payment date</returns>
+    public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate)
+    {
+      decimal amount = Decimal.Zero;
+      if (bond.RemainingPrincipalSchedule.ContainsKey(PaymentDate))
+        amount = bond.RemainingPrincipalSchedule[PaymentDate];
+      return CalculateOnePayment(bond, PaymentDate, PreviousDate, amount);
+    }
+
+    /// <summary>
+    /// Calculates the amortization of the given amount on one payment date.  As in CalculateOn,
+    /// only the last payment date amortizes; any other date gives zero.
+    /// </summary>
+    /// <param name="bond"></param>
+    /// <param name="PaymentDate"></param>
+    /// <param name="PreviousDate"></param>
+    /// <param name="Amount">The principal remaining on the payment date</param>
+    /// <returns>The amount amortized on the payment date</returns>
+    public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate, decimal Amount)
+    {
+      List<DateTime> dates = bond.PaymentDates;
+      if (dates.Count > 0 && PaymentDate == dates[dates.Count - 1] && Amount > Decimal.Zero)
+        return Amount;
+      return Decimal.Zero;
+    }
+
+    /// <summary>
     /// Standard repayments plugin interface attribute containing the context in which
     /// the Plugin can operate
     /// </summary>
     public PluginContext Context
     {
-      get { return PluginContext.DEBT_FACTORY; }
+      get { return PluginContext.Debt_Object; }
     }
     /// <summary>
     /// Standard repayments plugin interface attribute containing the operation the 
@@ -150,7 +182,7 @@ namespace RepaymentPlugins
     /// </summary>
     public PluginOperation Operation
     {
-      get { return PluginOperation.AMORTIZATION_SCHEDULE_CALCULATION; }
+      get { return PluginOperation.Amortization_Schedule_Calculator; }
     }
     /// <summary>
     /// Standard repayments plugin interface attribute containing the name of the Plugin
@@ -194,7 +226,7 @@ namespace RepaymentPlugins
     /// </summary>
     public string Type
     {
-      get { return EnumUtils.stringValueOf(PluginOperation.AMORTIZATION_SCHEDULE_CALCULATION); }
+      get { return EnumUtils.stringValueOf(PluginOperation.Amortization_Schedule_Calculator); }
     }
 
     /// <summary>

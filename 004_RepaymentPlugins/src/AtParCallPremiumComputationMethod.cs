@@ -10,8 +10,8 @@ namespace RepaymentPlugins
     /// amount.
     /// </summary>
     [Serializable()]
-    [PluginOperationAttribute(PluginOperation.AtParCallPremiumComputationMethod)]
-    [PluginContextAttribute(PluginContext.DebtCallPremiumContext)]
+    [PluginOperationAttribute(PluginOperation.Call_Premium_Computation)]
+    [PluginContextAttribute(PluginContext.Global)]
     public class AtParCallPremiumComputationMethod : MarshalByRefObject, IRepaymentsCalculationMethod
     {
         private bool _Initialized = false;
@@ -35,12 +35,12 @@ namespace RepaymentPlugins
 
         public PluginArchitecture.PluginContext Context
         {
-            get { return PluginContext.DebtCallPremiumContext; }
+            get { return PluginContext.Global; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.AtParCallPremiumComputationMethod; }
+            get { return PluginOperation.Call_Premium_Computation; }
         }
 
         public string Name
@@ -70,7 +70,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.AtParCallPremiumComputationMethod); }
+            get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.AtPar); }
         }
 
         #endregion

@@ -9,8 +9,8 @@ namespace RepaymentPlugins
     /// Filter plug-in that drops bonds by debt class. A bond whose class has no constraints always
     /// passes through unchanged.
     /// </summary>
-    [PluginOperation(PluginOperation.Filter)]
-    [PluginContext(PluginContext.Issue)]
+    [PluginOperation(PluginOperation.Bond_Filter)]
+    [PluginContext(PluginContext.Debt_Object)]
     [Serializable]
     public class BondFilter : MarshalByRefObject, IRepaymentsFilter
 	{
@@ -113,12 +113,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.Issue; }
+            get { return PluginContext.Debt_Object; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.Filter; }
+            get { return PluginOperation.Bond_Filter; }
         }
 
         public string Name
@@ -143,7 +143,7 @@ namespace RepaymentPlugins
         }
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.Filter); }
+            get { return EnumUtils.stringValueOf(PluginOperation.Bond_Filter); }
         }
         #endregion
         

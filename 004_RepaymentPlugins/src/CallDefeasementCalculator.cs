@@ -5,8 +5,8 @@ using PluginArchitecture;
 namespace RepaymentPlugins
 {
     [Serializable]
-    [PluginContext(PluginContext.PaysAgentComputations)]
-    [PluginOperation(PluginOperation.CallCompensationCalculator)]
+    [PluginContext(PluginContext.Global)]
+    [PluginOperation(PluginOperation.Call_Defeasement_Calculator)]
     public class CallDefeasementCalculator : MarshalByRefObject, IRepaymentsCalculationMethod, IRepaymentsPlugin
     {
         
@@ -66,12 +66,12 @@ namespace RepaymentPlugins
         #region IRepaymentsPlugin Members
     public PluginContext Context
     {
-        get { return (PluginContext)2; }
+        get { return PluginContext.Global; }
     }
 
     public PluginOperation Operation
     {
-        get { return PluginOperation.CallCompensationCalculator; }
+        get { return PluginOperation.Call_Defeasement_Calculator; }
     }
 
     public string Name
@@ -93,7 +93,7 @@ namespace RepaymentPlugins
     {
         get 
         { 
-            return PluginOperation.CallCompensationCalculator.stringValueOf(); 
+            return PluginOperation.Call_Defeasement_Calculator.stringValueOf(); 
         }
     }
 

@@ -10,8 +10,8 @@ namespace RepaymentPlugins
     /// cover the evaluation year.
     /// </summary>
     [Serializable()]
-    [PluginOperationAttribute(PluginOperation.CallFilter)]
-    [PluginContextAttribute(PluginContext.DebtCFContext)]
+    [PluginOperationAttribute(PluginOperation.Call_Filter)]
+    [PluginContextAttribute(PluginContext.Call_Filtering)]
     public class CallFilter : MarshalByRefObject, IRepaymentsCallFilter
     {
         private bool _Initialized = false;
@@ -114,12 +114,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.DebtCFContext; }
+            get { return PluginContext.Call_Filtering; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.CallFilter; }
+            get { return PluginOperation.Call_Filter; }
         }
 
         public string Name
@@ -146,7 +146,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.CallFilter); }
+            get { return EnumUtils.stringValueOf(PluginOperation.Call_Filter); }
         }
 		public override object InitializeLifetimeService()
 		{

@@ -24,8 +24,8 @@ namespace RepaymentPlugins
   ///         defined in one or more user input files defined in the controller (specifically, from
   ///         within the ScenarioObjectDefinition exported file).
   /// </summary>
-  [PluginContext(PluginContext.DEBT_FACTORY)]
-  [PluginOperation(PluginOperation.CALL_SCHEDULE_CALCULATION)]
+  [PluginContext(PluginContext.Debt_Object)]
+  [PluginOperation(PluginOperation.Call_Schedule_Calculator)]
   [Serializable]
   public class CallScheduleCalculator : MarshalByRefObject, IRepaymentsScheduleCalculationMethod
   {
@@ -116,18 +116,18 @@ namespace RepaymentPlugins
         sch = Math.Min(sch, psUp);
         if (sch > 0)
         {
-          var type = (CallPremiumComputationMethod)bond.PropertyValue(DebtPropertyName.CALL_PREMIUM_FORMULA, dt);
+          var type = (CallPremiumComputationMethod)bond.PropertyValue(DebtPropertyName.CallPremiumComputationMethod, dt);
           // No premium is added when the formula is undefined or has no registered computation
           // method.
-          if (type != CallPremiumComputationMethod.UNDEFINED && _Context.CallPremiumComputationMethods.ContainsKey(type))
+          if (type != CallPremiumComputationMethod.None && _Context.CallPremiumComputationMethods.ContainsKey(type))
           {
             var method = _Context.CallPremiumComputationMethods[type];
             // The premium is computed on the capped exercised amount, not on the raw schedule
             // value.
             schCPr = method.CalculateOn(bond, dt, sch);  // pass exercised amount that was decided by the condition clauses.  
           }
-          var redemptionType = (RedemptionType)bond.PropertyValue(DebtPropertyName.REDEMPTION_TYPE, dt);
-          if (redemptionType == RedemptionType.AMORTIZABLE)
+          var redemptionType = (RedemptionType)bond.PropertyValue(DebtPropertyName.CallRedemptionType, dt);
+          if (redemptionType == RedemptionType.GAAP)
           {
             var fraction = Utils.GetGAAPFraction(bond, dt, _Context.StudyContext.StudyParams.FiscalYearModel);
             if (fraction > -1 )
@@ -183,12 +183,57 @@ namespace RepaymentPlugins
     }
 
     /// <summary>
+    /// Calculates the call payment on one payment date, on the principal remaining on the
+    /// previous date
+    /// </summary>
+    /// <param name="bond"></param>
+    /// <param name="PaymentDate"></param>
+    /// <param name="PreviousDate"></param>
+    /// <returns>The called principal plus its call premium</returns>
+    public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate)
+    {
+      decimal psUp = 0.0m;
+      if (bond.RemainingPrincipalSchedule.ContainsKey(PreviousDate))
+        psUp = bond.RemainingPrincipalSchedule[PreviousDate];
+      return CalculateOnePayment(bond, PaymentDate, PreviousDate, psUp);
+    }
+
+    /// <summary>
+    /// Calculates the call payment on one payment date as CalculateOn does for that date: the
+    /// call from the first schedule with an entry, capped at the outstanding amount, plus its
+    /// premium.  The schedules are not changed.
+    /// </summary>
+    /// <param name="bond"></param>
+    /// <param name="PaymentDate"></param>
+    /// <param name="PreviousDate"></param>
+    /// <param name="Amount">The principal outstanding before the payment date</param>
+    /// <returns>The called principal plus its call premium</returns>
+    public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate, decimal Amount)
+    {
+      decimal sch = 0.0m, schCPr = 0.0m;
+      if (bond.UserDefinedCallSchedule.ContainsKey(PaymentDate) && Amount > 0)
+        sch = bond.UserDefinedCallSchedule[PaymentDate];
+      else if (bond.ModelCallSchedule.ContainsKey(PaymentDate) && Amount > 0)
+        sch = bond.ModelCallSchedule[PaymentDate];
+      else if (bond.MinimumCallSchedule.ContainsKey(PaymentDate) && Amount > 0)
+        sch = bond.MinimumCallSchedule[PaymentDate];
+      sch = Math.Min(sch, Amount);
+      if (sch > 0)
+      {
+        var type = (CallPremiumComputationMethod)bond.PropertyValue(DebtPropertyName.CallPremiumComputationMethod, PaymentDate);
+        if (type != CallPremiumComputationMethod.None && _Context.CallPremiumComputationMethods.ContainsKey(type))
+          schCPr = _Context.CallPremiumComputationMethods[type].CalculateOn(bond, PaymentDate, sch);
+      }
+      return sch + schCPr;
+    }
+
+    /// <summary>
     /// Standard repayments plugin interface attribute containing the context in which
     /// the Plugin can operate
     /// </summary>
     public PluginContext Context
     {
-      get { return PluginContext.DEBT_FACTORY; }
+      get { return PluginContext.Debt_Object; }
     }
     /// <summary>
     /// Standard repayments plugin interface attribute containing the operation the 
@@ -196,7 +241,7 @@ namespace RepaymentPlugins
     /// </summary>
     public PluginOperation Operation
     {
-      get { return PluginOperation.CALL_SCHEDULE_CALCULATION; }
+      get { return PluginOperation.Call_Schedule_Calculator; }
     }
     /// <summary>
     /// Standard repayments plugin interface attribute containing the name of the Plugin
@@ -240,7 +285,7 @@ namespace RepaymentPlugins
     /// </summary>
     public string Type
     {
-      get { return EnumUtils.stringValueOf(PluginOperation.CALL_SCHEDULE_CALCULATION); }
+      get { return EnumUtils.stringValueOf(PluginOperation.Call_Schedule_Calculator); }
     }
 
     /// <summary>

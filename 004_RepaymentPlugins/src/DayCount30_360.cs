@@ -7,8 +7,8 @@ using RepaymentsDatabaseAccessLayer;
 namespace RepaymentPlugins
 {
     [Serializable()]
-    [PluginOperationAttribute(PluginOperation.DayCount30_360)]
-    [PluginContextAttribute(PluginContext.DebtCallPremiumContext)]
+    [PluginOperationAttribute(PluginOperation.DayCount_Method)]
+    [PluginContextAttribute(PluginContext.Global)]
     public class DayCount30_360 : MarshalByRefObject, IRepaymentsDayCountMethod
     {
         public DayCount30_360()
@@ -96,12 +96,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.DebtCallPremiumContext; }
+            get { return PluginContext.Global; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.DayCount30_360; }
+            get { return PluginOperation.DayCount_Method; }
         }
 
         public string Name
@@ -121,7 +121,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.DayCount30_360); }
+            get { return EnumUtils.stringValueOf(PluginOperation.DayCount_Method); }
         }
 		public override object InitializeLifetimeService()
 		{

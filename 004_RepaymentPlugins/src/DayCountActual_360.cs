@@ -5,8 +5,8 @@ using PluginArchitecture;
 namespace RepaymentPlugins
 {
     [Serializable]
-    [PluginOperationAttribute(PluginOperation.DayCountCalculation)]
-    [PluginContextAttribute(PluginContext.HorizonModel | PluginContext.MirrorCall)]
+    [PluginOperationAttribute(PluginOperation.DayCount_Method)]
+    [PluginContextAttribute(PluginContext.Global)]
     public class DayCountActual_360 : MarshalByRefObject, IRepaymentsDayCountMethod
     {
         public DayCountActual_360()
@@ -78,7 +78,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return (PluginContext.HorizonModel | PluginContext.MirrorCall);
+                return PluginContext.Global;
             }
         }
 
@@ -86,7 +86,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return PluginOperation.DayCountCalculation;
+                return PluginOperation.DayCount_Method;
             }
         }
 
@@ -115,7 +115,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return EnumUtils.stringValueOf(PluginOperation.DayCountCalculation);
+                return EnumUtils.stringValueOf(PluginOperation.DayCount_Method);
             }
         }
 

@@ -13,8 +13,8 @@ namespace RepaymentPlugins
   /// to support the ability to calculate the day count between dates as defined
   /// by the actual/actual convention or methodology.
   /// </summary>
-  [PluginContext(PluginContext.SCENARIO)]
-  [PluginOperation(PluginOperation.DAY_COUNT_METHOD)]
+  [PluginContext(PluginContext.Global)]
+  [PluginOperation(PluginOperation.DayCount_Method)]
   [Serializable]
   public class DayCountActual_Actual : MarshalByRefObject, IRepaymentsDayCountMethod
   {
@@ -173,12 +173,12 @@ namespace RepaymentPlugins
 
     public PluginContext Context
     {
-      get { return PluginContext.SCENARIO; }
+      get { return PluginContext.Global; }
     }
 
     public PluginOperation Operation
     {
-      get { return PluginOperation.DAY_COUNT_METHOD; }
+      get { return PluginOperation.DayCount_Method; }
     }
 
     /// <summary>
@@ -205,7 +205,7 @@ namespace RepaymentPlugins
 
     public string Type
     {
-      get { return EnumUtils.stringValueOf(PluginOperation.DAY_COUNT_METHOD); }
+      get { return EnumUtils.stringValueOf(PluginOperation.DayCount_Method); }
     }
 
     /// <summary>

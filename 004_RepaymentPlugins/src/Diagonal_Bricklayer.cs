@@ -7,8 +7,8 @@ using System.Threading;
 namespace RepaymentPlugins
 {
     [Serializable]
-    [PluginOperation(PluginOperation.RepaymentModeling)]
-    [PluginContext(PluginContext.Study)]
+    [PluginOperation(PluginOperation.Algorithm)]
+    [PluginContext(PluginContext.Repayment_Model)]
     public sealed class Diagonal_Bricklayer : MarshalByRefObject, IRepaymentsAlgorithm
     {
         private IRepaymentRuntimeContext _Context;
@@ -473,8 +473,8 @@ namespace RepaymentPlugins
                     bond.ExpenseSchedule.Clear();
                     _Context.CallScheduleCalculationModule.CalculateOn(bond);
                     _Context.AmortizationCalculationModule.CalculateOn(bond);
-                    InterestPaymentOption interestPaymentMethod = (InterestPaymentOption)bond.MergedPropertyValue(DebtPropertyName.InterestPaymentMethod);
-                    if (interestPaymentMethod != InterestPaymentOption.Unknown && _Context.InterestPaymentMethods.ContainsKey(interestPaymentMethod))
+                    InterestPaymentOption interestPaymentMethod = (InterestPaymentOption)bond.MergedPropertyValue(DebtPropertyName.InterestPayOption);
+                    if (interestPaymentMethod != InterestPaymentOption.None && _Context.InterestPaymentMethods.ContainsKey(interestPaymentMethod))
                     {
                         IRepaymentsScheduleCalculationMethod interestPaymentPlugin = _Context.InterestPaymentMethods[interestPaymentMethod];
                         interestPaymentPlugin.CalculateOn(bond);
@@ -1337,7 +1337,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return PluginContext.Study;
+                return PluginContext.Repayment_Model;
             }
         }
 
@@ -1345,7 +1345,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return PluginOperation.RepaymentModeling;
+                return PluginOperation.Algorithm;
             }
         }
 
@@ -1378,7 +1378,7 @@ namespace RepaymentPlugins
         {
             get 
             {
-                return EnumUtils.stringValueOf(PluginOperation.RepaymentModeling);
+                return EnumUtils.stringValueOf(PluginOperation.Algorithm);
             }
         }
 

@@ -9,8 +9,8 @@ namespace RepaymentPlugins
     /// Splits each expense's total cost between the date incurred and one year earlier, according
     /// to a GAAP fraction.
     /// </summary>
-    [PluginOperation(PluginOperation.ExpenseCalculation)]
-    [PluginContext(PluginContext.Issue)]
+    [PluginOperation(PluginOperation.Expense_Schedule_Calculator)]
+    [PluginContext(PluginContext.Debt_Object)]
     [Serializable]
     public class ExpenseScheduleCalculator : MarshalByRefObject, IRepaymentsScheduleCalculationMethod
 	{
@@ -59,8 +59,8 @@ namespace RepaymentPlugins
 
         public Dictionary<DateTime, decimal> CalculateOn(IExpenseObject exp)
         {
-            DateTime Datedincurred = (DateTime)exp[ExpensePropertyName.DatedIncurred];
-            decimal FeeAmount = (decimal)exp[ExpensePropertyName.TotalCost];
+            DateTime Datedincurred = (DateTime)exp[ExpensePropertyName.PaymentDate];
+            decimal FeeAmount = (decimal)exp[ExpensePropertyName.AdjustmentAmount];
             // A non-positive cost or an unset incurred date leaves the existing schedule untouched
             // and returns it.
             if (FeeAmount <= 0.0M || Datedincurred <= DateTime.MinValue)
@@ -84,14 +84,47 @@ namespace RepaymentPlugins
             return exp.PaymentSchedule;
         }
 
+        /// <summary>
+        /// The debt object's expense on one payment date: the sum of its related expenses'
+        /// schedules on that date, recomputed as CalculateOn does.
+        /// </summary>
+        public decimal CalculateOnePayment(IDebtObject obj, DateTime PaymentDate, DateTime PreviousDate)
+        {
+            decimal Payment = 0.0M;
+            foreach (IExpenseObject Exp in obj.RelatedExpenses)
+            {
+                Dictionary<DateTime, decimal> schedule = CalculateOn(Exp);
+                if (schedule.ContainsKey(PaymentDate))
+                    Payment += schedule[PaymentDate];
+            }
+            return Payment;
+        }
+
+        /// <summary>
+        /// As above, with Amount in place of each related expense's total cost, split in the same
+        /// shares.
+        /// </summary>
+        public decimal CalculateOnePayment(IDebtObject obj, DateTime PaymentDate, DateTime PreviousDate, decimal Amount)
+        {
+            decimal Payment = 0.0M;
+            foreach (IExpenseObject Exp in obj.RelatedExpenses)
+            {
+                decimal FeeAmount = (decimal)Exp[ExpensePropertyName.AdjustmentAmount];
+                Dictionary<DateTime, decimal> schedule = CalculateOn(Exp);
+                if (FeeAmount > 0.0M && schedule.ContainsKey(PaymentDate))
+                    Payment += Amount * schedule[PaymentDate] / FeeAmount;
+            }
+            return Payment;
+        }
+
         public PluginContext Context
         {
-            get { return PluginContext.Issue; }
+            get { return PluginContext.Debt_Object; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.ExpenseCalculation; }
+            get { return PluginOperation.Expense_Schedule_Calculator; }
         }
 
         public string Name
@@ -120,7 +153,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.ExpenseCalculation); }
+            get { return EnumUtils.stringValueOf(PluginOperation.Expense_Schedule_Calculator); }
         }
 
         #endregion

@@ -5,8 +5,8 @@ using PluginArchitecture;
 namespace RepaymentPlugins
 {
     [Serializable]
-    [PluginContext(PluginContext.PaysAgentComputations)]
-    [PluginOperation(PluginOperation.CallPremiumComputationMethod)]
+    [PluginContext(PluginContext.Global)]
+    [PluginOperation(PluginOperation.Call_Premium_Computation)]
     public class FixedCallPremiumComputationMethod : MarshalByRefObject, IRepaymentsCalculationMethod, IRepaymentsPlugin
     {
         
@@ -70,12 +70,12 @@ namespace RepaymentPlugins
         #region IRepaymentsPlugin Members
     public PluginContext Context
     {
-        get { return PluginContext.PaysAgentComputations; }
+        get { return PluginContext.Global; }
     }
 
     public PluginOperation Operation
     {
-        get { return PluginOperation.CallPremiumComputationMethod; }
+        get { return PluginOperation.Call_Premium_Computation; }
     }
 
     public string Name
@@ -97,7 +97,7 @@ namespace RepaymentPlugins
     {
         // This string value is the one that identifies the method as the fixed call premium
         // method.
-        get { return CallPremiumComputationMethod.Fixed_Call_Premium.stringValueOf(); }
+        get { return CallPremiumComputationMethod.Fixed.stringValueOf(); }
     }
     #endregion
 

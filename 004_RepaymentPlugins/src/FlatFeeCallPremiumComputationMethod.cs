@@ -14,8 +14,8 @@ namespace RepaymentPlugins
   /// to support the ability to calculate a value based on 1) a date or 2) date span 
   /// governed by an operator type.
   /// </summary>
-  [PluginContext(PluginContext.SCENARIO)]
-  [PluginOperation(PluginOperation.SCALE_DOWM_CALL_PREMIUM)]
+  [PluginContext(PluginContext.Global)]
+  [PluginOperation(PluginOperation.Call_Premium_Computation)]
   [Serializable]
   public class FlatFeeCallPremiumComputationMethod : MarshalByRefObject, IRepaymentsCalculationMethod
   {
@@ -69,12 +69,12 @@ namespace RepaymentPlugins
 
     public PluginContext Context
     {
-      get { return PluginContext.SCENARIO; }
+      get { return PluginContext.Global; }
     }
 
     public PluginOperation Operation
     {
-      get { return PluginOperation.SCALE_DOWM_CALL_PREMIUM; }
+      get { return PluginOperation.Call_Premium_Computation; }
     }
 
     public string Name
@@ -103,7 +103,7 @@ namespace RepaymentPlugins
 
     public string Type
     {
-      get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.FLAT_FEE); }
+      get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.FlatFee); }
     }
     /// <summary>
     /// The following on ensures that the class will never create a lease.  Since this 

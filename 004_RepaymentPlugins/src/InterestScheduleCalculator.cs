@@ -10,8 +10,8 @@ namespace RepaymentPlugins
     /// by the GAAP fraction.
     /// </summary>
     [Serializable()]
-    [PluginOperationAttribute(PluginOperation.InterestScheduleCalculator)]
-    [PluginContextAttribute(PluginContext.DebtINTSCContext)]
+    [PluginOperationAttribute(PluginOperation.Interest_Payment_Method)]
+    [PluginContextAttribute(PluginContext.Debt_Object)]
     public class InterestScheduleCalculator : MarshalByRefObject, IRepaymentsScheduleCalculationMethod
     {
         private bool _Initialized;
@@ -123,12 +123,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.DebtCallPremiumContext; }
+            get { return PluginContext.Debt_Object; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.InterestScheduleCalculator; }
+            get { return PluginOperation.Interest_Payment_Method; }
         }
 
         public string Name
@@ -162,7 +162,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(InterestPaymentOption.Paying); }
+            get { return EnumUtils.stringValueOf(InterestPaymentOption.Paid); }
         }
 
         #endregion

@@ -7,8 +7,8 @@ using RepaymentsDatabaseAccessLayer;
 namespace RepaymentPlugins
 {
     [Serializable]
-    [PluginOperationAttribute(PluginOperation.Limit)]
-    [PluginContextAttribute(PluginContext.HorizonModel | PluginContext.MaximumCall | PluginContext.MirrorCall)]
+    [PluginOperationAttribute(PluginOperation.Limit_Processor)]
+    [PluginContextAttribute(PluginContext.Limit_Processing)]
     public class LimitProcessingModule : MarshalByRefObject, IRepaymentsLimitAlgorithm
     {
         private List<IConstraintInfo> LimitArgs;
@@ -433,7 +433,7 @@ namespace RepaymentPlugins
             {
                 if ((totalLimitDifferential[i] < 0.0M) && (StartLimitYear <= i && i <= EndLimitYear))
                 {
-                    if (CurrentMatchOperator == PluginLimitArgMatchOperator.Equals) pad = 2000.0M;
+                    if (CurrentMatchOperator == PluginLimitArgMatchOperator.Equal) pad = 2000.0M;
                     EarliestLimitShortfallYear = i;
                     EarliestLimitShortfallAmount = Math.Abs(totalLimitDifferential[i]) + pad;
                     returncode = true;
@@ -610,7 +610,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return (PluginContext.MaximumCall | PluginContext.MirrorCall | PluginContext.HorizonModel);
+                return PluginContext.Limit_Processing;
             }
         }
 
@@ -618,7 +618,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return PluginOperation.Limit;
+                return PluginOperation.Limit_Processor;
             }
         }
 
@@ -672,7 +672,7 @@ namespace RepaymentPlugins
         {
             get
             {
-                return EnumUtils.stringValueOf(PluginOperation.Limit);
+                return EnumUtils.stringValueOf(PluginOperation.Limit_Processor);
             }
         }
 

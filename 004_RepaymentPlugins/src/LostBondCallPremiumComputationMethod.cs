@@ -9,8 +9,8 @@ namespace RepaymentPlugins
     /// Call premium is the lost-bond value of the called share less its face amount. The result is
     /// also written to the bond's make-whole schedule for that date.
     /// </summary>
-    [PluginOperation(PluginOperation.CallPremiumComputation)]
-    [PluginContext(PluginContext.PayoffTransaction)]
+    [PluginOperation(PluginOperation.Call_Premium_Computation)]
+    [PluginContext(PluginContext.Global)]
     [Serializable]
     public class LostBondCallPremiumComputationMethod : MarshalByRefObject, IRepaymentsCalculationMethod
     {
@@ -109,10 +109,10 @@ namespace RepaymentPlugins
                     // rate.
                     int PeriodLength = Math.Max(1, FutureYear - RefYear);
 
-                    decimal Forward = baserate.GetRate(RefYear, 3, Convert.ToDecimal(PeriodLength), RateSelectionMethod.RefYear)/100M;
+                    decimal Forward = baserate.GetRate(RefYear, 3, Convert.ToDecimal(PeriodLength), RateSelectionMethod.Interpolate)/100M;
                     decimal SpreadFowardRate = 0;
                     if( spreadrate != null)
-                     SpreadFowardRate = spreadrate.GetRate(RefYear, 3, Convert.ToDecimal(PeriodLength), RateSelectionMethod.RefYear) / 100M;
+                     SpreadFowardRate = spreadrate.GetRate(RefYear, 3, Convert.ToDecimal(PeriodLength), RateSelectionMethod.Interpolate) / 100M;
                     decimal rate = Forward + SpreadFowardRate;
                     decimal fraction = 1.0M;
                     if (i == FirstPeriod)
@@ -159,12 +159,12 @@ namespace RepaymentPlugins
         }
         public PluginContext Context
         {
-            get { return PluginContext.PayoffTransaction; }
+            get { return PluginContext.Global; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.CallPremiumComputation; }
+            get { return PluginOperation.Call_Premium_Computation; }
         }
 
         public string Name
@@ -193,7 +193,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.LostBond); }
+            get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.NPV); }
         }
         public override object InitializeLifetimeService()
         {

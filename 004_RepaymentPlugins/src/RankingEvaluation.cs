@@ -10,8 +10,8 @@ namespace RepaymentPlugins
     /// order.
     /// </summary>
     [Serializable()]
-    [PluginOperationAttribute(PluginOperation.DebtSorter)]
-    [PluginContextAttribute(PluginContext.DebtSorterContext)]
+    [PluginOperationAttribute(PluginOperation.Bond_Sorter)]
+    [PluginContextAttribute(PluginContext.Call_Ranking)]
     public class RankingEvaluation : MarshalByRefObject, IRepaymentsSorter, IComparer<IDebtObject>
     {
         private List<IConstraintInfo> SortArgs;
@@ -38,7 +38,7 @@ namespace RepaymentPlugins
                 {
                     switch (arg.Context)
                     {
-                        case ConstraintSetType.RankEval:
+                        case ConstraintSetType.Call_Priority:
                             foreach (string debtName in arg.DebtClassNames)
                             {
                                 // Add throws if two priority rules name the same class. Repeated
@@ -46,7 +46,7 @@ namespace RepaymentPlugins
                                 this.PriorityArgs.Add(debtName, Convert.ToInt32(arg.ConstraintValue));
                             }
                             break;
-                        case ConstraintSetType.RankSort:
+                        case ConstraintSetType.Call_Ranking:
                             this.SortArgs.Add(arg);
                             break;
                     }
@@ -86,12 +86,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.DebtSorterContext; }
+            get { return PluginContext.Call_Ranking; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.DebtSorter; }
+            get { return PluginOperation.Bond_Sorter; }
         }
 
         public string Name
@@ -119,7 +119,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.DebtSorter); }
+            get { return EnumUtils.stringValueOf(PluginOperation.Bond_Sorter); }
         }
 
         #endregion

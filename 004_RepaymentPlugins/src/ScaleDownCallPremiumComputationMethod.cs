@@ -15,8 +15,8 @@ namespace RepaymentPlugins
     /// to support the ability to calculate a value based on 1) a date or 2) date span 
     /// governed by an operator type.
     /// </summary>
-    [PluginContext(PluginContext.SCENARIO)]
-    [PluginOperation(PluginOperation.SCALE_DOWM_CALL_PREMIUM)]
+    [PluginContext(PluginContext.Global)]
+    [PluginOperation(PluginOperation.Call_Premium_Computation)]
     [Serializable]
     public class ScaleDownCallPremiumComputationMethod : MarshalByRefObject, IRepaymentsCalculationMethod
     {
@@ -60,13 +60,13 @@ namespace RepaymentPlugins
         {
             var rate = bond.GetInterestRate(Date);
             DateTime padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.START_DATE);
-            DateTime cpDate = (DateTime) bond.MergedPropertyValue(DebtPropertyName.CALL_PREMIUM_EXPIRE);
+            DateTime cpDate = (DateTime) bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
             var method = (IRepaymentsDayCountMethod)bond.PropertyValue(DebtPropertyName.DAY_COUNT_METHOD, Date);
             // Once the call-premium expiry date has passed, the window runs from that expiry to
             // maturity instead of from the start date.
             if (Date > cpDate)
             {
-              padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.CALL_PREMIUM_EXPIRE);
+              padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
               cpDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MATURITY_DATE);
             }
             decimal full = (decimal)method.CalculateDayCount(cpDate, padate);
@@ -84,12 +84,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.SCENARIO; }
+            get { return PluginContext.Global; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.SCALE_DOWM_CALL_PREMIUM; }
+            get { return PluginOperation.Call_Premium_Computation; }
         }
 
         public string Name
@@ -118,7 +118,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.SCALE_DOWN); }
+            get { return EnumUtils.stringValueOf(CallPremiumComputationMethod.CouponScaleDown); }
         }
         /// <summary>
         /// The following on ensures that the class will never create a lease.  Since this 

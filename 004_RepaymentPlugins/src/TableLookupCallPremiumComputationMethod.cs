@@ -9,8 +9,8 @@ namespace RepaymentPlugins
     /// Call premium equals the amount times the premium rate listed for the exact call date, both
     /// rounded to the study's decimal places.
     /// </summary>
-    [PluginOperation(PluginOperation.CallPremiumComputation)]
-    [PluginContext(PluginContext.PayoffTransaction)]
+    [PluginOperation(PluginOperation.Call_Premium_Computation)]
+    [PluginContext(PluginContext.Global)]
     [Serializable]
     public class TableLookupCallPremiumComputationMethod : MarshalByRefObject, IRepaymentsCalculationMethod
 	{
@@ -59,12 +59,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.PayoffTransaction; }
+            get { return PluginContext.Global; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.CallPremiumComputation; }
+            get { return PluginOperation.Call_Premium_Computation; }
         }
 
         public string Name

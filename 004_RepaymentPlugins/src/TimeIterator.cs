@@ -26,8 +26,8 @@ namespace RepaymentPlugins
     /// <summary>
     /// Steps through evaluation years built from the constraint ranges, oldest range first.
     /// </summary>
-    [PluginOperationAttribute(PluginOperation.TimeIterator)]
-    [PluginContextAttribute(PluginContext.DebtTimeIteratorContext)]
+    [PluginOperationAttribute(PluginOperation.Time_Iterator)]
+    [PluginContextAttribute(PluginContext.Timeframe)]
     public class TimeIterator : MarshalByRefObject, IRepaymentsTimeIterator
     {
         private int CurrentTimePos = -1;
@@ -196,12 +196,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.DebtTimeIteratorContext; }
+            get { return PluginContext.Timeframe; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.TimeIterator; }
+            get { return PluginOperation.Time_Iterator; }
         }
 
         public string Name
@@ -227,7 +227,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.TimeIterator); }
+            get { return EnumUtils.stringValueOf(PluginOperation.Time_Iterator); }
         }
 		public override object InitializeLifetimeService()
 		{

@@ -17,8 +17,8 @@ namespace RepaymentPlugins
   /// to support the ability to adjust the value of a property based on an adjustment
   /// plugin defined by the user.  
   /// </summary>
-  [PluginContext(PluginContext.SCENARIO)]
-  [PluginOperation(PluginOperation.VALUE_ADJUSTMENT)]
+  [PluginContext(PluginContext.Global)]
+  [PluginOperation(PluginOperation.ValueAdjustment)]
   [Serializable]
   public class ValueAdjustmentModule : MarshalByRefObject, IRepaymentsValueAdjuster
   {
@@ -92,7 +92,7 @@ namespace RepaymentPlugins
     /// </summary>
     public PluginContext Context
     {
-      get { return PluginContext.DEBT_FACTORY; }
+      get { return PluginContext.Global; }
     }
     /// <summary>
     /// Standard repayments plugin interface attribute containing the operation the 
@@ -100,7 +100,7 @@ namespace RepaymentPlugins
     /// </summary>
     public PluginOperation Operation
     {
-      get { return PluginOperation.VALUE_ADJUSTMENT; }
+      get { return PluginOperation.ValueAdjustment; }
     }
     /// <summary>
     /// Standard repayments plugin interface attribute containing the name of the Plugin
@@ -144,7 +144,7 @@ namespace RepaymentPlugins
     /// </summary>
     public string Type
     {
-      get { return EnumUtils.stringValueOf(PluginOperation.VALUE_ADJUSTMENT); }
+      get { return EnumUtils.stringValueOf(PluginOperation.ValueAdjustment); }
     }
 
     /// <summary>

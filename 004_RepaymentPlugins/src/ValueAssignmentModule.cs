@@ -23,8 +23,8 @@ namespace RepaymentPlugins
     /// Writes configured property values onto debts whose class and constraint match.
     /// </summary>
     [Serializable()]
-    [PluginOperationAttribute(PluginOperation.ValueAssignmentModule)]
-    [PluginContextAttribute(PluginContext.DebtCallPremiumContext)]
+    [PluginOperationAttribute(PluginOperation.ValueAssignment)]
+    [PluginContextAttribute(PluginContext.Global)]
     public class ValueAssignmentModule : MarshalByRefObject, IRepaymentsValueAssigner
     { 
         private bool _Initialized = false;
@@ -72,12 +72,12 @@ namespace RepaymentPlugins
 
         public PluginContext Context
         {
-            get { return PluginContext.DebtINTSCContext; }
+            get { return PluginContext.Global; }
         }
 
         public PluginOperation Operation
         {
-            get { return PluginOperation.ValueAssignmentModule; }
+            get { return PluginOperation.ValueAssignment; }
         }
 
         public string Name
@@ -108,7 +108,7 @@ namespace RepaymentPlugins
 
         public string Type
         {
-            get { return EnumUtils.stringValueOf(PluginOperation.ValueAssignmentModule); }
+            get { return EnumUtils.stringValueOf(PluginOperation.ValueAssignment); }
         }
 		public override object InitializeLifetimeService()
 		{

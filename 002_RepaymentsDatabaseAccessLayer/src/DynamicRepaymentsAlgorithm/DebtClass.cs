@@ -35,9 +35,9 @@ namespace DynamicRepaymentsAlgorithm
             get
             {
                 Int32 ret = 0;
-                if (GetPropertyValue(DebtClassPropertyName.DebtClassId) != null)
+                if (GetPropertyValue(DebtClassPropertyName.DebtClassID) != null)
                 {
-                    ret = (int)GetPropertyValue(DebtClassPropertyName.DebtClassId);
+                    ret = (int)GetPropertyValue(DebtClassPropertyName.DebtClassID);
                 }
                 return ret;
             }
@@ -45,11 +45,11 @@ namespace DynamicRepaymentsAlgorithm
             // marks it as new, which is how CopyAsNew produces an unsaved copy.
             set
             {
-                this[DebtClassPropertyName.DebtClassId] = value;
+                this[DebtClassPropertyName.DebtClassID] = value;
                 this.Changed = true;
                 // The cast assumes the stored value is an int. That holds here because the value
                 // was just set from an Int32 and is not null.
-                if ((int)this[DebtClassPropertyName.DebtClassId] > 0)
+                if ((int)this[DebtClassPropertyName.DebtClassID] > 0)
                 {
                     this.New = false;
                 }
@@ -302,9 +302,9 @@ namespace DynamicRepaymentsAlgorithm
             ((DebtClass)obj)[DebtClassPropertyName.BondRedemptionTypeID] = this[DebtClassPropertyName.BondRedemptionTypeID];
             ((DebtClass)obj)[DebtClassPropertyName.Description] = this[DebtClassPropertyName.Description];
             ((DebtClass)obj)[DebtClassPropertyName.InitialInterestRate] = this[DebtClassPropertyName.InitialInterestRate];
-            ((DebtClass)obj)[DebtClassPropertyName.InterestCalculationMethod] = this[DebtClassPropertyName.InterestCalculationMethod];
+            ((DebtClass)obj)[DebtClassPropertyName.InterestPaymentCalculationMethod] = this[DebtClassPropertyName.InterestPaymentCalculationMethod];
             ((DebtClass)obj)[DebtClassPropertyName.InterestRate] = this[DebtClassPropertyName.InterestRate];
-            ((DebtClass)obj)[DebtClassPropertyName.PaymentOption] = this[DebtClassPropertyName.PaymentOption];
+            ((DebtClass)obj)[DebtClassPropertyName.InterestPayOption] = this[DebtClassPropertyName.InterestPayOption];
             ((DebtClass)obj)[DebtClassPropertyName.Quantity] = this[DebtClassPropertyName.Quantity];
             ((DebtClass)obj)[DebtClassPropertyName.RepayFromBalance] = this[DebtClassPropertyName.RepayFromBalance];
             ((DebtClass)obj)[DebtClassPropertyName.SinkFirstPayPeriod] = this[DebtClassPropertyName.SinkFirstPayPeriod];
@@ -338,9 +338,9 @@ namespace DynamicRepaymentsAlgorithm
             ((DebtClass)obj)[DebtClassPropertyName.BondRedemptionTypeID] = this[DebtClassPropertyName.BondRedemptionTypeID];
             ((DebtClass)obj)[DebtClassPropertyName.Description] = this[DebtClassPropertyName.Description];
             ((DebtClass)obj)[DebtClassPropertyName.InitialInterestRate] = this[DebtClassPropertyName.InitialInterestRate];
-            ((DebtClass)obj)[DebtClassPropertyName.InterestCalculationMethod] = this[DebtClassPropertyName.InterestCalculationMethod];
+            ((DebtClass)obj)[DebtClassPropertyName.InterestPaymentCalculationMethod] = this[DebtClassPropertyName.InterestPaymentCalculationMethod];
             ((DebtClass)obj)[DebtClassPropertyName.InterestRate] = this[DebtClassPropertyName.InterestRate];
-            ((DebtClass)obj)[DebtClassPropertyName.PaymentOption] = this[DebtClassPropertyName.PaymentOption];
+            ((DebtClass)obj)[DebtClassPropertyName.InterestPayOption] = this[DebtClassPropertyName.InterestPayOption];
             ((DebtClass)obj)[DebtClassPropertyName.Quantity] = this[DebtClassPropertyName.Quantity];
             ((DebtClass)obj)[DebtClassPropertyName.RepayFromBalance] = this[DebtClassPropertyName.RepayFromBalance];
             ((DebtClass)obj)[DebtClassPropertyName.SinkFirstPayPeriod] = this[DebtClassPropertyName.SinkFirstPayPeriod];
@@ -379,11 +379,11 @@ namespace DynamicRepaymentsAlgorithm
                     ((RedemptionType)this.GetPropertyValue(DebtClassPropertyName.BondRedemptionTypeID) != RedemptionType.None) &&
                     (this.GetPropertyValue(DebtClassPropertyName.Description) != null) &&
                     (this.GetPropertyValue(DebtClassPropertyName.InitialInterestRate) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.InterestCalculationMethod) != null) &&
-                    ((InterestCalculationMethod)this.GetPropertyValue(DebtClassPropertyName.InterestCalculationMethod) != InterestCalculationMethod.None) &&
+                    (this.GetPropertyValue(DebtClassPropertyName.InterestPaymentCalculationMethod) != null) &&
+                    ((InterestCalculationMethod)this.GetPropertyValue(DebtClassPropertyName.InterestPaymentCalculationMethod) != InterestCalculationMethod.None) &&
                     (this.GetPropertyValue(DebtClassPropertyName.InterestRate) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.PaymentOption) != null) &&
-                    ((InterestPaymentOption)this.GetPropertyValue(DebtClassPropertyName.PaymentOption) != InterestPaymentOption.None) &&
+                    (this.GetPropertyValue(DebtClassPropertyName.InterestPayOption) != null) &&
+                    ((InterestPaymentOption)this.GetPropertyValue(DebtClassPropertyName.InterestPayOption) != InterestPaymentOption.None) &&
                     (this.GetPropertyValue(DebtClassPropertyName.Quantity) != null) &&
                     (this.GetPropertyValue(DebtClassPropertyName.RepayFromBalance) != null) &&
                     (this.GetPropertyValue(DebtClassPropertyName.SinkFreqPayPeriod) != null) &&

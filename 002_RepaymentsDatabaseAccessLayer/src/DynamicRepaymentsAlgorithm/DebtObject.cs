@@ -277,18 +277,18 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.RepaymentsMethod: result = PluginArchitecture.DebtClassPropertyName.RepaymentsName; break;
                 case PluginArchitecture.DebtPropertyName.AmortizationMethod: result = PluginArchitecture.DebtClassPropertyName.AmortizationName; break;
                 case PluginArchitecture.DebtPropertyName.BondClassification: result = PluginArchitecture.DebtClassPropertyName.BondClassification; break;
-                case PluginArchitecture.DebtPropertyName.InterestMethodCalculation: result = PluginArchitecture.DebtClassPropertyName.InterestCalculation; break;
+                case PluginArchitecture.DebtPropertyName.InterestMethodCalculation: result = PluginArchitecture.DebtClassPropertyName.InterestPaymentCalculationMethod; break;
                 case PluginArchitecture.DebtPropertyName.Treasury: result = PluginArchitecture.DebtClassPropertyName.Treasury; break;
-                case PluginArchitecture.DebtPropertyName.PaymentFrequency: result = PluginArchitecture.DebtClassPropertyName.PaymentFrequency; break;
-                case PluginArchitecture.DebtPropertyName.ForwardTable: result = PluginArchitecture.DebtClassPropertyName.ForwardTable; break;
+                case PluginArchitecture.DebtPropertyName.PaymentFrequency: result = PluginArchitecture.DebtClassPropertyName.InterestPaymentFrequency; break;
+                case PluginArchitecture.DebtPropertyName.ForwardTable: result = PluginArchitecture.DebtClassPropertyName.InterestRateForwardTable; break;
                 case PluginArchitecture.DebtPropertyName.RollForwardTable: result = PluginArchitecture.DebtClassPropertyName.RollForwardTable; break;
                 case PluginArchitecture.DebtPropertyName.CallMethodName: result = PluginArchitecture.DebtClassPropertyName.CallMethodName; break;
                 case PluginArchitecture.DebtPropertyName.RoundingFactor: result = PluginArchitecture.DebtClassPropertyName.RoundingFactor; break;
                 case PluginArchitecture.DebtPropertyName.CallTreasury: result = PluginArchitecture.DebtClassPropertyName.CallTreasury; break;
-                case PluginArchitecture.DebtPropertyName.AllowPartialCalls: result = PluginArchitecture.DebtClassPropertyName.AllowPartialCalls; break;
+                case PluginArchitecture.DebtPropertyName.AllowPartialCalls: result = PluginArchitecture.DebtClassPropertyName.PartialCallAllowed; break;
                 case PluginArchitecture.DebtPropertyName.CallTrackDate: result = PluginArchitecture.DebtClassPropertyName.CallTrackDate; break;
                 case PluginArchitecture.DebtPropertyName.ForwardRateTerm: result = PluginArchitecture.DebtClassPropertyName.ForwardRateTerm; break;
-                case PluginArchitecture.DebtPropertyName.Roll: result = PluginArchitecture.DebtClassPropertyName.Roll; break;
+                case PluginArchitecture.DebtPropertyName.Roll: result = PluginArchitecture.DebtClassPropertyName.Rollability; break;
                 case PluginArchitecture.DebtPropertyName.RollClass: result = PluginArchitecture.DebtClassPropertyName.RollClass; break;
                 case PluginArchitecture.DebtPropertyName.AssignableToProject: result = PluginArchitecture.DebtClassPropertyName.Assignable; break;
             }
@@ -574,7 +574,7 @@ namespace DynamicRepaymentsAlgorithm
             {
                 switch (icm)
                 {
-                    case PluginArchitecture.InterestCalculationMethod.ConstantRate:
+                    case PluginArchitecture.InterestCalculationMethod.Fixed:
                         if (PDate < RefinanceDate)
                         {
                             // A stored or inherited InterestRate wins. Otherwise a rate is looked
@@ -629,7 +629,7 @@ namespace DynamicRepaymentsAlgorithm
                             }
                         }
                         break;
-                    case PluginArchitecture.InterestCalculationMethod.VariableMethod:
+                    case PluginArchitecture.InterestCalculationMethod.Variable:
                         // get rate from interest date if needed.
                         if (MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollInterestDataTable) != null)
                         {
@@ -707,9 +707,9 @@ namespace DynamicRepaymentsAlgorithm
                 if (MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollForwardTable) != null)
                     rollforwards = (ForwardTable)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollForwardTable);
                 if (forwards != null)
-                    rateA = forwards.GetRate(RateYear, 1, ForwardNumber, PluginArchitecture.RateSelectionMethod.LinearInterpolation);
+                    rateA = forwards.GetRate(RateYear, 1, ForwardNumber, PluginArchitecture.RateSelectionMethod.Interpolate);
                 if (rollforwards != null)
-                    rateB = rollforwards.GetRate(RateYear, 1, ForwardNumber, PluginArchitecture.RateSelectionMethod.LinearInterpolation);
+                    rateB = rollforwards.GetRate(RateYear, 1, ForwardNumber, PluginArchitecture.RateSelectionMethod.Interpolate);
             }
             catch (Exception) { }
             return (rateA+rateB);
@@ -1199,7 +1199,7 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.CallTreasury] = this[PluginArchitecture.DebtPropertyName.CallTreasury];
             newObj[PluginArchitecture.DebtPropertyName.AllowPartialCalls] = this[PluginArchitecture.DebtPropertyName.AllowPartialCalls];
             newObj[PluginArchitecture.DebtPropertyName.ProhibitionYears] = this[PluginArchitecture.DebtPropertyName.ProhibitionYears];
-            newObj[PluginArchitecture.DebtPropertyName.Term] = this[PluginArchitecture.DebtPropertyName.Term];
+            newObj[PluginArchitecture.DebtPropertyName.Project] = this[PluginArchitecture.DebtPropertyName.Project];
             newObj[PluginArchitecture.DebtPropertyName.CallDataTable] = this[PluginArchitecture.DebtPropertyName.CallDataTable];
             newObj[PluginArchitecture.DebtPropertyName.CallTrackDate] = this[PluginArchitecture.DebtPropertyName.CallTrackDate];
             newObj[PluginArchitecture.DebtPropertyName.RollDate] = this[PluginArchitecture.DebtPropertyName.RollDate];
@@ -1330,7 +1330,7 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.CallTreasury] = this[PluginArchitecture.DebtPropertyName.CallTreasury];
             newObj[PluginArchitecture.DebtPropertyName.AllowPartialCalls] = this[PluginArchitecture.DebtPropertyName.AllowPartialCalls];
             newObj[PluginArchitecture.DebtPropertyName.ProhibitionYears] = this[PluginArchitecture.DebtPropertyName.ProhibitionYears];
-            newObj[PluginArchitecture.DebtPropertyName.Term] = this[PluginArchitecture.DebtPropertyName.Term];
+            newObj[PluginArchitecture.DebtPropertyName.Project] = this[PluginArchitecture.DebtPropertyName.Project];
             newObj[PluginArchitecture.DebtPropertyName.CallDataTable] = this[PluginArchitecture.DebtPropertyName.CallDataTable];
             newObj[PluginArchitecture.DebtPropertyName.CallTrackDate] = this[PluginArchitecture.DebtPropertyName.CallTrackDate];
             newObj[PluginArchitecture.DebtPropertyName.RollDate] = this[PluginArchitecture.DebtPropertyName.RollDate];
@@ -1448,8 +1448,8 @@ namespace DynamicRepaymentsAlgorithm
                          && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate)) <= ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.DatedDate)))
                          && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.DatedDate)) < ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate)))
                          && (GetPropertyValue(PluginArchitecture.DebtPropertyName.ProhibitionYears) != null)
-                         && (GetPropertyValue(PluginArchitecture.DebtPropertyName.Term) != null)
-                         && (((PluginArchitecture.IEditableObject)(PluginArchitecture.IProject)GetPropertyValue(PluginArchitecture.DebtPropertyName.Term)).Valid)
+                         && (GetPropertyValue(PluginArchitecture.DebtPropertyName.Project) != null)
+                         && (((PluginArchitecture.IEditableObject)(PluginArchitecture.IProject)GetPropertyValue(PluginArchitecture.DebtPropertyName.Project)).Valid)
                          && (GetPropertyValue(PluginArchitecture.DebtPropertyName.StatusChange) != null)
                          )
 

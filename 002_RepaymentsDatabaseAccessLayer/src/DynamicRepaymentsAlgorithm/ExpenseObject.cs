@@ -33,8 +33,8 @@ namespace DynamicRepaymentsAlgorithm
                 // The stored id is used only when present and positive, and it must be a boxed int
                 // or the cast throws. An unsaved record gets "NEW:" plus the current tick count,
                 // so two calls on the same unsaved record return different strings.
-                if(this[ExpensePropertyName.Expense_OID] != null && (int) this[ExpensePropertyName.Expense_OID] > 0)
-                    s = String.Format("{0}" , (int) this[ExpensePropertyName.Expense_OID]);
+                if(this[ExpensePropertyName.ExpenseID] != null && (int) this[ExpensePropertyName.ExpenseID] > 0)
+                    s = String.Format("{0}" , (int) this[ExpensePropertyName.ExpenseID]);
                 else
                     s = String.Format("NEW:{0}" , DateTime.Now.Ticks);
                 return s;
@@ -195,8 +195,8 @@ namespace DynamicRepaymentsAlgorithm
             rt[ExpensePropertyName.BusinessLine] = this[ExpensePropertyName.BusinessLine];
             rt[ExpensePropertyName.PrincipalTotal] = this[ExpensePropertyName.PrincipalTotal];
             rt[ExpensePropertyName.InterestType] = this[ExpensePropertyName.InterestType];
-            rt[ExpensePropertyName.BondClassification] = this[ExpensePropertyName.BondClassification];
-            rt[ExpensePropertyName.Expense_OID] = this[ExpensePropertyName.Expense_OID];
+            rt[ExpensePropertyName.ExpenseClassification] = this[ExpensePropertyName.ExpenseClassification];
+            rt[ExpensePropertyName.ExpenseID] = this[ExpensePropertyName.ExpenseID];
             rt[ExpensePropertyName.PostingDate] = this[ExpensePropertyName.PostingDate];
             rt[ExpensePropertyName.CurrentInterestRate] = this[ExpensePropertyName.CurrentInterestRate];
             rt[ExpensePropertyName.PrincipalDueDate] = this[ExpensePropertyName.PrincipalDueDate];
@@ -223,9 +223,9 @@ namespace DynamicRepaymentsAlgorithm
             rt[ExpensePropertyName.BusinessLine] = this[ExpensePropertyName.BusinessLine];
             rt[ExpensePropertyName.PrincipalTotal] = this[ExpensePropertyName.PrincipalTotal];
             rt[ExpensePropertyName.InterestType] = this[ExpensePropertyName.InterestType];
-            rt[ExpensePropertyName.BondClassification] = this[ExpensePropertyName.BondClassification];
+            rt[ExpensePropertyName.ExpenseClassification] = this[ExpensePropertyName.ExpenseClassification];
             // A null id makes GetUniqueIDString treat the copy as unsaved and give it a "NEW:" id.
-            rt[ExpensePropertyName.Expense_OID] = null;
+            rt[ExpensePropertyName.ExpenseID] = null;
             rt[ExpensePropertyName.PostingDate] = this[ExpensePropertyName.PostingDate];
             rt[ExpensePropertyName.CurrentInterestRate] = this[ExpensePropertyName.CurrentInterestRate];
             rt[ExpensePropertyName.PrincipalDueDate] = this[ExpensePropertyName.PrincipalDueDate];
@@ -248,8 +248,8 @@ namespace DynamicRepaymentsAlgorithm
 			get
 			{
 				bool rt = false;
-				// Every listed property must be present. BusinessLine and BondClassification must
-				// not be Undefined, every date must be later than DateTime.MinValue, and
+				// Every listed property must be present. BusinessLine and ExpenseClassification must
+				// not be None, every date must be later than DateTime.MinValue, and
 				// PrincipalDueDate must be strictly earlier than CalculationDate. Equal due and
 				// calculation dates therefore fail. Lender, PrincipalTotal and LastUser are not
 				// checked. Each null test runs before its cast and && short-circuits, so a missing
@@ -257,10 +257,10 @@ namespace DynamicRepaymentsAlgorithm
 				// InvalidCastException.
 				if(GetPropertyValue(ExpensePropertyName.State) != null &&
 					GetPropertyValue(ExpensePropertyName.BusinessLine) != null &&
-					(BusinessLine) GetPropertyValue(ExpensePropertyName.BusinessLine) != BusinessLine.Undefined &&
+					(BusinessLine) GetPropertyValue(ExpensePropertyName.BusinessLine) != BusinessLine.None &&
 					GetPropertyValue(ExpensePropertyName.InterestType) != null &&
-					GetPropertyValue(ExpensePropertyName.BondClassification) != null &&
-					(PluginArchitecture.BondClassification) GetPropertyValue(ExpensePropertyName.BondClassification) != PluginArchitecture.BondClassification.Undefined &&
+					GetPropertyValue(ExpensePropertyName.ExpenseClassification) != null &&
+					(PluginArchitecture.BondClassification) GetPropertyValue(ExpensePropertyName.ExpenseClassification) != PluginArchitecture.BondClassification.None &&
 					GetPropertyValue(ExpensePropertyName.PostingDate) != null &&
 					(DateTime) GetPropertyValue(ExpensePropertyName.PostingDate) > DateTime.MinValue &&
 					GetPropertyValue(ExpensePropertyName.CurrentInterestRate) != null &&

@@ -66,12 +66,12 @@ namespace DynamicRepaymentsAlgorithm
                     // value before indexing, because a missing key would throw. Only the first
                     // Execute plugin registered for RepaymentModel is used.
                     if(irrc.Plugins != null)
-                        if(irrc.Plugins.ContainsKey(PluginContext.RepaymentModel) &&
-                            irrc.Plugins[PluginContext.RepaymentModel] != null)
-                            if(irrc.Plugins[PluginContext.RepaymentModel].ContainsKey(PluginOperation.Execute) &&
-                                irrc.Plugins[PluginContext.RepaymentModel][PluginOperation.Execute] != null)
-                                if (irrc.Plugins[PluginContext.RepaymentModel][PluginOperation.Execute].Count > 0)
-                                    ira = (IRepaymentsAlgorithm) irrc.Plugins[PluginContext.RepaymentModel][PluginOperation.Execute][0];
+                        if(irrc.Plugins.ContainsKey(PluginContext.Repayment_Model) &&
+                            irrc.Plugins[PluginContext.Repayment_Model] != null)
+                            if(irrc.Plugins[PluginContext.Repayment_Model].ContainsKey(PluginOperation.Algorithm) &&
+                                irrc.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm] != null)
+                                if (irrc.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm].Count > 0)
+                                    ira = (IRepaymentsAlgorithm) irrc.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm][0];
 				}
 
                 _Running = false;

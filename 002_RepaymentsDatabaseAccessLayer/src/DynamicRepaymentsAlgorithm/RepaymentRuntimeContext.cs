@@ -154,9 +154,9 @@ namespace DynamicRepaymentsAlgorithm
             _DayCountMethods.Clear();
             // Every key is checked before indexing, so a missing context or operation gives an
             // empty set and false instead of an exception.
-            if ((Plugins.Count > 0) && (Plugins.ContainsKey(PluginContext.ContextTypeDayCountMethod)) && (Plugins[PluginContext.ContextTypeDayCountMethod].ContainsKey(PluginOperation.BasisComputationMethod)))
+            if ((Plugins.Count > 0) && (Plugins.ContainsKey(PluginContext.Global)) && (Plugins[PluginContext.Global].ContainsKey(PluginOperation.DayCount_Method)))
             {
-                List<IRepaymentsPlugin> plugins = Plugins[PluginContext.ContextTypeDayCountMethod][PluginOperation.BasisComputationMethod];
+                List<IRepaymentsPlugin> plugins = Plugins[PluginContext.Global][PluginOperation.DayCount_Method];
                 foreach (IRepaymentsDayCountMethod plugin in plugins)
                 {
                     // Methods are keyed by plug-in name, and a later plug-in with the same name
@@ -180,11 +180,11 @@ namespace DynamicRepaymentsAlgorithm
         {
             bool ret = false;
             _CallPremiumComputationMethods.Clear();
-            // Call premium methods are looked up under the day count context, not a context of
-            // their own. Plug-ins must be registered there to be found.
-            if ((Plugins.Count > 0) && (Plugins.ContainsKey(PluginContext.ContextTypeDayCountMethod)) && (Plugins[PluginContext.ContextTypeDayCountMethod].ContainsKey(PluginOperation.CallPremiumComputationMethod)))
+            // Call premium methods are looked up under the Global context with the day count
+            // methods, not a context of their own. Plug-ins must be registered there to be found.
+            if ((Plugins.Count > 0) && (Plugins.ContainsKey(PluginContext.Global)) && (Plugins[PluginContext.Global].ContainsKey(PluginOperation.Call_Premium_Computation)))
             {
-                List<IRepaymentsPlugin> plugins = Plugins[PluginContext.ContextTypeDayCountMethod][PluginOperation.CallPremiumComputationMethod];
+                List<IRepaymentsPlugin> plugins = Plugins[PluginContext.Global][PluginOperation.Call_Premium_Computation];
                 foreach (IRepaymentsCalculationMethod plugin in plugins)
                 {
                     PluginArchitecture.CallPremiumComputationMethod id = (CallPremiumComputationMethod)PluginArchitecture.EnumUtils.enumValueOf(plugin.Type, typeof(CallPremiumComputationMethod));
@@ -215,9 +215,9 @@ namespace DynamicRepaymentsAlgorithm
         {
             bool ret = false;
             _InterestPaymentMethods.Clear();
-            if ((Plugins.Count > 0) && (Plugins.ContainsKey(PluginContext.ContextTypeScheduleCalculationMethod)) && (Plugins[PluginContext.ContextTypeScheduleCalculationMethod].ContainsKey(PluginOperation.InterestPaymentMethod)))
+            if ((Plugins.Count > 0) && (Plugins.ContainsKey(PluginContext.Debt_Object)) && (Plugins[PluginContext.Debt_Object].ContainsKey(PluginOperation.Interest_Payment_Method)))
             {
-                List<IRepaymentsPlugin> plugins = Plugins[PluginContext.ContextTypeScheduleCalculationMethod][PluginOperation.InterestPaymentMethod];
+                List<IRepaymentsPlugin> plugins = Plugins[PluginContext.Debt_Object][PluginOperation.Interest_Payment_Method];
                 foreach (IRepaymentsScheduleCalculationMethod plugin in plugins)
                 {
                     PluginArchitecture.InterestPaymentOption id = (InterestPaymentOption)PluginArchitecture.EnumUtils.enumValueOf(plugin.Type, typeof(InterestPaymentOption));
@@ -345,7 +345,7 @@ namespace DynamicRepaymentsAlgorithm
                 // The default is one timeframe that steps one year at a time from year 1 to the
                 // last study year. For a 30-year study that covers years 1 through 30.
                 IConstraintInfo constraint = new ConstraintInfo();
-                constraint.Context = ConstraintSetType.TimeframeConstraints;
+                constraint.Context = ConstraintSetType.Timeframe;
                 constraint.IntervalYears = 1;
                 constraint.StartYear = 1;
                 constraint.EndYear = StudyContext.StudyParams.NumberOfStudyYears;
@@ -358,21 +358,21 @@ namespace DynamicRepaymentsAlgorithm
                 // date descending, then second arbitrage date ascending. Position fixes the
                 // precedence of each key.
                 IConstraintInfo constraint = new ConstraintInfo();
-                constraint.Context = ConstraintSetType.CallRankingConstraints;
+                constraint.Context = ConstraintSetType.Call_Ranking;
                 constraint.DebtPropertyName = DebtPropertyName.UnderlyingCohortDate.ToString();
                 constraint.ConstraintValue = "Ascending";
                 constraint.Position = 1;
                 _CallRankingOrder.Add(constraint);
 
                 constraint = new ConstraintInfo();
-                constraint.Context = ConstraintSetType.CallRankingConstraints;
+                constraint.Context = ConstraintSetType.Call_Ranking;
                 constraint.DebtPropertyName = DebtPropertyName.InitialCallDate.ToString();
                 constraint.ConstraintValue = "Descending";
                 constraint.Position = 2;
                 _CallRankingOrder.Add(constraint);
 
                 constraint = new ConstraintInfo();
-                constraint.Context = ConstraintSetType.CallRankingConstraints;
+                constraint.Context = ConstraintSetType.Call_Ranking;
                 constraint.DebtPropertyName = DebtPropertyName.SecondArbitrageDate.ToString();
                 constraint.ConstraintValue = "Ascending";
                 constraint.Position = 3;
@@ -447,40 +447,40 @@ namespace DynamicRepaymentsAlgorithm
                 if (StudyContext.Constraints.HasAdjustmentConstraints)
                 {
                     _PropertyAdjustments.Clear();
-                    _PropertyAdjustments.AddRange(StudyContext.Constraints[ConstraintSetType.PropertyAdjustment].Values);
+                    _PropertyAdjustments.AddRange(StudyContext.Constraints[ConstraintSetType.Adjustments].Values);
                 }
                 if (StudyContext.Constraints.HasAssignmentConstraints)
                 {
                     _PropertyAssignments.Clear();
-                    _PropertyAssignments.AddRange(StudyContext.Constraints[ConstraintSetType.PropertyAssignment].Values);
+                    _PropertyAssignments.AddRange(StudyContext.Constraints[ConstraintSetType.Assignments].Values);
                 }
                 if (StudyContext.Constraints.HasCallFilteringConstraints)
                 {
                     _CallFilters.Clear();
-                    _CallFilters.AddRange(StudyContext.Constraints[ConstraintSetType.CallFilteringConstraints].Values);
+                    _CallFilters.AddRange(StudyContext.Constraints[ConstraintSetType.Call_Filtering].Values);
                 }
                 if (StudyContext.Constraints.HasCallRankingConstraints)
                 {
                     _CallRankingOrder.Clear();
-                    _CallRankingOrder.AddRange(StudyContext.Constraints[ConstraintSetType.CallRankingConstraints].Values);
+                    _CallRankingOrder.AddRange(StudyContext.Constraints[ConstraintSetType.Call_Priority].Values);
                     // Ranking constraints and ranking order entries are combined into one list,
                     // constraints first.
-                    _CallRankingOrder.AddRange(StudyContext.Constraints[ConstraintSetType.CallRankingOrder].Values);
+                    _CallRankingOrder.AddRange(StudyContext.Constraints[ConstraintSetType.Call_Ranking].Values);
                 }
                 if (StudyContext.Constraints.HasExceptionConstraints)
                 {
                     _BondFilters.Clear();                    
-                    _BondFilters.AddRange(StudyContext.Constraints[ConstraintSetType.ExceptionConstraints].Values);
+                    _BondFilters.AddRange(StudyContext.Constraints[ConstraintSetType.Exceptions].Values);
                 }
                 if (StudyContext.Constraints.HasLimitConstraints)
                 {
                     _Limits.Clear();
-                    _Limits.AddRange(StudyContext.Constraints[ConstraintSetType.LimitConstraints].Values);
+                    _Limits.AddRange(StudyContext.Constraints[ConstraintSetType.Limit_Processing].Values);
                 }
                 if (StudyContext.Constraints.HasTimeframeConstraints) 
                 {
                     _Timeframes.Clear();
-                    _Timeframes.AddRange(StudyContext.Constraints[ConstraintSetType.TimeframeConstraints].Values);
+                    _Timeframes.AddRange(StudyContext.Constraints[ConstraintSetType.Timeframe].Values);
                 }
                 ret = true;
             }
@@ -625,20 +625,21 @@ namespace DynamicRepaymentsAlgorithm
         private bool SetupContextPlugins()
         {
             bool ret = false;
-            _AdditionalInterestScheduleCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.ContextTypeScheduleCalculationMethod, PluginOperation.AdditionalInterestCalculationMethod);
-            _CallScheduleCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.ContextTypeScheduleCalculationMethod, PluginOperation.CallScheduleCalculationMethod);
-            _AmortizationCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.ContextTypeScheduleCalculationMethod, PluginOperation.AmortizationCalculationMethod);
-            _ExpenseScheduleCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.ContextTypeScheduleCalculationMethod, PluginOperation.ExpenseScheduleCalculationMethod);
-            _LimitProcessingModule = (IRepaymentsLimitAlgorithm)GetFirstPlugin(PluginContext.ContextTypeLimitProcessingFilter, PluginOperation.LimitProcessingFilter);
-            _TimeIterationModule = (IRepaymentsTimeIterator)GetFirstPlugin(PluginContext.ContextTypeTimeIteration, PluginOperation.TimeIterationMethod);
-            _CallableBondRankingModule = (IRepaymentsSorter)GetFirstPlugin(PluginContext.ContextTypeBondSortMethod, PluginOperation.CallableBondRankingMethod);
-            _CallFilterModule = (IRepaymentsCallFilter)GetFirstPlugin(PluginContext.ContextTypeCallFilter, PluginOperation.CallFilteringMethod);
-            // The bond filter is taken from the schedule calculation context. The value adjuster,
-            // value assigner and defeasement module are taken from the day count context.
-            _BondFilterModule = (IRepaymentsFilter)GetFirstPlugin(PluginContext.ContextTypeScheduleCalculationMethod, PluginOperation.BondFilteringMethod);
-            _ValueAdjustmentModule = (IRepaymentsValueAdjuster)GetFirstPlugin(PluginContext.ContextTypeDayCountMethod, PluginOperation.ValueAdjustPropertyMethod);
-            _ValueAssignmentModule = (IRepaymentsValueAssigner)GetFirstPlugin(PluginContext.ContextTypeDayCountMethod, PluginOperation.ValueAssignPropertyMethod);
-            _CallDefeasementCalculationModule = (IRepaymentsCalculationMethod)GetFirstPlugin(PluginContext.ContextTypeDayCountMethod, PluginOperation.CallDefeasementComputationMethod);
+            _AdditionalInterestScheduleCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.Debt_Object, PluginOperation.Additional_Interest_Schedule_Calculator);
+            _CallScheduleCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.Debt_Object, PluginOperation.Call_Schedule_Calculator);
+            _AmortizationCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.Debt_Object, PluginOperation.Amortization_Schedule_Calculator);
+            _ExpenseScheduleCalculationModule = (IRepaymentsScheduleCalculationMethod)GetFirstPlugin(PluginContext.Debt_Object, PluginOperation.Expense_Schedule_Calculator);
+            _LimitProcessingModule = (IRepaymentsLimitAlgorithm)GetFirstPlugin(PluginContext.Limit_Processing, PluginOperation.Limit_Processor);
+            _TimeIterationModule = (IRepaymentsTimeIterator)GetFirstPlugin(PluginContext.Timeframe, PluginOperation.Time_Iterator);
+            _CallableBondRankingModule = (IRepaymentsSorter)GetFirstPlugin(PluginContext.Call_Ranking, PluginOperation.Bond_Sorter);
+            _CallFilterModule = (IRepaymentsCallFilter)GetFirstPlugin(PluginContext.Call_Filtering, PluginOperation.Call_Filter);
+            // The bond filter is taken from the Debt_Object context, with the schedule calculators.
+            // The value adjuster, value assigner and defeasement module are taken from the Global
+            // context, with the day count methods.
+            _BondFilterModule = (IRepaymentsFilter)GetFirstPlugin(PluginContext.Debt_Object, PluginOperation.Bond_Filter);
+            _ValueAdjustmentModule = (IRepaymentsValueAdjuster)GetFirstPlugin(PluginContext.Global, PluginOperation.ValueAdjustment);
+            _ValueAssignmentModule = (IRepaymentsValueAssigner)GetFirstPlugin(PluginContext.Global, PluginOperation.ValueAssignment);
+            _CallDefeasementCalculationModule = (IRepaymentsCalculationMethod)GetFirstPlugin(PluginContext.Global, PluginOperation.Call_Defeasement_Calculator);
 
             if ((_AdditionalInterestScheduleCalculationModule != null) && (_CallScheduleCalculationModule != null) && (_AmortizationCalculationModule != null) && (_ExpenseScheduleCalculationModule != null) && (_LimitProcessingModule != null) && (_TimeIterationModule != null) && (_CallableBondRankingModule != null) && (_CallFilterModule != null) && (_BondFilterModule != null) && (_ValueAdjustmentModule != null) && (_ValueAssignmentModule != null) && (_CallDefeasementCalculationModule != null))
             {

@@ -379,7 +379,7 @@ namespace DynamicRepaymentsObjectModel
                 bool bRet = false;
                 switch (_Context)
                 {
-                    case PluginArchitecture.ConstraintSetType.DebtClassCustom:
+                    case PluginArchitecture.ConstraintSetType.Adjustments:
 
                         if (
                             (_DebtClassNames.Count > 0) &&
@@ -391,37 +391,37 @@ namespace DynamicRepaymentsObjectModel
                             bRet = true;
                         }
                         break;
-                    case PluginArchitecture.ConstraintSetType.DebtClassOnly:
+                    case PluginArchitecture.ConstraintSetType.Assignments:
                         if ((_DebtClassNames.Count > 0) && (!string.IsNullOrEmpty(_DebtPropertyName)) && (!string.IsNullOrEmpty(_ConstraintValue)))
                         {
                             bRet = true;
                         }
                         break;
-                    case PluginArchitecture.ConstraintSetType.OBForceOutOfFile_1:
+                    case PluginArchitecture.ConstraintSetType.Exceptions:
                         if ((_DebtClassNames.Count > 0) && (!string.IsNullOrEmpty(_ConstraintValue)))
                         {
                             bRet = true;
                         }
                         break;
-                    case PluginArchitecture.ConstraintSetType.AppliesToAll:
+                    case PluginArchitecture.ConstraintSetType.Call_Ranking:
                         if ((!string.IsNullOrEmpty(_DebtPropertyName)) && (!string.IsNullOrEmpty(_ConstraintValue)))
                         {
                             bRet = true;
                         }
                         break;
-                    case PluginArchitecture.ConstraintSetType.AppliesNoIncrease:
+                    case PluginArchitecture.ConstraintSetType.Call_Priority:
                         if ((_DebtClassNames.Count > 0) && (!string.IsNullOrEmpty(_ConstraintValue)))
                         {
                             bRet = true;
                         }
                         break;
-                    case PluginArchitecture.ConstraintSetType.AppliesNoRepayment:
+                    case PluginArchitecture.ConstraintSetType.Call_Filtering:
                         if ((_DebtClassNames.Count > 0) && (!string.IsNullOrEmpty(_ConstraintValue)))
                         {
                             bRet = true;
                         }
                         break;
-                    case PluginArchitecture.ConstraintSetType.AllCustom:
+                    case PluginArchitecture.ConstraintSetType.Limit_Processing:
                         if (
                             (_DebtClassNames.Count > 0) &&
                             (!string.IsNullOrEmpty(_DebtPropertyName)) &&
@@ -435,7 +435,7 @@ namespace DynamicRepaymentsObjectModel
                             bRet = true;
                         }
                         break;
-                    case PluginArchitecture.ConstraintSetType.TimeIntervalOnly:
+                    case PluginArchitecture.ConstraintSetType.Timeframe:
                         if (
                             (_IntervalYears > 0) &&
                             (_StartYear>0) &&

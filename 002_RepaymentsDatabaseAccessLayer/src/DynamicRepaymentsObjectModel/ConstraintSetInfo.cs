@@ -116,11 +116,11 @@ namespace DynamicRepaymentsObjectModel
             {
                 // The key is always present because both constructors assign all five Include*
                 // properties.
-                return _ConstraintSetsIncluded[ConstraintSetType.Limits];
+                return _ConstraintSetsIncluded[ConstraintSetType.Limit_Processing];
             }
             set
             {
-                _ConstraintSetsIncluded[ConstraintSetType.Limits] = value;
+                _ConstraintSetsIncluded[ConstraintSetType.Limit_Processing] = value;
                 base.Changed = true;
             }
         }
@@ -129,11 +129,11 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                return _ConstraintSetsIncluded[ConstraintSetType.Adjustment];
+                return _ConstraintSetsIncluded[ConstraintSetType.Adjustments];
             }
             set
             {
-                _ConstraintSetsIncluded[ConstraintSetType.Adjustment] = value;
+                _ConstraintSetsIncluded[ConstraintSetType.Adjustments] = value;
                 base.Changed = true;
             }
         }
@@ -155,11 +155,11 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                return _ConstraintSetsIncluded[ConstraintSetType.CallEvaluation];
+                return _ConstraintSetsIncluded[ConstraintSetType.Call_Filtering];
             }
             set
             {
-                _ConstraintSetsIncluded[ConstraintSetType.CallEvaluation] = value;
+                _ConstraintSetsIncluded[ConstraintSetType.Call_Filtering] = value;
                 base.Changed = true;
             }
         }

@@ -108,10 +108,10 @@ namespace DynamicRepaymentsObjectModel
             {
                 bool isValid = false;
                 // Needs a non-empty name and both business line and timeline set to something
-                // other than Unknown.
+                // other than None.
                 if(
-                   (!string.IsNullOrEmpty(_IssuerName) && (_BusinessLine != BusinessLine.Unknown)) &&
-                   (_TimeLine != BondTimeline.Unknown))
+                   (!string.IsNullOrEmpty(_IssuerName) && (_BusinessLine != BusinessLine.None)) &&
+                   (_TimeLine != BondTimeline.None))
                 {
                     isValid = true;
                 }

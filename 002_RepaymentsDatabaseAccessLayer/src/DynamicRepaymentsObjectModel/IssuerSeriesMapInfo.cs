@@ -162,7 +162,7 @@ namespace DynamicRepaymentsObjectModel
                 // Every reference must be non-null and valid, the type must be set and the class
                 // name non-empty.
                 if (_Issuer != null && _Series != null && this._Project != null &&
-					this._Type != BondType.NotSet && (!string.IsNullOrEmpty(this._DebtClassName)) &&
+					this._Type != BondType.None && (!string.IsNullOrEmpty(this._DebtClassName)) &&
 					this._Issuer.Valid && this._Series.Valid && this._Project.Valid
 					)
                 {

@@ -28,9 +28,9 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                if (this._Constraints.ContainsKey(ConstraintSetType.Limit))
+                if (this._Constraints.ContainsKey(ConstraintSetType.Limit_Processing))
                 {
-                    return (this._Constraints[ConstraintSetType.Limit].Count > 0);
+                    return (this._Constraints[ConstraintSetType.Limit_Processing].Count > 0);
                 }
                 return false;
             }
@@ -40,9 +40,9 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                if (this._Constraints.ContainsKey(ConstraintSetType.Adjustment))
+                if (this._Constraints.ContainsKey(ConstraintSetType.Adjustments))
                 {
-                    return (this._Constraints[ConstraintSetType.Adjustment].Count > 0);
+                    return (this._Constraints[ConstraintSetType.Adjustments].Count > 0);
                 }
                 return false;
             }
@@ -52,9 +52,9 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                if (this._Constraints.ContainsKey(ConstraintSetType.Assignment))
+                if (this._Constraints.ContainsKey(ConstraintSetType.Assignments))
                 {
-                    return (this._Constraints[ConstraintSetType.Assignment].Count > 0);
+                    return (this._Constraints[ConstraintSetType.Assignments].Count > 0);
                 }
                 return false;
             }
@@ -64,9 +64,9 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                if (this._Constraints.ContainsKey(ConstraintSetType.CallFiltering))
+                if (this._Constraints.ContainsKey(ConstraintSetType.Call_Filtering))
                 {
-                    return (this._Constraints[ConstraintSetType.CallFiltering].Count > 0);
+                    return (this._Constraints[ConstraintSetType.Call_Filtering].Count > 0);
                 }
                 return false;
             }
@@ -80,16 +80,16 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                if (this._Constraints.ContainsKey(ConstraintSetType.CallPrioritization))
+                if (this._Constraints.ContainsKey(ConstraintSetType.Call_Priority))
                 {
-                    if (this._Constraints[ConstraintSetType.CallPrioritization].Count > 0)
+                    if (this._Constraints[ConstraintSetType.Call_Priority].Count > 0)
                     {
                         return true;
                     }
                 }
-                if (this._Constraints.ContainsKey(ConstraintSetType.CallRanking))
+                if (this._Constraints.ContainsKey(ConstraintSetType.Call_Ranking))
                 {
-                    return (this._Constraints[ConstraintSetType.CallRanking].Count > 0);
+                    return (this._Constraints[ConstraintSetType.Call_Ranking].Count > 0);
                 }
                 return false;
             }
@@ -99,9 +99,9 @@ namespace DynamicRepaymentsObjectModel
         {
             get
             {
-                if (this._Constraints.ContainsKey(ConstraintSetType.Exception))
+                if (this._Constraints.ContainsKey(ConstraintSetType.Exceptions))
                 {
-                    return (this._Constraints[ConstraintSetType.Exception].Count > 0);
+                    return (this._Constraints[ConstraintSetType.Exceptions].Count > 0);
                 }
                 return false;
             }

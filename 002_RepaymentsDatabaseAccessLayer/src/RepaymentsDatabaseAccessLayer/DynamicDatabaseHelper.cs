@@ -111,13 +111,13 @@ namespace RepaymentsDatabaseAccessLayer
             dcdr.Amortization_Redemption_Type_Cd = ((RedemptionType)dc[DebtClassPropertyName.AmortizationRedemptionType]).ToString();
             dcdr.Call_Prem_Comp_Method_Cd = EnumUtils.stringValueOf((CallPremiumComputationMethod)dc[DebtClassPropertyName.CallPremiumComputationMethod]);
             dcdr.Call_Redemption_Type_Cd = ((RedemptionType)dc[DebtClassPropertyName.CallRedemptionType]).ToString();
-            dcdr.Callability_Ind = (Boolean)dc[DebtClassPropertyName.Callable];
+            dcdr.Callability_Ind = (Boolean)dc[DebtClassPropertyName.Callability];
             dcdr.DayCount_Calculation_Method_Cd = (String)dc[DebtClassPropertyName.DayCountMethod];
-            dcdr.Debt_Classification_Cd = ((BondClassification)dc[DebtClassPropertyName.DebtClassification]).ToString();
+            dcdr.Debt_Classification_Cd = ((BondClassification)dc[DebtClassPropertyName.BondClassification]).ToString();
             dcdr.Deleted_Ind = dc.Delete;
-            dcdr.Interest_Calculation_Method_Cd = ((InterestCalculationMethod)dc[DebtClassPropertyName.InterestCalculationMethod]).ToString();
+            dcdr.Interest_Calculation_Method_Cd = ((InterestCalculationMethod)dc[DebtClassPropertyName.InterestPaymentCalculationMethod]).ToString();
             dcdr.Interest_Compounding_Frequency_Qty = (int)dc[DebtClassPropertyName.InterestCompoundingFrequency];
-            dcdr.Interest_Pay_Option_Cd = ((InterestPaymentOption)dc[DebtClassPropertyName.InterestPaymentOption]).ToString();
+            dcdr.Interest_Pay_Option_Cd = ((InterestPaymentOption)dc[DebtClassPropertyName.InterestPayOption]).ToString();
             // The payment frequency, the reset frequency and the months to first call are all read
             // from the InterestCompoundingFrequency property.
             dcdr.Interest_Payment_Frequency_Qty = (int)dc[DebtClassPropertyName.InterestCompoundingFrequency];
@@ -129,27 +129,27 @@ namespace RepaymentsDatabaseAccessLayer
             dcdr.Partial_Call_Allowed_Ind = (Boolean)dc[DebtClassPropertyName.PartialCallAllowed];
             // The forward rate may be held either as a raw id or as a ForwardTable object. If it
             // is null, Rate_Forward_Id keeps whatever the row held before.
-            if (dc[DebtClassPropertyName.ForwardRate] != null)
+            if (dc[DebtClassPropertyName.InterestRateForwardTable] != null)
             {
-                if (dc[DebtClassPropertyName.ForwardRate] is int)
+                if (dc[DebtClassPropertyName.InterestRateForwardTable] is int)
                 {
-                    dcdr.Rate_Forward_Id = (int)dc[DebtClassPropertyName.ForwardRate];
+                    dcdr.Rate_Forward_Id = (int)dc[DebtClassPropertyName.InterestRateForwardTable];
                 }
-                else if (dc[DebtClassPropertyName.ForwardRate] is ForwardTable)
+                else if (dc[DebtClassPropertyName.InterestRateForwardTable] is ForwardTable)
                 {
-                    dcdr.Rate_Forward_Id = ((ForwardTable)dc[DebtClassPropertyName.ForwardRate]).ID;
+                    dcdr.Rate_Forward_Id = ((ForwardTable)dc[DebtClassPropertyName.InterestRateForwardTable]).ID;
                 }
             }
             // Unlike the forward rate, a null spread rate explicitly clears the column.
-            if (dc[DebtClassPropertyName.SpreadRate] != null)
+            if (dc[DebtClassPropertyName.InterestRateSpreadTable] != null)
             {
-                if (dc[DebtClassPropertyName.SpreadRate] is int)
+                if (dc[DebtClassPropertyName.InterestRateSpreadTable] is int)
                 {
-                    dcdr.Rate_Spread_Id = (int)dc[DebtClassPropertyName.SpreadRate];
+                    dcdr.Rate_Spread_Id = (int)dc[DebtClassPropertyName.InterestRateSpreadTable];
                 }
-                else if(dc[DebtClassPropertyName.SpreadRate] is ForwardTable)
+                else if(dc[DebtClassPropertyName.InterestRateSpreadTable] is ForwardTable)
                 {
-                    dcdr.Rate_Spread_Id = ((ForwardTable)dc[DebtClassPropertyName.SpreadRate]).ID;
+                    dcdr.Rate_Spread_Id = ((ForwardTable)dc[DebtClassPropertyName.InterestRateSpreadTable]).ID;
                 }
             }
             else
@@ -171,7 +171,7 @@ namespace RepaymentsDatabaseAccessLayer
                     dcdr.Roll_Class_Id = ((IDebtClass)dc[DebtClassPropertyName.RollClass]).ID;
                 }
             }
-            dcdr.Rollability_Ind = (Boolean)dc[DebtClassPropertyName.Rollable];
+            dcdr.Rollability_Ind = (Boolean)dc[DebtClassPropertyName.Rollability];
             dcdr.Taxable_Ind = (Boolean)dc[DebtClassPropertyName.Taxable];
 
             dcdr.Update_User_Id = UserID;

@@ -282,8 +282,8 @@ namespace RepaymentsDatabaseAccessLayer
 
                         foreach (decimal interval in intervals)
                         {
-                            // Rates are read with OnlyForecast for every cell.
-                            decimal rate = currentTable.GetRate(year, quarter, interval, RateSelectionMethod.OnlyForecast);
+                            // Rates are read with Exact for every cell.
+                            decimal rate = currentTable.GetRate(year, quarter, interval, RateSelectionMethod.Exact);
 
                             ListOfDataRows.Clear();
                             ListOfDataRows.Add(new XLSColumnValue("year", year.ToString(), "Number"));
@@ -348,7 +348,7 @@ namespace RepaymentsDatabaseAccessLayer
                         {
                             // Reads the forecast-only rate for each year, quarter and interval
                             // that the row reports.
-                            decimal rate = currentTable.GetRate(year, quarter, interval, RateSelectionMethod.OnlyForecast);
+                            decimal rate = currentTable.GetRate(year, quarter, interval, RateSelectionMethod.Exact);
 
                             ListOfDataRows.Clear();
                             ListOfDataRows.Add(new XLSColumnValue("year", year.ToString(), "Number"));
@@ -964,11 +964,11 @@ namespace RepaymentsDatabaseAccessLayer
             ListOfHeaderColumns.Add(new XLSColumnValue("class_name", "Debt Class Name", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.AmortizationRedemptionType.ToString(), "Amortization Redemption Type", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.BondClassification.ToString(), "Bond Classification", "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.Callable.ToString(), "Callability", "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.CallPremiumComputationPlugIn.ToString(), "Call Premium Computation Method", "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.Callability.ToString(), "Callability", "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.CallPremiumComputationMethod.ToString(), "Call Premium Computation Method", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.CallRedemptionType.ToString(), "Call Redemption Type", "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.DayCountPlugIn.ToString(), "Daycount Method", "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentCalculationPlugIn.ToString(), "Interest Payment Calculation Method", "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.DayCountMethod.ToString(), "Daycount Method", "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentCalculationMethod.ToString(), "Interest Payment Calculation Method", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentFrequency.ToString(), "Interest Payment Frequency", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.InterestRateForwardTable.ToString(), "Interest Rate Forward Table", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.InterestRateSpreadTable.ToString(), "Interest Rate Spread Table", "String"));
@@ -977,7 +977,7 @@ namespace RepaymentsDatabaseAccessLayer
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.MonthsToFirstCall.ToString(), "Months To First Call", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.PartialCallAllowed.ToString(), "Partial Call Allowed", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.RecordCallDate.ToString(), "Record Call Date", "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.Rollable.ToString(), "Rollability", "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.Rollability.ToString(), "Rollability", "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtClassPropertyName.RollClass.ToString(), "Roll Class", "String"));
             this.AddTableHeader(ListOfHeaderColumns);
 
@@ -996,11 +996,11 @@ namespace RepaymentsDatabaseAccessLayer
                 ListOfDataRows.Add(new XLSColumnValue("class_name", debtclass.DebtClassName, "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.AmortizationRedemptionType.ToString(), ((RedemptionType)debtclass[DebtClassPropertyName.AmortizationRedemptionType]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.BondClassification.ToString(), ((BondClassification)debtclass[DebtClassPropertyName.BondClassification]).ToString(), "String"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Callable.ToString(), ((bool)debtclass[DebtClassPropertyName.Callable]).ToString(), "Boolean"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallPremiumComputationPlugIn.ToString(), ((IRepaymentsCalculationMethod)debtclass[DebtClassPropertyName.CallPremiumComputationPlugIn]).Name.ToString(), "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Callability.ToString(), ((bool)debtclass[DebtClassPropertyName.Callability]).ToString(), "Boolean"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallPremiumComputationMethod.ToString(), ((IRepaymentsCalculationMethod)debtclass[DebtClassPropertyName.CallPremiumComputationMethod]).Name.ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallRedemptionType.ToString(), ((RedemptionType)debtclass[DebtClassPropertyName.CallRedemptionType]).ToString(), "String"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.DayCountPlugIn.ToString(), ((IRepaymentsDayCountMethod)debtclass[DebtClassPropertyName.DayCountPlugIn]).Name.ToString(), "String"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentCalculationPlugIn.ToString(), ((IRepaymentsCalculationMethod)debtclass[DebtClassPropertyName.InterestPaymentCalculationPlugIn]).Name.ToString(), "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.DayCountMethod.ToString(), ((IRepaymentsDayCountMethod)debtclass[DebtClassPropertyName.DayCountMethod]).Name.ToString(), "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentCalculationMethod.ToString(), ((IRepaymentsCalculationMethod)debtclass[DebtClassPropertyName.InterestPaymentCalculationMethod]).Name.ToString(), "String"));
                 // The frequency, minimum call amount and months-to-first-call values must be boxed
                 // int. A boxed value of any other numeric type fails the unboxing cast.
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentFrequency.ToString(), ((int)debtclass[DebtClassPropertyName.InterestPaymentFrequency]).ToString(), "Number"));
@@ -1011,7 +1011,7 @@ namespace RepaymentsDatabaseAccessLayer
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.MonthsToFirstCall.ToString(), ((int)debtclass[DebtClassPropertyName.MonthsToFirstCall]).ToString(), "Number"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.PartialCallAllowed.ToString(), ((bool)debtclass[DebtClassPropertyName.PartialCallAllowed]).ToString(), "Boolean"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RecordCallDate.ToString(), ((DateTime)debtclass[DebtClassPropertyName.RecordCallDate]).ToShortDateString(), "DateTime"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Rollable.ToString(), ((bool)debtclass[DebtClassPropertyName.Rollable]).ToString(), "Boolean"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Rollability.ToString(), ((bool)debtclass[DebtClassPropertyName.Rollability]).ToString(), "Boolean"));
                 // The roll class is written by its name. A class with no roll class throws here.
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RollClass.ToString(), ((IDebtClass)debtclass[DebtClassPropertyName.RollClass]).DebtClassName, "String"));
                 AddDataRows(ListOfDataRows);
@@ -1302,9 +1302,9 @@ namespace RepaymentsDatabaseAccessLayer
             ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.MethodologyName.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.MethodologyName), "String"));
             ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.Scope.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.Scope), "String"));
             ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.Segment.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.Segment), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.Type.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.Type), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.AdjustmentName.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.AdjustmentName), "String"));
             ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.Category.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.Category), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.Amount.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.Amount), "Number"));
+            ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.AdjustmentAmount.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.AdjustmentAmount), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.ScopeBeginDate.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.ScopeBeginDate), "DateTime"));
             ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.ScopeEndDate.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.ScopeEndDate), "DateTime"));
             ListOfDataRows.Add(new XLSColumnValue(ExpensePropertyName.ApprovalDate.ToString(), this.FormatExpenseProperty(expense, ExpensePropertyName.ApprovalDate), "DateTime"));

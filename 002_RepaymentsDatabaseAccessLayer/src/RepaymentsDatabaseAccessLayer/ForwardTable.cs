@@ -130,8 +130,8 @@ namespace RepaymentsDatabaseAccessLayer
         {
             decimal returnValue = 0.0M;
             ForwardRow row = null;
-            // EXACT needs the interval itself in the row; the nearest methods need only the row.
-            if (method == RateSelectionMethod.EXACT)
+            // Exact needs the interval itself in the row; the nearest methods need only the row.
+            if (method == RateSelectionMethod.Exact)
             {
                 if (IntervalExists(RateYear, quarter, interval))
                 {
@@ -139,7 +139,7 @@ namespace RepaymentsDatabaseAccessLayer
                     returnValue = row.GetRate(interval);
                 }
             }
-            else if (method == RateSelectionMethod.NEAREST_BEFORE)
+            else if (method == RateSelectionMethod.NearestBeforeInterval)
             {
                 if (RowExists(RateYear, quarter))
                 {
@@ -147,7 +147,7 @@ namespace RepaymentsDatabaseAccessLayer
                     returnValue = row.GetNearestRateBefore(interval);
                 }
             }
-            else if (method == RateSelectionMethod.NEAREST_AFTER)
+            else if (method == RateSelectionMethod.NearestAfterInterval)
             {
                 if (RowExists(RateYear, quarter))
                 {
@@ -155,7 +155,7 @@ namespace RepaymentsDatabaseAccessLayer
                     returnValue = row.GetNearestRateAfter(interval);
                 }
             }
-            else if (method == RateSelectionMethod.INTERPOLATE)
+            else if (method == RateSelectionMethod.Interpolate)
             {
                 // Only interpolation falls back to earlier years; other methods return 0 for a
                 // missing row.
@@ -191,7 +191,7 @@ namespace RepaymentsDatabaseAccessLayer
         {
             decimal interval = (decimal) (LookupYear - RateYear);
             interval = Math.Max(1M, interval);  // At least one year
-            return GetRate(RateYear, quarter, interval, RateSelectionMethod.INTERPOLATE);
+            return GetRate(RateYear, quarter, interval, RateSelectionMethod.Interpolate);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using PluginArchitecture;
 using System.Collections.Generic;
-using DynamicRepaymentsObjectModel.DebtInterfaces;
 using DynamicRepaymentsObjectModel;
 
 namespace RepaymentsDatabaseAccessLayer
@@ -48,9 +47,9 @@ namespace RepaymentsDatabaseAccessLayer
                                 AddCommandParameter("Study_Set_ID", Study_Set_ID);
 
                                 // The business line parameter is only bound when a single line is
-                                // requested. For All, the query is run with the study set
+                                // requested. For GenerationAndTransmission, the query is run with the study set
                                 // parameter alone.
-                                if (!(BLine == BusinessLine.All))
+                                if (!(BLine == BusinessLine.GenerationAndTransmission))
                                 {
                                     AddCommandParameter("BusinessLineIncluded", BLine.ToString());
                                 }
@@ -68,7 +67,7 @@ namespace RepaymentsDatabaseAccessLayer
                                     while (rdr.Read())
                                     {
                                         // A row is kept if its issuer maps to the requested line.
-                                        // When All is requested, any row is kept as long as the
+                                        // When GenerationAndTransmission is requested, any row is kept as long as the
                                         // mapping has at least one entry. With an empty mapping,
                                         // no bond is loaded at all.
                                         string sIssuerName = Convert.ToString(rdr["IssuerName"]);
@@ -79,7 +78,7 @@ namespace RepaymentsDatabaseAccessLayer
                                         if (((Context.BusinessLineMapping.ContainsKey(sIssuerName)) &&
                                               (Context.BusinessLineMapping[sIssuerName] == BLine)) ||
                                              ((Context.BusinessLineMapping.Count > 0) &&
-                                              ((BLine == BusinessLine.All))))
+                                              ((BLine == BusinessLine.GenerationAndTransmission))))
                                         {
                                             int nFieldCount = 0;
 
@@ -110,7 +109,7 @@ namespace RepaymentsDatabaseAccessLayer
                                                     break;
                                                 case LegacyBondType.Municipal: { bond[DebtPropertyName.RunID] = 200000 + mNumObligations; mNumObligations++; }
                                                     break;
-                                                case LegacyBondType.Non_Federal: { bond[DebtPropertyName.RunID] = 300000 + dNumObligations; dNumObligations++; }
+                                                case LegacyBondType.NonFederal: { bond[DebtPropertyName.RunID] = 300000 + dNumObligations; dNumObligations++; }
                                                     break;
                                                 case LegacyBondType.Other: { bond[DebtPropertyName.RunID] = 400000 + oNumObligations; oNumObligations++; }
                                                     break;
@@ -220,21 +219,21 @@ namespace RepaymentsDatabaseAccessLayer
                 {
                     // Every bond passes through all eight constraint sets in this order. Each set
                     // adds its own keyed entries to the shared evaluation.
-                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Exception]);
+                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Exceptions]);
 
-                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Adjustment]);
+                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Adjustments]);
 
                     CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Timeframe]);
 
-                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Limits]);
+                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Limit_Processing]);
 
-                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Ranking]);
+                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Call_Ranking]);
 
-                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.CallFilter]);
+                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Call_Filtering]);
   
-                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Assignment]);
+                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Assignments]);
 
-                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Exclusion]);
+                    CE = EvaluateConstraints(CE, bond, Context.Constraints[ConstraintSetType.Call_Priority]);
                 }
             }
 
@@ -386,7 +385,7 @@ namespace RepaymentsDatabaseAccessLayer
                                                (Context.BusinessLineMapping[sIssuerName] ==
                                                  Context.StudyParams.BusinessLinesIncluded)) ||
                                               ((Context.BusinessLineMapping.Count > 0) &&
-                                               ((Context.StudyParams.BusinessLinesIncluded == BusinessLine.All))))) ||
+                                               ((Context.StudyParams.BusinessLinesIncluded == BusinessLine.GenerationAndTransmission))))) ||
                                               (Context.StudyParams.StudyID <= 0))
                                         {
                                             int ExpenseID = 0;
@@ -473,13 +472,13 @@ namespace RepaymentsDatabaseAccessLayer
 
                                             expense[ExpensePropertyName.ExpenseID] = ExpenseID;
 
-                                            expense[ExpensePropertyName.StudyID] = BondSetID;
+                                            expense[ExpensePropertyName.StudySetID] = BondSetID;
 
-                                            expense[ExpensePropertyName.Issuer] = sIssuerName;
+                                            expense[ExpensePropertyName.IssuerName] = sIssuerName;
 
-                                            expense[ExpensePropertyName.Series] = sSeriesName;
+                                            expense[ExpensePropertyName.SeriesName] = sSeriesName;
 
-                                            expense[ExpensePropertyName.Component] = sComponentName;
+                                            expense[ExpensePropertyName.ComponentName] = sComponentName;
 
                                             // The business line defaults to None and is replaced
                                             // only when the issuer is mapped.
@@ -492,7 +491,7 @@ namespace RepaymentsDatabaseAccessLayer
 
                                             if (!string.IsNullOrEmpty(sDebtClassName) && Context.DebtClassList.ContainsKey(sDebtClassName))
                                             {
-                                                expense[ExpensePropertyName.BondClassification] =
+                                                expense[ExpensePropertyName.ExpenseClassification] =
                                                     (BondClassification)Context.DebtClassList[sDebtClassName][DebtClassPropertyName.BondClassification];
 
                                                 expense[ExpensePropertyName.LegacyFactor] =
@@ -501,17 +500,17 @@ namespace RepaymentsDatabaseAccessLayer
 
                                             expense[ExpensePropertyName.IssueDate] = dtIssueDate;
 
-                                            expense[ExpensePropertyName.FirstIntDate] = dtFirstInterestDate;
+                                            expense[ExpensePropertyName.FirstCouponDate] = dtFirstInterestDate;
 
                                             expense[ExpensePropertyName.PaymentDate] = dtPaymentDate;
 
                                             expense[ExpensePropertyName.MaturityDate] = dtMaturityDate;
 
-                                            expense[ExpensePropertyName.IntPayFreq] = nInterestPayFrequency;
+                                            expense[ExpensePropertyName.InterestPaymentFrequency] = nInterestPayFrequency;
 
-                                            expense[ExpensePropertyName.AdjName] = sAdjName;
+                                            expense[ExpensePropertyName.AdjustmentName] = sAdjName;
 
-                                            expense[ExpensePropertyName.AdjAmount] = dAdjustAmt;
+                                            expense[ExpensePropertyName.AdjustmentAmount] = dAdjustAmt;
 
                                             // Dictionary.Add throws on a repeated key. Two rows
                                             // with the same expense ID, including two with a null

@@ -346,8 +346,8 @@ namespace RepaymentsDatabaseAccessLayer
                         GetBondTypeIDs();
                         GetTimelineIDs();
                         GetFiscalYearAdjustments();
-                        GetCashFlowAssumptions(BondClassification.FEDERAL);
-                        GetCashFlowAssumptions(BondClassification.NONFEDERAL);
+                        GetCashFlowAssumptions(BondClassification.Federal);
+                        GetCashFlowAssumptions(BondClassification.NonFederal);
                         GetProjects();
                         GetClasses();
                         GetSeries();
@@ -486,8 +486,8 @@ namespace RepaymentsDatabaseAccessLayer
                         GetBondTypeIDs();
                         GetTimelineIDs();
                         GetFiscalYearAdjustments();
-                        GetCashFlowAssumptions(BondClassification.FEDERAL);
-                        GetCashFlowAssumptions(BondClassification.NONFEDERAL);
+                        GetCashFlowAssumptions(BondClassification.Federal);
+                        GetCashFlowAssumptions(BondClassification.NonFederal);
                         GetProjects();
                         GetClasses();
                         GetSeries();
@@ -497,10 +497,10 @@ namespace RepaymentsDatabaseAccessLayer
                         GetConstraints();
 
                         //Get Study Information
-                        GetHistoricalBondSetInformation(Context.StudyParams.FederalHistoricalBondSetID ,BondClassification.FEDERAL, true);
-                        GetHistoricalBondSetInformation(Context.StudyParams.NonFederalHistoricalBondSetID, BondClassification.NONFEDERAL,false);
-                        GetProjectedBondSetInformation(Context.StudyParams.FederalProjectedBondSetID, BondClassification.FEDERAL,false);
-                        GetProjectedBondSetInformation(Context.StudyParams.NonFederalProjectedBondSetID, BondClassification.NONFEDERAL,false);
+                        GetHistoricalBondSetInformation(Context.StudyParams.FederalHistoricalBondSetID ,BondClassification.Federal, true);
+                        GetHistoricalBondSetInformation(Context.StudyParams.NonFederalHistoricalBondSetID, BondClassification.NonFederal,false);
+                        GetProjectedBondSetInformation(Context.StudyParams.FederalProjectedBondSetID, BondClassification.Federal,false);
+                        GetProjectedBondSetInformation(Context.StudyParams.NonFederalProjectedBondSetID, BondClassification.NonFederal,false);
                         GetReplacementBondSetInformation(Context.StudyParams.ReplacementBondSetID,false);
 
                         CommitTransaction();
@@ -558,7 +558,7 @@ namespace RepaymentsDatabaseAccessLayer
                                 // For example, a start year of 2030 gives 2029.
                                 Context.StudyParams.HistoricalYear = Context.StudyParams.StartFiscalYear - 1;
                                 Context.StudyParams.NumberOfStudyYears = Convert.ToInt32(dataReader["Study_Years_to_Run_Qty"]);
-                                Context.StudyParams.BusinessLinesIncluded = BusinessLine.All;
+                                Context.StudyParams.BusinessLinesIncluded = BusinessLine.GenerationAndTransmission;
                                 dataReader.Close();
                                 DisposeCommand();
                             }
@@ -595,15 +595,15 @@ namespace RepaymentsDatabaseAccessLayer
                 GetCallPremiums(BondSetID, Context.StudyParams.StartFiscalYear, Context.StudyParams.EndFiscalYear, InitializeSets);
                 GetVariableRates(BondSetID, Context.StudyParams.StartFiscalYear, Context.StudyParams.EndFiscalYear, InitializeSets);
                 List<IExpenseObject> Expenses = GetExpenses(BondSetID, Context.StudyParams.BusinessLinesIncluded);
-                List<IDebtObject> Bonds = GetBonds(BondSetID, BondTimeline.HISTORICAL, Context.StudyParams.BusinessLinesIncluded,Context.StudyParams.StartFiscalYear,Context.StudyParams.EndFiscalYear);
-                // A classification other than FEDERAL or NONFEDERAL loads the data but stores none
+                List<IDebtObject> Bonds = GetBonds(BondSetID, BondTimeline.Historical, Context.StudyParams.BusinessLinesIncluded,Context.StudyParams.StartFiscalYear,Context.StudyParams.EndFiscalYear);
+                // A classification other than Federal or NonFederal loads the data but stores none
                 // of it.
-                if (classification == BondClassification.FEDERAL)
+                if (classification == BondClassification.Federal)
                 {
                     Context.FederalHistoricalBonds = Bonds;
                     Context.FedHistExpenses = Expenses;
                 }
-                else if (classification == BondClassification.NONFEDERAL)
+                else if (classification == BondClassification.NonFederal)
                 {
                     Context.NonFederalHistoricalBonds = Bonds;
                     Context.NonFedHistExpenses = Expenses;
@@ -623,12 +623,12 @@ namespace RepaymentsDatabaseAccessLayer
                 // Projected bonds come back grouped in a dictionary keyed by an Int32 rather than
                 // as a flat list.
                 Dictionary<Int32, List<IDebtObject>> Bonds = GetProjectedBonds(BondSetID, Context.StudyParams.BusinessLinesIncluded, Context.StudyParams.StartFiscalYear, Context.StudyParams.EndFiscalYear);
-                if (classification == BondClassification.FEDERAL)
+                if (classification == BondClassification.Federal)
                 {
                     Context.FederalProjectedBonds = Bonds;
                     Context.FedProjExpenses = Expenses;
                 }
-                else if (classification == BondClassification.NONFEDERAL)
+                else if (classification == BondClassification.NonFederal)
                 {
                     Context.NonFederalProjectedBonds = Bonds;
                     Context.NonFedProjExpenses = Expenses;

@@ -322,7 +322,7 @@ namespace RepaymentsDatabaseAccessLayer
 
                                 newClass[DebtClassPropertyName.DebtClassID] = newClass.ID;
 
-                                newClass[DebtClassPropertyName.InterestCalculationMethod] = (InterestCalculationMethod)Enum.Parse(typeof(InterestCalculationMethod),
+                                newClass[DebtClassPropertyName.InterestPaymentCalculationMethod] = (InterestCalculationMethod)Enum.Parse(typeof(InterestCalculationMethod),
                                     drData["Interest_Calculation_Method_Cd"].ToString().Trim());
 
                                 // The columns feeding these three properties are not parallel.
@@ -352,17 +352,17 @@ namespace RepaymentsDatabaseAccessLayer
                                         Convert.ToInt32(drData["Interest_rate_reset_Frequency_Qty"]);
                                 }
 
-                                newClass[DebtClassPropertyName.InterestRateResetOption] = (InterestPaymentOption)Enum.Parse(typeof(InterestPaymentOption),
+                                newClass[DebtClassPropertyName.InterestPayOption] = (InterestPaymentOption)Enum.Parse(typeof(InterestPaymentOption),
                                     drData["Interest_Pay_Option_Cd"].ToString().Trim());
 
                                 // Rate_Forward_ID has no null check and throws on null.
                                 // Rate_Spread_ID is only set when present, so the property is
                                 // otherwise left unset.
-                                newClass[DebtClassPropertyName.InterestRateForwardID] = Convert.ToInt32(drData["Rate_Forward_ID"]);
+                                newClass[DebtClassPropertyName.InterestRateForwardTable] = Convert.ToInt32(drData["Rate_Forward_ID"]);
 
                                 if (Convert.IsDBNull(drData["Rate_Spread_ID"]) == false)
                                 {
-                                    newClass[DebtClassPropertyName.InterestRateSpreadID] = Convert.ToInt32(drData["Rate_Spread_ID"]);
+                                    newClass[DebtClassPropertyName.InterestRateSpreadTable] = Convert.ToInt32(drData["Rate_Spread_ID"]);
                                 }
 
                                 // A legacy type not found in LegacyBondTypeMapping leaves
@@ -373,14 +373,14 @@ namespace RepaymentsDatabaseAccessLayer
                                     newClass[DebtClassPropertyName.LegacyBondType] = Context.LegacyBondTypeMapping[bondTypeId];
                                 }
 
-                                newClass[DebtClassPropertyName.MinimumCallable] = Convert.ToInt32(drData["Minimum_Call_Amt"]);
-                                newClass[DebtClassPropertyName.MonthsTillFirstCall] = Convert.ToInt32(drData["Months_To_First_Call_Qty"]);     
+                                newClass[DebtClassPropertyName.MinimumCallAmount] = Convert.ToInt32(drData["Minimum_Call_Amt"]);
+                                newClass[DebtClassPropertyName.MonthsToFirstCall] = Convert.ToInt32(drData["Months_To_First_Call_Qty"]);     
                                 newClass[DebtClassPropertyName.PartialCallAllowed] = Convert.ToBoolean(drData["Partial_Call_Allowed_Ind"]);
                                 newClass[DebtClassPropertyName.RecordCallDate] = Convert.ToDateTime(drData["Record_Call_Dttm"]);
-                                newClass[DebtClassPropertyName.RequiredForwardName] = drData["Required_Forward_Cd"].ToString().Trim();
+                                newClass[DebtClassPropertyName.RequiredForward] = drData["Required_Forward_Cd"].ToString().Trim();
                                 newClass[DebtClassPropertyName.Rollability] = Convert.ToBoolean(drData["Rollability_Ind"]);
-                                newClass[DebtClassPropertyName.RollableDebtClassID] = Convert.ToInt32(drData["Roll_Class_Id"]);
-                                newClass[DebtClassPropertyName.Taxation] = Convert.ToBoolean(drData["Taxable_Ind"]);
+                                newClass[DebtClassPropertyName.RollClass] = Convert.ToInt32(drData["Roll_Class_Id"]);
+                                newClass[DebtClassPropertyName.Taxable] = Convert.ToBoolean(drData["Taxable_Ind"]);
 
                                 newClass.UpdateUserId = drData["Update_User_id"].ToString().Trim();
                                 // Update_Dttm is round-tripped through a string, so the conversion

@@ -366,16 +366,16 @@ namespace RepaymentsDatabaseAccessLayer
                         AddCommandParameter("Series_Event_Type_Cd", "I");
                         AddCommandParameter("Issuer_Nm", (string)exp[ExpensePropertyName.IssuerName]);
                         AddCommandParameter("Series_Nm", (string)exp[ExpensePropertyName.SeriesName]);
-                        AddCommandParameter("Component_Nm", (string)exp[ExpensePropertyName.RepComponent]);
-                        AddCommandParameter("First_Int_Pay_Dttm", (DateTime)exp[ExpensePropertyName.FirstInterestPayDate]);
+                        AddCommandParameter("Component_Nm", (string)exp[ExpensePropertyName.ComponentName]);
+                        AddCommandParameter("First_Int_Pay_Dttm", (DateTime)exp[ExpensePropertyName.FirstCouponDate]);
                         AddCommandParameter("Maturity_Dttm", (DateTime)exp[ExpensePropertyName.MaturityDate]);
                         AddCommandParameter("Issue_Dttm", (DateTime)exp[ExpensePropertyName.IssueDate]);
-                        AddCommandParameter("Int_Pay_Frequency_Qty", (int)exp[ExpensePropertyName.InterestPayFrequency]);
+                        AddCommandParameter("Int_Pay_Frequency_Qty", (int)exp[ExpensePropertyName.InterestPaymentFrequency]);
                         AddCommandParameter("Payment_Dttm", (decimal)exp[ExpensePropertyName.PaymentDate]);
-                        AddCommandParameter("Adjustment_Nm", exp[ExpensePropertyName.Type] == null ? Convert.DBNull : (string)exp[ExpensePropertyName.Type]);
+                        AddCommandParameter("Adjustment_Nm", exp[ExpensePropertyName.AdjustmentName] == null ? Convert.DBNull : (string)exp[ExpensePropertyName.AdjustmentName]);
                         // The amount is stored times 1000, so 3.2 becomes 3200. Unlike the bond
                         // amounts, a null amount here is not defaulted and fails the cast.
-                        AddCommandParameter("Adjustment_Amt", (decimal)(exp[ExpensePropertyName.Amount]) * 1000);
+                        AddCommandParameter("Adjustment_Amt", (decimal)(exp[ExpensePropertyName.AdjustmentAmount]) * 1000);
                         AddCommandParameter("Update_User_Id", UserID);//Include the UserID in the call.                
                         bool fail = ExecuteNonQueryCommand() == 0;
 
@@ -492,7 +492,7 @@ namespace RepaymentsDatabaseAccessLayer
 
         /// <summary>
         /// Returns bonds keyed by year, numbered per type within each year, and filtered by
-        /// business line unless BLD is given.
+        /// business line unless GenerationAndTransmission is given.
         /// </summary>
         public Dictionary<int, List<IDebtObject>> GetReplacementBonds(int Study_Set_ID, BusinessLine BLine, int StartYear, int EndYear)
         {
@@ -516,8 +516,8 @@ namespace RepaymentsDatabaseAccessLayer
                         {
                             AddCommandParameter("Study_Set_ID", Study_Set_ID);
                             // The business line parameter is sent only for a specific line. For
-                            // BLD the query gets no such parameter.
-                            if (BLine != BusinessLine.BLD)
+                            // GenerationAndTransmission the query gets no such parameter.
+                            if (BLine != BusinessLine.GenerationAndTransmission)
                                 AddCommandParameter("BusinessLineIncluded", BLine.ToString());
 
                             // A null reader is treated as a read failure and rolled back.
@@ -534,10 +534,10 @@ namespace RepaymentsDatabaseAccessLayer
                                     String issuer = Convert.ToString(Reader["IssuerName"]);
                                     String series = Convert.ToString(Reader["SeriesName"]);
                                     String serName = String.Format("{0}:{1}", issuer, series);
-                                    // BLD accepts every row. Any other line keeps only issuers
+                                    // GenerationAndTransmission accepts every row. Any other line keeps only issuers
                                     // that appear in BusinessLineMapping with that line, so
                                     // unmapped issuers are dropped.
-                                    if ((Context.BusinessLineMapping.ContainsKey(issuer) && Context.BusinessLineMapping[issuer] == BLine) || BLine == BusinessLine.BLD)
+                                    if ((Context.BusinessLineMapping.ContainsKey(issuer) && Context.BusinessLineMapping[issuer] == BLine) || BLine == BusinessLine.GenerationAndTransmission)
                                     {
                                         //Need the first year so we can bucket the bonds
                                         var nextYear = 0;

@@ -61,9 +61,9 @@ namespace RepaymentsDatabaseAccessLayer
                             string IssuerSeriesName = String.Format("{0}:{1}", IssuerName, SeriesName);
                             // A row is kept when the study ID is zero or less, when the issuer
                             // maps to the included business line, or when the mapping has entries
-                            // and All lines are included. An issuer missing from the mapping is
+                            // and all lines (GenerationAndTransmission) are included. An issuer missing from the mapping is
                             // dropped only for a positive study ID.
-                            if (!(Context.StudyParams.StudyID > 0 && (!Context.BusinessLineMapping.ContainsKey(IssuerName) || Context.BusinessLineMapping[IssuerName] != Context.StudyParams.BusinessLinesIncluded) && !(Context.BusinessLineMapping.Count > 0 && Context.StudyParams.BusinessLinesIncluded == BusinessLine.All)))
+                            if (!(Context.StudyParams.StudyID > 0 && (!Context.BusinessLineMapping.ContainsKey(IssuerName) || Context.BusinessLineMapping[IssuerName] != Context.StudyParams.BusinessLinesIncluded) && !(Context.BusinessLineMapping.Count > 0 && Context.StudyParams.BusinessLinesIncluded == BusinessLine.GenerationAndTransmission)))
                             {
                                 int YearNbr = 0;
                                 if (!Convert.IsDBNull(Reader["YearNbr"]))
@@ -179,8 +179,8 @@ namespace RepaymentsDatabaseAccessLayer
                             string SeriesName = Convert.ToString(Reader["SeriesName"]);
                             string IssuerSeriesName = String.Format("{0}:{1}", IssuerName, SeriesName);
                             // Unlike GetBondSet, there is no study-ID bypass. When the mapping is
-                            // empty, no row passes, even with BusinessLine.All.
-                            if ((Context.BusinessLineMapping.ContainsKey(IssuerName) && Context.BusinessLineMapping[IssuerName] == BLine) || (Context.BusinessLineMapping.Count > 0 && BLine == BusinessLine.All))
+                            // empty, no row passes, even with BusinessLine.GenerationAndTransmission.
+                            if ((Context.BusinessLineMapping.ContainsKey(IssuerName) && Context.BusinessLineMapping[IssuerName] == BLine) || (Context.BusinessLineMapping.Count > 0 && BLine == BusinessLine.GenerationAndTransmission))
                             {
                                 int YearNbr = 0;
                                 if (!Convert.IsDBNull(Reader["YearNbr"]))
@@ -445,7 +445,7 @@ namespace RepaymentsDatabaseAccessLayer
                     {
                         CallPremiumComputationMethod CallPremCompMethod = (CallPremiumComputationMethod)EnumUtils.enumValueOf(CPCMethod, typeof(CallPremiumComputationMethod));
                         Bond[DebtPropertyName.CallPremiumComputationMethod] = CallPremCompMethod;
-                        if (CallPremCompMethod == CallPremiumComputationMethod.Table)
+                        if (CallPremCompMethod == CallPremiumComputationMethod.TableLookup)
                         {
                             if (Context.CallPremiumInfo.ContainsKey(BondID.ToString()))
                             {
@@ -512,7 +512,7 @@ namespace RepaymentsDatabaseAccessLayer
                     // The code is trimmed before parsing, so padded values still parse.
                     string RedemptionTypeCode = Reader["AmortizationRedemptionTypeCd"].ToString().Trim();
                     RedemptionType redemType = (RedemptionType)EnumUtils.enumValueOf(RedemptionTypeCode, typeof(RedemptionType));
-                    Bond[DebtPropertyName.AmortizationMethod] = redemType;
+                    Bond[DebtPropertyName.AmortizationRedemptionType] = redemType;
                 }
                 if (!Convert.IsDBNull(Reader["CallRedemptionTypeCd"]))
                 {

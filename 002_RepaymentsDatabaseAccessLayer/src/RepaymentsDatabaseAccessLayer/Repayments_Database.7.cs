@@ -382,7 +382,7 @@ namespace RepaymentsDatabaseAccessLayer
                 {
                     IForwardTable fTable = null;
 
-                    Object objFTableID = debtClass[DebtClassPropertyName.ReturnTableID];
+                    Object objFTableID = debtClass[DebtClassPropertyName.InterestRateForwardTable];
                     if (objFTableID is Int32)
                     {
                         Int32 intFTableID = (Int32)objFTableID;
@@ -400,7 +400,7 @@ namespace RepaymentsDatabaseAccessLayer
                         }
                     }
 
-                    Object objSTableID = debtClass[DebtClassPropertyName.SpreadTableID];
+                    Object objSTableID = debtClass[DebtClassPropertyName.InterestRateSpreadTable];
                     if (objSTableID is Int32)
                     {
                         Int32 intSTableID = (Int32)objSTableID;
@@ -796,8 +796,8 @@ namespace RepaymentsDatabaseAccessLayer
 
                                             global::DynamicRepaymentsAlgorithm.ExpenseObject eo = new global::DynamicRepaymentsAlgorithm.ExpenseObject();
 
-                                            eo[ExpensePropertyName.ID] = exID;
-                                            eo[ExpensePropertyName.StudyID] = StudySetID;        
+                                            eo[ExpensePropertyName.ExpenseID] = exID;
+                                            eo[ExpensePropertyName.StudySetID] = StudySetID;        
                                             eo[ExpensePropertyName.IssuerName] = issuer;
                                             eo[ExpensePropertyName.SeriesName] = series;
                                             eo[ExpensePropertyName.ComponentName] = component;
@@ -806,17 +806,17 @@ namespace RepaymentsDatabaseAccessLayer
                                             // Otherwise those two properties are never assigned.
                                             if (!String.IsNullOrEmpty(debtClassName) && Context.DebtClassList.ContainsKey(debtClassName))
                                             {
-                                                eo[ExpensePropertyName.BondClassification] = (BondClassification)Context.DebtClassList[debtClassName][DebtClassPropertyName.Classification];
+                                                eo[ExpensePropertyName.ExpenseClassification] = (BondClassification)Context.DebtClassList[debtClassName][DebtClassPropertyName.BondClassification];
                                                 // Holds the debt class's ID property, not its name.
-                                                eo[ExpensePropertyName.DebtClassName] = Context.DebtClassList[debtClassName][DebtClassPropertyName.ID];
+                                                eo[ExpensePropertyName.DebtClassName] = Context.DebtClassList[debtClassName][DebtClassPropertyName.DebtClassID];
                                             }
                                             eo[ExpensePropertyName.IssueDate] = issueDate;
-                                            eo[ExpensePropertyName.FirstInterestDate] = firstPayDate;
+                                            eo[ExpensePropertyName.FirstCouponDate] = firstPayDate;
                                             eo[ExpensePropertyName.PaymentDate] = paymentDate;
                                             eo[ExpensePropertyName.MaturityDate] = maturityDate;
-                                            eo[ExpensePropertyName.PaymentFrequency] = payFreq;
-                                            eo[ExpensePropertyName.AdjustedString] = AdjName;
-                                            eo[ExpensePropertyName.AdjustedNumber] = AdjAmount;
+                                            eo[ExpensePropertyName.InterestPaymentFrequency] = payFreq;
+                                            eo[ExpensePropertyName.AdjustmentName] = AdjName;
+                                            eo[ExpensePropertyName.AdjustmentAmount] = AdjAmount;
                                                                   
                                             rVal.Add(eo);
                                         }

@@ -524,9 +524,9 @@ namespace RepaymentsDatabaseAccessLayer
                 decimal fraction = 0.0M;
                 // When the class has no day-count method, the fraction stays 0 and the whole
                 // amount lands on the end date.
-                if (Context.DebtClassList[ClassKey][DebtClassPropertyName.GAAPCalc] is IRepaymentsDayCountMethod)
+                if (Context.DebtClassList[ClassKey][DebtClassPropertyName.DayCountMethod] is IRepaymentsDayCountMethod)
                 {
-                    var GAAPcalc = (IRepaymentsDayCountMethod)Context.DebtClassList[ClassKey][DebtClassPropertyName.GAAPCalc];
+                    var GAAPcalc = (IRepaymentsDayCountMethod)Context.DebtClassList[ClassKey][DebtClassPropertyName.DayCountMethod];
                     fraction = Utils.CalculateGAAPFraction(expDateValue, FiscalYearEndDate, GAAPcalc);
                 }
 

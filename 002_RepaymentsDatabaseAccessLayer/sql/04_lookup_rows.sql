@@ -28,7 +28,10 @@ GO
 INSERT INTO dbo.Bond_Type (Bond_Type_Id, Bond_Type_Nm) VALUES
  (1, N'Bond'),
  (2, N'Expense'),
- (3, N'Negative Bond')
+ (3, N'Negative Bond'),
+ (4, N'Note'),
+ (5, N'Law'),
+ (6, N'Fixed')
 GO
 INSERT INTO dbo.Context (Context_Id, Context_Nm) VALUES
  (1, N'Assignments'),

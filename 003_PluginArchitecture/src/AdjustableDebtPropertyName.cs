@@ -96,7 +96,59 @@ namespace PluginArchitecture {
 		/// <summary>
 		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.RecordCallDate"/> property value
 		/// </summary>
-		RecordCallDate
+		RecordCallDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.Weight"/> property value
+		/// </summary>
+		Weight,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.IssueAmount"/> property value
+		/// </summary>
+		IssueAmount,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.StartingBalance"/> property value
+		/// </summary>
+		StartingBalance,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.DatedDate"/> property value
+		/// </summary>
+		DatedDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.StepCallDate"/> property value
+		/// </summary>
+		StepCallDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.OriginalParamount"/> property value
+		/// </summary>
+		OriginalParamount,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.CallMaturityDate"/> property value
+		/// </summary>
+		CallMaturityDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.TreasuryMaturity"/> property value
+		/// </summary>
+		TreasuryMaturity,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.RollActiveDate"/> property value
+		/// </summary>
+		RollActiveDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.MinimumYTM"/> property value
+		/// </summary>
+		MinimumYTM,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.RoundingFactor"/> property value
+		/// </summary>
+		RoundingFactor,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.CallTreasury"/> property value
+		/// </summary>
+		CallTreasury,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.CallTrackDate"/> property value
+		/// </summary>
+		CallTrackDate
 	}	//	Adjustable Debt Property Name
 	#endregion	//	Adjustable Debt Properties
 }	//	namespace PluginArchitecture

@@ -123,7 +123,87 @@ namespace PluginArchitecture {
 		/// <summary>
 		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.Rollability"/> property value
 		/// </summary>
-		Rollability
+		Rollability,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.Name"/> property value
+		/// </summary>
+		Name,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.Active"/> property value
+		/// </summary>
+		Active,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.Weight"/> property value
+		/// </summary>
+		Weight,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.RepaymentsMethod"/> property value
+		/// </summary>
+		RepaymentsMethod,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.AmortizationMethod"/> property value
+		/// </summary>
+		AmortizationMethod,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.BondClassification"/> property value
+		/// </summary>
+		BondClassification,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.StartingBalance"/> property value
+		/// </summary>
+		StartingBalance,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.Treasury"/> property value
+		/// </summary>
+		Treasury,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.MaturityDate"/> property value
+		/// </summary>
+		MaturityDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.DatedDate"/> property value
+		/// </summary>
+		DatedDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.StepCallDate"/> property value
+		/// </summary>
+		StepCallDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.CallMaturityDate"/> property value
+		/// </summary>
+		CallMaturityDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.TreasuryMaturity"/> property value
+		/// </summary>
+		TreasuryMaturity,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.CallMethodName"/> property value
+		/// </summary>
+		CallMethodName,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.MinimumYTM"/> property value
+		/// </summary>
+		MinimumYTM,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.RoundingFactor"/> property value
+		/// </summary>
+		RoundingFactor,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.CallTreasury"/> property value
+		/// </summary>
+		CallTreasury,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.CallTrackDate"/> property value
+		/// </summary>
+		CallTrackDate,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.ForwardRateTerm"/> property value
+		/// </summary>
+		ForwardRateTerm,
+		/// <summary>
+		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.Roll"/> property value
+		/// </summary>
+		Roll
 	}	//	Assignable Debt Property Name
 	#endregion	//	Assignable Debt Properties Names
 }	//	namespace PluginArchitecture

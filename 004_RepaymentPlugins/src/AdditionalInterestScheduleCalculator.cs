@@ -77,13 +77,13 @@ namespace RepaymentPlugins
         /// associated with that date.</returns>
         public Dictionary<System.DateTime, System.Decimal> CalculateOn(IDebtObject bond)
         {
-            var padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MATURITY_DATE);
-            var issue = (DateTime) bond.MergedPropertyValue(DebtPropertyName.ISSUE_DATE);
+            var padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MaturityDate);
+            var issue = (DateTime) bond.MergedPropertyValue(DebtPropertyName.IssueDate);
             // Unlike the call premium, the day-count method here is read from merged properties
             // rather than for a specific date.
-            var method = (IRepaymentsDayCountMethod)bond.MergedPropertyValue(DebtPropertyName.DAY_COUNT_METHOD);
+            var method = (IRepaymentsDayCountMethod)bond.MergedPropertyValue(DebtPropertyName.DayCountMethod);
             var interest = bond.GetInterestRate(issue);
-            var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.PRINCIPAL_AMOUNT);
+            var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
             // Interest runs from the issue date to maturity on the full principal, using the rate
             // in force at issue.
             var fraction = method.CalculateDateFraction(issue, padate);
@@ -124,7 +124,7 @@ namespace RepaymentPlugins
         /// <returns>The additional interest for the period</returns>
         public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate)
         {
-            var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.PRINCIPAL_AMOUNT);
+            var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
             return CalculateOnePayment(bond, PaymentDate, PreviousDate, psUp);
         }
 
@@ -139,7 +139,7 @@ namespace RepaymentPlugins
         /// <returns>The additional interest for the period</returns>
         public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate, decimal Amount)
         {
-            var method = (IRepaymentsDayCountMethod)bond.MergedPropertyValue(DebtPropertyName.DAY_COUNT_METHOD);
+            var method = (IRepaymentsDayCountMethod)bond.MergedPropertyValue(DebtPropertyName.DayCountMethod);
             var interest = bond.GetInterestRate(PreviousDate);
             var fraction = method.CalculateDateFraction(PreviousDate, PaymentDate);
             return Amount * interest * fraction;

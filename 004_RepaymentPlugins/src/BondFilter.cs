@@ -66,7 +66,7 @@ namespace RepaymentPlugins
             List<IDebtObject> Results = new List<IDebtObject>();
             foreach (IDebtObject obj in objs)
             {
-                string IssueType = ((IDebtClass)obj.MergedPropertyValue(DebtPropertyName.DebtClass)).DebtClassName;
+                string IssueType = ((IDebtClass)obj.MergedPropertyValue(DebtPropertyName.Class)).DebtClassName;
                 if (BondFilters.ContainsKey(IssueType))
                 {
                     List<IConstraintInfo> LocalInfo = BondFilters[IssueType];

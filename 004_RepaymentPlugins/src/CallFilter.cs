@@ -59,16 +59,16 @@ namespace RepaymentPlugins
 
             foreach (IDebtObject d in objs)
             {
-                // A debt whose AllowCalling is already set is skipped, so the first decision made
+                // A debt whose AllowCall is already set is skipped, so the first decision made
                 // for it stays for later years.
-                if (d[DebtPropertyName.AllowCalling] != null)
+                if (d[DebtPropertyName.AllowCall] != null)
                 {
                     continue;
                 }
                 DateTime CallDate = d.GetFiscalYearCallDate(EvaluationYear);
                 // The class is read as of this year's call date, so a debt that changes type is
                 // filtered under the class it has on that date.
-                string ClassName = ((IDebtClass)d.PropertyValue(DebtPropertyName.DebtType, CallDate)).DebtClassName;
+                string ClassName = ((IDebtClass)d.PropertyValue(DebtPropertyName.Class, CallDate)).DebtClassName;
                 
                 if (this.ClassCallFilters.ContainsKey(ClassName))
                 {
@@ -86,11 +86,11 @@ namespace RepaymentPlugins
                                 // Exclude. Any other value leaves the debt unchanged.
                                 if (Constraint.ConstraintValue == PluginFilterArgOperator.Allow.ToString().Trim())
                                 {
-                                    d.SetGlobalPropertyValue(DebtPropertyName.AllowCalling, true);
+                                    d.SetGlobalPropertyValue(DebtPropertyName.AllowCall, true);
                                 }
                                 else if (Constraint.ConstraintValue == PluginFilterArgOperator.Exclude.ToString().Trim())
                                 {
-                                    d.SetGlobalPropertyValue(DebtPropertyName.AllowCalling, false);
+                                    d.SetGlobalPropertyValue(DebtPropertyName.AllowCall, false);
                                 }
                             }
                         }

@@ -77,8 +77,8 @@ namespace RepaymentPlugins
       Dictionary<DateTime, decimal> rps= new Dictionary<DateTime,decimal>();
       
       //this is the principal offering 
-      var paydate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.START_DATE);
-      var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.PRINCIPAL_AMOUNT);
+      var paydate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
+      var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
       rps[paydate] = psUp;
 
       Dictionary<DateTime, decimal> schs = new Dictionary<DateTime, decimal>();

@@ -386,12 +386,12 @@ namespace RepaymentPlugins
             {
                 foreach (IDebtObject bond in _Context.StudyContext.FederalHistoricalBonds)
                 {
-                    if ((decimal)bond.MergedPropertyValue(DebtPropertyName.OutstandingPrincipalAmount) != 0)
+                    if ((decimal)bond.MergedPropertyValue(DebtPropertyName.CurrentPrincipal) != 0)
                         PersistentBondList.Add(bond);
                 }
                 foreach (IDebtObject bond in _Context.StudyContext.NonFederalHistoricalBonds)
                 {
-                    if ((decimal)bond.MergedPropertyValue(DebtPropertyName.OutstandingPrincipalAmount) != 0)
+                    if ((decimal)bond.MergedPropertyValue(DebtPropertyName.CurrentPrincipal) != 0)
                         PersistentBondList.Add(bond);
                 }
             }
@@ -402,7 +402,7 @@ namespace RepaymentPlugins
                 {
                     foreach (IDebtObject bond in _Context.StudyContext.FederalProjectedBonds[year])
                     {
-                        if ((decimal)bond.MergedPropertyValue(DebtPropertyName.OutstandingPrincipalAmount) != 0)
+                        if ((decimal)bond.MergedPropertyValue(DebtPropertyName.CurrentPrincipal) != 0)
                             PersistentBondList.Add(bond);
                     }
                 }
@@ -411,7 +411,7 @@ namespace RepaymentPlugins
                 {
                     foreach (IDebtObject bond in _Context.StudyContext.NonFederalProjectedBonds[year])
                     {
-                        if ((decimal)bond.MergedPropertyValue(DebtPropertyName.OutstandingPrincipalAmount) != 0)
+                        if ((decimal)bond.MergedPropertyValue(DebtPropertyName.CurrentPrincipal) != 0)
                             PersistentBondList.Add(bond);
                     }
                 }
@@ -425,7 +425,7 @@ namespace RepaymentPlugins
             {
                 foreach (IDebtObject bond in _Context.StudyContext.ReplacementBonds[StudyYear])
                 {
-                    if ((decimal)bond.MergedPropertyValue(DebtPropertyName.OutstandingPrincipalAmount) != 0)
+                    if ((decimal)bond.MergedPropertyValue(DebtPropertyName.CurrentPrincipal) != 0)
                         _Context.AllBondsList.Add(bond);
                 }
             }
@@ -773,8 +773,8 @@ namespace RepaymentPlugins
         private decimal GetLimitAmount(DateTime CallDate, PluginLimitArgOperator op, IDebtObject bond)
         {
             decimal limit = decimal.MinValue;
-            DateTime originalCallDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.OriginalEarliestCallDate);
-            DateTime firstPaymentDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstPaymentDate);
+            DateTime originalCallDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCallDate);
+            DateTime firstPaymentDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCouponDate);
             IDebtClass dClass = (IDebtClass)bond.PropertyValue(DebtPropertyName.Class, CallDate);
             decimal callAmount = (decimal)bond.PropertyValue(DebtPropertyName.CallAmount, CallDate);
 
@@ -937,11 +937,11 @@ namespace RepaymentPlugins
                 {
                     if (BondType.Fixed == (BondType)bond[DebtPropertyName.BondType])
                     {
-                        DateTime originalCallDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.OriginalEarliestCallDate);
+                        DateTime originalCallDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCallDate);
                         DateTime callDate = bond.GetFiscalYearCallDate(ActionYear);
                         if (bond.RemainingPrincipalSchedule.ContainsKey(callDate) && bond.RemainingPrincipalSchedule[callDate] > 0)
                         {
-                            if ((bool)bond.PropertyValue(DebtPropertyName.Callable, callDate) &&
+                            if ((bool)bond.PropertyValue(DebtPropertyName.Callability, callDate) &&
                                 originalCallDate <= callDate &&
                                 CheckLimits(bond, PluginLimitArgOperator.WhenFederalCall) &&
                                 CheckHardwired(callDate, bond))

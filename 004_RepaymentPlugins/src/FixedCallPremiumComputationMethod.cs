@@ -55,9 +55,9 @@ namespace RepaymentPlugins
         {
             // A bond with no fixed rate set gets a premium of zero rather than an error.
             decimal ratio = 0.0M;
-            if (bond[DebtPropertyName.CallPremiumFixedRate] != null)
+            if (bond[DebtPropertyName.CallPremiumAmount] != null)
             {
-                ratio = (decimal)bond[DebtPropertyName.CallPremiumFixedRate];
+                ratio = (decimal)bond[DebtPropertyName.CallPremiumAmount];
             }
             // The premium is a flat share of the face called, e.g. 1000 at a rate of 0.025 gives
             // 25.

@@ -53,15 +53,15 @@ namespace RepaymentPlugins
     }
 
     /// <summary>
-    /// The premium is a flat amount taken from PROPERTY_5; the date and exercised amount do not
+    /// The premium is a flat amount taken from CallPremiumAmount; the date and exercised amount do not
     /// affect it.
     /// </summary>
     public decimal CalculateOn(IDebtObject bond, DateTime Date, decimal Amount)
     {
       decimal amt = 0.0m;
       // A missing property gives a zero premium; a value that is not a decimal throws on the cast.
-      if (bond[DebtPropertyName.PROPERTY_5] != null )
-        amt = (decimal) bond[DebtPropertyName.PROPERTY_5];
+      if (bond[DebtPropertyName.CallPremiumAmount] != null )
+        amt = (decimal) bond[DebtPropertyName.CallPremiumAmount];
       var premium = amt;
       // Rounded to the context's RoundingDecimals, so the context must be initialized before use.
       return Math.Round(premium, _Context.RoundingDecimals);

@@ -43,7 +43,7 @@ namespace RepaymentPlugins
 
             if (this._Initialized)
             {
-                DateTime firstPaymentDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstPaymentDate);
+                DateTime firstPaymentDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCouponDate);
 
                 DateTime lastIssueDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
                 // The first accrual period starts at the issue date.

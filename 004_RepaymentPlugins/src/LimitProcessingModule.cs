@@ -248,7 +248,7 @@ namespace RepaymentPlugins
                     _context.AmortizationCalculationModule.CalculateOn(o);
                     // Interest needs the call and amortization results first, because it depends
                     // on the principal left after them.
-                    IRepaymentsScheduleCalculationMethod m = (IRepaymentsScheduleCalculationMethod)o.MergedPropertyValue(DebtPropertyName.InterestSchedulerModel);
+                    IRepaymentsScheduleCalculationMethod m = (IRepaymentsScheduleCalculationMethod)o.MergedPropertyValue(DebtPropertyName.InterestScheduleModel);
                     m.CalculateOn(o);
                 }
                 ModelDayTotalOutstandingSchedule = Utils.SumSchedules(ModelDayTotalOutstandingSchedule, o.InterestPaymentSchedule);
@@ -401,10 +401,10 @@ namespace RepaymentPlugins
             foreach (IDebtObject bond in this.AllBondsList)
             {
                 DateTime current_date = bond.GetFiscalYearCallDate(ActionYear);
-                DateTime callDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.EarliestCallDate);
-                DateTime finalMaturity = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FinalMaturity);
+                DateTime callDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCallDate);
+                DateTime finalMaturity = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FinalMaturityDate);
 
-                if ((((bool)bond.PropertyValue(DebtPropertyName.Callable, current_date)) && (callDate <= current_date) && (current_date <= finalMaturity)) //bond still within term
+                if ((((bool)bond.PropertyValue(DebtPropertyName.Callability, current_date)) && (callDate <= current_date) && (current_date <= finalMaturity)) //bond still within term
                      && (bond.RemainingPrincipalSchedule.ContainsKey(current_date) && (bond.RemainingPrincipalSchedule[current_date] > 0)))//bond still has outstanding principal
                 {
                     CallableBondList.Add(bond);
@@ -468,7 +468,7 @@ namespace RepaymentPlugins
         {
             //assume in model years.
             decimal retval = 0.0M, limitval = AttemptedCallAmount, callCost;
-            IDebtClass bondClass = (IDebtClass)BondAttempted.PropertyValue(DebtPropertyName.DebtClass, CallDate);
+            IDebtClass bondClass = (IDebtClass)BondAttempted.PropertyValue(DebtPropertyName.Class, CallDate);
 
             int modelyear = Utils.MapDateTimeToModelYear(CallDate, Context.StudyContext.StudyParams.FiscalYearModel);
             // Check to see if there is any limits on the bonds that may apply
@@ -550,7 +550,7 @@ namespace RepaymentPlugins
                     break;
                 case PluginLimitArgOperator.TotalCallExpense:
                     IRepaymentsCalculationMethod m;
-                    m = ((IRepaymentsCalculationMethod)BondAttempted.PropertyValue(DebtPropertyName.CallCostModel, CallDate));
+                    m = ((IRepaymentsCalculationMethod)BondAttempted.PropertyValue(DebtPropertyName.RepaymentsMethod, CallDate));
                     aa = m.CalculateOn(BondAttempted, CallDate, AttemptedCallAmount);
                     break;
                 case PluginLimitArgOperator.TotalCalls:

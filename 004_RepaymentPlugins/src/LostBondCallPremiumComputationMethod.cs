@@ -66,8 +66,8 @@ namespace RepaymentPlugins
         decimal LostBondValuation(IDebtObject bond, DateTime RefDate)
         {
             ForwardTable baserate = (ForwardTable) bond.PropertyValue(
-            DebtPropertyName.ForwardBaseRateMatrix, RefDate);
-            ForwardTable spreadrate = (ForwardTable) bond.PropertyValue(DebtPropertyName.ForwardSpreadMatrix, RefDate);
+            DebtPropertyName.InterestRateForwardTable, RefDate);
+            ForwardTable spreadrate = (ForwardTable) bond.PropertyValue(DebtPropertyName.InterestRateSpreadTable, RefDate);
             decimal lbv = 0.0M;
             Dictionary<DateTime, decimal> Sch = bond.PaymentSchedule;
             Dictionary<DateTime, decimal> NewSch = new Dictionary<DateTime, decimal>();

@@ -132,11 +132,11 @@ namespace RepaymentPlugins
 
             // The class check uses reference inequality, so two debts holding the same class
             // object skip the priority step.
-            if ((PriorityArgs.Count > 0) && ((IDebtClass)debt1.PropertyValue(DebtPropertyName.DebtType, callDate1) !=
-				((IDebtClass)debt2.PropertyValue(DebtPropertyName.DebtType, callDate2))))
+            if ((PriorityArgs.Count > 0) && ((IDebtClass)debt1.PropertyValue(DebtPropertyName.Class, callDate1) !=
+				((IDebtClass)debt2.PropertyValue(DebtPropertyName.Class, callDate2))))
 			{
-                string className1 = ((IDebtClass)debt1.PropertyValue(DebtPropertyName.DebtType, callDate1)).DebtClassName;
-                string className2 = ((IDebtClass)debt2.PropertyValue(DebtPropertyName.DebtType, callDate2)).DebtClassName;
+                string className1 = ((IDebtClass)debt1.PropertyValue(DebtPropertyName.Class, callDate1)).DebtClassName;
+                string className2 = ((IDebtClass)debt2.PropertyValue(DebtPropertyName.Class, callDate2)).DebtClassName;
                 bool ex1 = PriorityArgs.ContainsKey(className1);
                 bool ex2 = PriorityArgs.ContainsKey(className2);
 

@@ -59,15 +59,15 @@ namespace RepaymentPlugins
         public decimal CalculateOn(IDebtObject bond, DateTime Date, decimal Amount)
         {
             var rate = bond.GetInterestRate(Date);
-            DateTime padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.START_DATE);
+            DateTime padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
             DateTime cpDate = (DateTime) bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
-            var method = (IRepaymentsDayCountMethod)bond.PropertyValue(DebtPropertyName.DAY_COUNT_METHOD, Date);
+            var method = (IRepaymentsDayCountMethod)bond.PropertyValue(DebtPropertyName.DayCountMethod, Date);
             // Once the call-premium expiry date has passed, the window runs from that expiry to
             // maturity instead of from the start date.
             if (Date > cpDate)
             {
               padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
-              cpDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MATURITY_DATE);
+              cpDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MaturityDate);
             }
             decimal full = (decimal)method.CalculateDayCount(cpDate, padate);
             decimal left = (decimal)method.CalculateDayCount(Date, padate);

@@ -69,7 +69,7 @@ namespace RepaymentPlugins
       {
         // Each bond is matched on its merged debt class name, and every adjustment is tested
         // against it.
-        string dc = ((DebtClass)bond.MergedPropertyValue(DebtPropertyName.DEBT_CLASS_TYPE)).DebtClassName;
+        string dc = ((DebtClass)bond.MergedPropertyValue(DebtPropertyName.Class)).DebtClassName;
         foreach (var adj in ValueArgs)
         {
           // All matching adjustments are applied in list order, so when several target the same

@@ -54,7 +54,7 @@ namespace RepaymentPlugins
         {
             foreach (IDebtObject debt in objs)
             {
-				string name=((IDebtClass)debt.MergedPropertyValue(DebtPropertyName.DebtType)).DebtClassName;
+				string name=((IDebtClass)debt.MergedPropertyValue(DebtPropertyName.Class)).DebtClassName;
                 // Arguments run in list order, so when two arguments set the same property the
                 // later one wins.
                 foreach (IConstraintInfo arg in ValueArgs)

@@ -151,9 +151,9 @@ namespace DynamicRepaymentsAlgorithm
                 if (result == null)
                 {
                     PluginArchitecture.DebtClassPropertyName debtProp = ConvertPropertyToDebtClassProperty(PropertyName);
-                    if ((debtProp != PluginArchitecture.DebtClassPropertyName.None) && (this[PluginArchitecture.DebtPropertyName.DebtClass] != null))
+                    if ((debtProp != PluginArchitecture.DebtClassPropertyName.None) && (this[PluginArchitecture.DebtPropertyName.Class] != null))
                     {
-                        result = ((PluginArchitecture.IDebtClass)this[PluginArchitecture.DebtPropertyName.DebtClass])[debtProp];
+                        result = ((PluginArchitecture.IDebtClass)this[PluginArchitecture.DebtPropertyName.Class])[debtProp];
                     }
                 }
             }
@@ -182,7 +182,7 @@ namespace DynamicRepaymentsAlgorithm
         }
         /// <summary>
         /// Like MergedPropertyValue, but when Roll resolves to true the debt class fallback reads
-        /// RollClass instead of DebtClass. Roll must resolve to a bool, or the cast throws; when it
+        /// RollClass instead of Class. Roll must resolve to a bool, or the cast throws; when it
         /// is false the original chain is used unchanged.
         /// </summary>
         public object MergedRollPropertyValue(PluginArchitecture.DebtPropertyName PropertyName)
@@ -277,15 +277,15 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.RepaymentsMethod: result = PluginArchitecture.DebtClassPropertyName.RepaymentsName; break;
                 case PluginArchitecture.DebtPropertyName.AmortizationMethod: result = PluginArchitecture.DebtClassPropertyName.AmortizationName; break;
                 case PluginArchitecture.DebtPropertyName.BondClassification: result = PluginArchitecture.DebtClassPropertyName.BondClassification; break;
-                case PluginArchitecture.DebtPropertyName.InterestMethodCalculation: result = PluginArchitecture.DebtClassPropertyName.InterestPaymentCalculationMethod; break;
+                case PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod: result = PluginArchitecture.DebtClassPropertyName.InterestPaymentCalculationMethod; break;
                 case PluginArchitecture.DebtPropertyName.Treasury: result = PluginArchitecture.DebtClassPropertyName.Treasury; break;
-                case PluginArchitecture.DebtPropertyName.PaymentFrequency: result = PluginArchitecture.DebtClassPropertyName.InterestPaymentFrequency; break;
-                case PluginArchitecture.DebtPropertyName.ForwardTable: result = PluginArchitecture.DebtClassPropertyName.InterestRateForwardTable; break;
+                case PluginArchitecture.DebtPropertyName.InterestPaymentFrequency: result = PluginArchitecture.DebtClassPropertyName.InterestPaymentFrequency; break;
+                case PluginArchitecture.DebtPropertyName.InterestRateForwardTable: result = PluginArchitecture.DebtClassPropertyName.InterestRateForwardTable; break;
                 case PluginArchitecture.DebtPropertyName.RollForwardTable: result = PluginArchitecture.DebtClassPropertyName.RollForwardTable; break;
                 case PluginArchitecture.DebtPropertyName.CallMethodName: result = PluginArchitecture.DebtClassPropertyName.CallMethodName; break;
                 case PluginArchitecture.DebtPropertyName.RoundingFactor: result = PluginArchitecture.DebtClassPropertyName.RoundingFactor; break;
                 case PluginArchitecture.DebtPropertyName.CallTreasury: result = PluginArchitecture.DebtClassPropertyName.CallTreasury; break;
-                case PluginArchitecture.DebtPropertyName.AllowPartialCalls: result = PluginArchitecture.DebtClassPropertyName.PartialCallAllowed; break;
+                case PluginArchitecture.DebtPropertyName.PartialCallAllowed: result = PluginArchitecture.DebtClassPropertyName.PartialCallAllowed; break;
                 case PluginArchitecture.DebtPropertyName.CallTrackDate: result = PluginArchitecture.DebtClassPropertyName.CallTrackDate; break;
                 case PluginArchitecture.DebtPropertyName.ForwardRateTerm: result = PluginArchitecture.DebtClassPropertyName.ForwardRateTerm; break;
                 case PluginArchitecture.DebtPropertyName.Roll: result = PluginArchitecture.DebtClassPropertyName.Rollability; break;
@@ -307,8 +307,8 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.AmortizationMethod: result = PluginArchitecture.AssignableDebtPropertyName.AmortizationMethod; break;
                 case PluginArchitecture.DebtPropertyName.BondClassification: result = PluginArchitecture.AssignableDebtPropertyName.BondClassification; break;
                 case PluginArchitecture.DebtPropertyName.StartingBalance: result = PluginArchitecture.AssignableDebtPropertyName.StartingBalance; break;
-                case PluginArchitecture.DebtPropertyName.InterestMethodCalculation: result = PluginArchitecture.AssignableDebtPropertyName.InterestMethodCalculation; break;
-                case PluginArchitecture.DebtPropertyName.PaymentFrequency: result = PluginArchitecture.AssignableDebtPropertyName.PaymentFrequency; break;
+                case PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod: result = PluginArchitecture.AssignableDebtPropertyName.InterestPaymentCalculationMethod; break;
+                case PluginArchitecture.DebtPropertyName.InterestPaymentFrequency: result = PluginArchitecture.AssignableDebtPropertyName.InterestPaymentFrequency; break;
                 case PluginArchitecture.DebtPropertyName.Treasury: result = PluginArchitecture.AssignableDebtPropertyName.Treasury; break;
                 case PluginArchitecture.DebtPropertyName.InterestRate: result = PluginArchitecture.AssignableDebtPropertyName.InterestRate; break;
                 case PluginArchitecture.DebtPropertyName.MaturityDate: result = PluginArchitecture.AssignableDebtPropertyName.MaturityDate; break;
@@ -321,7 +321,7 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.MinimumYTM: result = PluginArchitecture.AssignableDebtPropertyName.MinimumYTM; break;
                 case PluginArchitecture.DebtPropertyName.RoundingFactor: result = PluginArchitecture.AssignableDebtPropertyName.RoundingFactor; break;
                 case PluginArchitecture.DebtPropertyName.CallTreasury: result = PluginArchitecture.AssignableDebtPropertyName.CallTreasury; break;
-                case PluginArchitecture.DebtPropertyName.AllowPartialCalls: result = PluginArchitecture.AssignableDebtPropertyName.AllowPartialCalls; break;
+                case PluginArchitecture.DebtPropertyName.PartialCallAllowed: result = PluginArchitecture.AssignableDebtPropertyName.PartialCallAllowed; break;
                 case PluginArchitecture.DebtPropertyName.CallTrackDate: result = PluginArchitecture.AssignableDebtPropertyName.CallTrackDate; break;
                 case PluginArchitecture.DebtPropertyName.ForwardRateTerm: result = PluginArchitecture.AssignableDebtPropertyName.ForwardRateTerm; break;
                 case PluginArchitecture.DebtPropertyName.Roll: result = PluginArchitecture.AssignableDebtPropertyName.Roll; break;
@@ -342,7 +342,7 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.FirstCouponDate: result = PluginArchitecture.AdjustableDebtPropertyName.FirstCouponDate; break;
                 case PluginArchitecture.DebtPropertyName.StepCallDate: result = PluginArchitecture.AdjustableDebtPropertyName.StepCallDate; break;
                 case PluginArchitecture.DebtPropertyName.OriginalParamount: result = PluginArchitecture.AdjustableDebtPropertyName.OriginalParamount; break;
-                case PluginArchitecture.DebtPropertyName.PaymentFrequency: result = PluginArchitecture.AdjustableDebtPropertyName.PaymentFrequency; break;
+                case PluginArchitecture.DebtPropertyName.InterestPaymentFrequency: result = PluginArchitecture.AdjustableDebtPropertyName.InterestPaymentFrequency; break;
                 case PluginArchitecture.DebtPropertyName.InterestRate: result = PluginArchitecture.AdjustableDebtPropertyName.InterestRate; break;
                 case PluginArchitecture.DebtPropertyName.IssueDate: result = PluginArchitecture.AdjustableDebtPropertyName.IssueDate; break;
                 case PluginArchitecture.DebtPropertyName.CallMaturityDate: result = PluginArchitecture.AdjustableDebtPropertyName.CallMaturityDate; break;
@@ -365,11 +365,11 @@ namespace DynamicRepaymentsAlgorithm
             return PropertyValue(p, ReferenceDate);
         }
         /// <summary>
-        /// Resolves a value as it applies on ReferenceDate. After RollDate up to and including
-        /// MaturityDate the roll chain is used; from IssueDate up to and including RollDate the
+        /// Resolves a value as it applies on ReferenceDate. After RefinanceConversionDate up to and including
+        /// MaturityDate the roll chain is used; from IssueDate up to and including RefinanceConversionDate the
         /// original chain is used; outside both windows the result is null. For example, with issue
         /// 1 Jan 2010, roll 1 Jan 2020 and maturity 1 Jan 2030, a reference date of 1 Jan 2020
-        /// still reads the original value and 2 Jan 2020 reads the roll value. IssueDate, RollDate
+        /// still reads the original value and 2 Jan 2020 reads the roll value. IssueDate, RefinanceConversionDate
         /// and MaturityDate must all resolve to dates, or the casts below throw.
         /// </summary>
         public object PropertyValue(PluginArchitecture.DebtPropertyName PropertyName, DateTime ReferenceDate)
@@ -377,7 +377,7 @@ namespace DynamicRepaymentsAlgorithm
             #region Setup Date Variables
             object result = null;
             DateTime IssueDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate);
-            DateTime RefinancingDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollDate);
+            DateTime RefinancingDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
             DateTime MaturityDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
             #endregion
 
@@ -485,7 +485,7 @@ namespace DynamicRepaymentsAlgorithm
         #region PaymentDates
         /// <summary>
         /// Builds the payment dates from FirstCouponDate to MaturityDate, stepping by
-        /// PaymentFrequency months. The step is 6 when the frequency is missing or not positive.
+        /// InterestPaymentFrequency months. The step is 6 when the frequency is missing or not positive.
         /// The dates come out in ascending order, which GenerateInterestRateSchedule relies on.
         /// </summary>
         public void GeneratePaymentDates()
@@ -493,7 +493,7 @@ namespace DynamicRepaymentsAlgorithm
             bool adjust = false;
             _PaymentSchedule.Clear();
             DateTime start = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.FirstCouponDate);
-            DateTime refinDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollDate);
+            DateTime refinDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
             DateTime end = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
             // A maturity on the last day of its month turns on AdjustDate for every date, so
             // month-end dates drifted by AddMonths are pulled back. For example, 31 Dec plus six
@@ -504,24 +504,24 @@ namespace DynamicRepaymentsAlgorithm
                 adjust = true;
             }
             int radd = 6;
-            if ((MergedPropertyValue(PluginArchitecture.DebtPropertyName.PaymentFrequency) != null) && (0 < (int)MergedPropertyValue(PluginArchitecture.DebtPropertyName.PaymentFrequency)) )
+            if ((MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency) != null) && (0 < (int)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency)) )
             {
-                radd = (int)MergedPropertyValue(PluginArchitecture.DebtPropertyName.PaymentFrequency);
+                radd = (int)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency);
             }
             bool rolled = false;
             while (start <= end)
             {
                 // The switch to the roll schedule happens once. The first date on or after
-                // RollDate is replaced by RollDate itself, and from then on the step is the roll
-                // frequency, with the same default of 6. When RollDate equals maturity there is no
+                // RefinanceConversionDate is replaced by RefinanceConversionDate itself, and from then on the step is the roll
+                // frequency, with the same default of 6. When RefinanceConversionDate equals maturity there is no
                 // switch.
                 if (!rolled && (start >= refinDate ) && (refinDate != end))
                 {
                     start = refinDate;
                     radd = 6;
-                    if ((MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.PaymentFrequency) != null) && (0 < (int)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.PaymentFrequency)) )
+                    if ((MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency) != null) && (0 < (int)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency)) )
                     {
-                        radd = (int)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.PaymentFrequency);
+                        radd = (int)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency);
                     }
                     rolled = true;
                 }
@@ -539,16 +539,16 @@ namespace DynamicRepaymentsAlgorithm
             }
         }
         /// <summary>
-        /// Builds a rate for each payment date. Once a date reaches RollDate, the roll interest
+        /// Builds a rate for each payment date. Once a date reaches RefinanceConversionDate, the roll interest
         /// method is used for that date and every later one, because the dates are walked in
         /// ascending order. With no payment dates the schedule stays empty.
         /// </summary>
         public void GenerateInterestRateSchedule(DateTime FiscalYearModel)
         {
             _RateSchedule.Clear();
-            DateTime rollDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollDate);
-            PluginArchitecture.InterestCalculationMethod orig = (PluginArchitecture.InterestCalculationMethod)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestMethodCalculation);
-            PluginArchitecture.InterestCalculationMethod roll = (PluginArchitecture.InterestCalculationMethod)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestMethodCalculation);
+            DateTime rollDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
+            PluginArchitecture.InterestCalculationMethod orig = (PluginArchitecture.InterestCalculationMethod)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod);
+            PluginArchitecture.InterestCalculationMethod roll = (PluginArchitecture.InterestCalculationMethod)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod);
             //generate rate schedule
             if (_PaymentDates.Count > 0)
             {
@@ -608,16 +608,16 @@ namespace DynamicRepaymentsAlgorithm
                         }
                         else
                         {
-                            // After the roll the same pattern applies to RollInterestRate: a
+                            // After the roll the same pattern applies to RollRate: a
                             // looked-up rate is cached in that property, and the term runs from
-                            // RollDate to MaturityDate.
-                            if (MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollInterestRate) != null)
+                            // RefinanceConversionDate to MaturityDate.
+                            if (MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollRate) != null)
                             {
-                                result = (decimal)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollInterestRate);
+                                result = (decimal)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollRate);
                             }
                             else
                             {
-                                DateTime rdate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollDate);
+                                DateTime rdate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
                                 DateTime MuniMaturity = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
                                 string termtype = (string)MergedPropertyValue(PluginArchitecture.DebtPropertyName.ForwardRateTerm);
                                 int rnum = Utils.MapDateTimeToModelYear(rdate, FiscalYearModel);
@@ -625,7 +625,7 @@ namespace DynamicRepaymentsAlgorithm
                                 int orterm = onum - rnum;
                                 if (termtype.ToLower().Trim() != "term") int.TryParse(termtype, out orterm);
                                 result = LookupRate(rnum, orterm);
-                                this[PluginArchitecture.DebtPropertyName.RollInterestRate] = result;
+                                this[PluginArchitecture.DebtPropertyName.RollRate] = result;
                             }
                         }
                         break;
@@ -661,7 +661,7 @@ namespace DynamicRepaymentsAlgorithm
                             // With no rate table, the rate comes from the forward tables. Before
                             // RefinanceDate the year is the issue model year and the term runs to
                             // RollActiveDate; on or after it the year and term are taken from
-                            // RollDate to MaturityDate. The ForwardRateTerm override applies only
+                            // RefinanceConversionDate to MaturityDate. The ForwardRateTerm override applies only
                             // before the roll.
                             DateTime oMaturityDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate);
                             DateTime oRefinanceDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate);
@@ -674,7 +674,7 @@ namespace DynamicRepaymentsAlgorithm
                             //till we hit refinancing date, use original roll methods
                             if (PDate >= RefinanceDate)
                             {
-                                DateTime rMaturityDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollDate);
+                                DateTime rMaturityDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
                                 DateTime rRefinanceDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
                                 int rrnum = Utils.MapDateTimeToModelYear(rMaturityDate, FiscalYearModel);
                                 int rrterm = Utils.MapDateTimeToModelYear(rRefinanceDate, FiscalYearModel);
@@ -690,7 +690,7 @@ namespace DynamicRepaymentsAlgorithm
             return result;
         }
         /// <summary>
-        /// Returns the sum of the linearly interpolated rates from ForwardTable and
+        /// Returns the sum of the linearly interpolated rates from InterestRateForwardTable and
         /// RollForwardTable for the given year and term. A missing table adds 0; if a lookup
         /// throws, whatever was summed before it is returned.
         /// </summary>
@@ -702,8 +702,8 @@ namespace DynamicRepaymentsAlgorithm
             decimal rateB = 0.0M;
             try
             {
-                if (MergedPropertyValue(PluginArchitecture.DebtPropertyName.ForwardTable) != null)
-                    forwards = (ForwardTable)MergedPropertyValue(PluginArchitecture.DebtPropertyName.ForwardTable);
+                if (MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestRateForwardTable) != null)
+                    forwards = (ForwardTable)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestRateForwardTable);
                 if (MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollForwardTable) != null)
                     rollforwards = (ForwardTable)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollForwardTable);
                 if (forwards != null)
@@ -789,7 +789,7 @@ namespace DynamicRepaymentsAlgorithm
             DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.DatedDate, CallDate);
             DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.CallMaturityDate, CallDate);
             decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.RoundingFactor, CallDate);
-            bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.AllowPartialCalls, CallDate);
+            bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.PartialCallAllowed, CallDate);
             bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Active, CallDate);
             if (     (CallDate > LastUserDefinedCallDate)
                 &&   (CallDate < FirstMinimumCallDate)
@@ -833,7 +833,7 @@ namespace DynamicRepaymentsAlgorithm
             DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.DatedDate, CallDate);
             DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.CallMaturityDate, CallDate);
             decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.RoundingFactor, CallDate);
-            bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.AllowPartialCalls, CallDate);
+            bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.PartialCallAllowed, CallDate);
             bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Active, CallDate);
             if ((CallDate > LastUserDefinedCallDate)
                 && (issueDate <= CallDate)
@@ -1149,8 +1149,8 @@ namespace DynamicRepaymentsAlgorithm
 
         /// <summary>
         /// Copies the bond's own stored values through the indexer, so values that are null in the
-        /// source are simply absent in the copy. Referenced values such as DebtClass, tables and
-        /// Term are assigned as references. Shared defaults and adjustments are rebuilt on the
+        /// source are simply absent in the copy. Referenced values such as Class, tables and
+        /// Project are assigned as references. Shared defaults and adjustments are rebuilt on the
         /// copy.
         /// </summary>
         public override PluginArchitecture.IEditableObject Copy()
@@ -1167,7 +1167,7 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.Weight] = this[PluginArchitecture.DebtPropertyName.Weight];
             newObj[PluginArchitecture.DebtPropertyName.RepaymentsMethod] = this[PluginArchitecture.DebtPropertyName.RepaymentsMethod];
             newObj[PluginArchitecture.DebtPropertyName.AmortizationMethod] = this[PluginArchitecture.DebtPropertyName.AmortizationMethod];
-            newObj[PluginArchitecture.DebtPropertyName.DebtClass] = this[PluginArchitecture.DebtPropertyName.DebtClass];
+            newObj[PluginArchitecture.DebtPropertyName.Class] = this[PluginArchitecture.DebtPropertyName.Class];
             newObj[PluginArchitecture.DebtPropertyName.Issuer] = this[PluginArchitecture.DebtPropertyName.Issuer];
             newObj[PluginArchitecture.DebtPropertyName.IssueAmount] = this[PluginArchitecture.DebtPropertyName.IssueAmount];
             newObj[PluginArchitecture.DebtPropertyName.BondClassification] = this[PluginArchitecture.DebtPropertyName.BondClassification];
@@ -1180,12 +1180,12 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.OriginalParamount] = this[PluginArchitecture.DebtPropertyName.OriginalParamount];
             newObj[PluginArchitecture.DebtPropertyName.InterestDataTable] = this[PluginArchitecture.DebtPropertyName.InterestDataTable];
             newObj[PluginArchitecture.DebtPropertyName.BlockedPayments] = this[PluginArchitecture.DebtPropertyName.BlockedPayments];
-            newObj[PluginArchitecture.DebtPropertyName.InterestMethodCalculation] = this[PluginArchitecture.DebtPropertyName.InterestMethodCalculation];
+            newObj[PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod] = this[PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod];
             newObj[PluginArchitecture.DebtPropertyName.InterestMethodID] = this[PluginArchitecture.DebtPropertyName.InterestMethodID];
-            newObj[PluginArchitecture.DebtPropertyName.PaymentFrequency] = this[PluginArchitecture.DebtPropertyName.PaymentFrequency];
+            newObj[PluginArchitecture.DebtPropertyName.InterestPaymentFrequency] = this[PluginArchitecture.DebtPropertyName.InterestPaymentFrequency];
             newObj[PluginArchitecture.DebtPropertyName.Treasury] = this[PluginArchitecture.DebtPropertyName.Treasury];
             newObj[PluginArchitecture.DebtPropertyName.InterestRate] = this[PluginArchitecture.DebtPropertyName.InterestRate];
-            newObj[PluginArchitecture.DebtPropertyName.ForwardTable] = this[PluginArchitecture.DebtPropertyName.ForwardTable];
+            newObj[PluginArchitecture.DebtPropertyName.InterestRateForwardTable] = this[PluginArchitecture.DebtPropertyName.InterestRateForwardTable];
             newObj[PluginArchitecture.DebtPropertyName.ForwardRateDate] = this[PluginArchitecture.DebtPropertyName.ForwardRateDate];
             newObj[PluginArchitecture.DebtPropertyName.RollForwardTable] = this[PluginArchitecture.DebtPropertyName.RollForwardTable];
             newObj[PluginArchitecture.DebtPropertyName.IssueDate] = this[PluginArchitecture.DebtPropertyName.IssueDate];
@@ -1197,12 +1197,12 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.MinimumYTM] = this[PluginArchitecture.DebtPropertyName.MinimumYTM];
             newObj[PluginArchitecture.DebtPropertyName.RoundingFactor] = this[PluginArchitecture.DebtPropertyName.RoundingFactor];
             newObj[PluginArchitecture.DebtPropertyName.CallTreasury] = this[PluginArchitecture.DebtPropertyName.CallTreasury];
-            newObj[PluginArchitecture.DebtPropertyName.AllowPartialCalls] = this[PluginArchitecture.DebtPropertyName.AllowPartialCalls];
+            newObj[PluginArchitecture.DebtPropertyName.PartialCallAllowed] = this[PluginArchitecture.DebtPropertyName.PartialCallAllowed];
             newObj[PluginArchitecture.DebtPropertyName.ProhibitionYears] = this[PluginArchitecture.DebtPropertyName.ProhibitionYears];
             newObj[PluginArchitecture.DebtPropertyName.Project] = this[PluginArchitecture.DebtPropertyName.Project];
             newObj[PluginArchitecture.DebtPropertyName.CallDataTable] = this[PluginArchitecture.DebtPropertyName.CallDataTable];
             newObj[PluginArchitecture.DebtPropertyName.CallTrackDate] = this[PluginArchitecture.DebtPropertyName.CallTrackDate];
-            newObj[PluginArchitecture.DebtPropertyName.RollDate] = this[PluginArchitecture.DebtPropertyName.RollDate];
+            newObj[PluginArchitecture.DebtPropertyName.RefinanceConversionDate] = this[PluginArchitecture.DebtPropertyName.RefinanceConversionDate];
             newObj[PluginArchitecture.DebtPropertyName.ForwardRateTerm] = this[PluginArchitecture.DebtPropertyName.ForwardRateTerm];
             newObj[PluginArchitecture.DebtPropertyName.Roll] = this[PluginArchitecture.DebtPropertyName.Roll];
             newObj[PluginArchitecture.DebtPropertyName.RollClass] = this[PluginArchitecture.DebtPropertyName.RollClass];
@@ -1298,7 +1298,7 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.Weight] = this[PluginArchitecture.DebtPropertyName.Weight];
             newObj[PluginArchitecture.DebtPropertyName.RepaymentsMethod] = this[PluginArchitecture.DebtPropertyName.RepaymentsMethod];
             newObj[PluginArchitecture.DebtPropertyName.AmortizationMethod] = this[PluginArchitecture.DebtPropertyName.AmortizationMethod];
-            newObj[PluginArchitecture.DebtPropertyName.DebtClass] = this[PluginArchitecture.DebtPropertyName.DebtClass];
+            newObj[PluginArchitecture.DebtPropertyName.Class] = this[PluginArchitecture.DebtPropertyName.Class];
             newObj[PluginArchitecture.DebtPropertyName.Issuer] = this[PluginArchitecture.DebtPropertyName.Issuer];
             newObj[PluginArchitecture.DebtPropertyName.IssueAmount] = this[PluginArchitecture.DebtPropertyName.IssueAmount];
             newObj[PluginArchitecture.DebtPropertyName.BondClassification] = this[PluginArchitecture.DebtPropertyName.BondClassification];
@@ -1311,12 +1311,12 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.OriginalParamount] = this[PluginArchitecture.DebtPropertyName.OriginalParamount];
             newObj[PluginArchitecture.DebtPropertyName.InterestDataTable] = this[PluginArchitecture.DebtPropertyName.InterestDataTable];
             newObj[PluginArchitecture.DebtPropertyName.BlockedPayments] = this[PluginArchitecture.DebtPropertyName.BlockedPayments];
-            newObj[PluginArchitecture.DebtPropertyName.InterestMethodCalculation] = this[PluginArchitecture.DebtPropertyName.InterestMethodCalculation];
+            newObj[PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod] = this[PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod];
             newObj[PluginArchitecture.DebtPropertyName.InterestMethodID] = this[PluginArchitecture.DebtPropertyName.InterestMethodID];
-            newObj[PluginArchitecture.DebtPropertyName.PaymentFrequency] = this[PluginArchitecture.DebtPropertyName.PaymentFrequency];
+            newObj[PluginArchitecture.DebtPropertyName.InterestPaymentFrequency] = this[PluginArchitecture.DebtPropertyName.InterestPaymentFrequency];
             newObj[PluginArchitecture.DebtPropertyName.Treasury] = this[PluginArchitecture.DebtPropertyName.Treasury];
             newObj[PluginArchitecture.DebtPropertyName.InterestRate] = this[PluginArchitecture.DebtPropertyName.InterestRate];
-            newObj[PluginArchitecture.DebtPropertyName.ForwardTable] = this[PluginArchitecture.DebtPropertyName.ForwardTable];
+            newObj[PluginArchitecture.DebtPropertyName.InterestRateForwardTable] = this[PluginArchitecture.DebtPropertyName.InterestRateForwardTable];
             newObj[PluginArchitecture.DebtPropertyName.ForwardRateDate] = this[PluginArchitecture.DebtPropertyName.ForwardRateDate];
             newObj[PluginArchitecture.DebtPropertyName.RollForwardTable] = this[PluginArchitecture.DebtPropertyName.RollForwardTable];
             newObj[PluginArchitecture.DebtPropertyName.IssueDate] = this[PluginArchitecture.DebtPropertyName.IssueDate];
@@ -1328,12 +1328,12 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.MinimumYTM] = this[PluginArchitecture.DebtPropertyName.MinimumYTM];
             newObj[PluginArchitecture.DebtPropertyName.RoundingFactor] = this[PluginArchitecture.DebtPropertyName.RoundingFactor];
             newObj[PluginArchitecture.DebtPropertyName.CallTreasury] = this[PluginArchitecture.DebtPropertyName.CallTreasury];
-            newObj[PluginArchitecture.DebtPropertyName.AllowPartialCalls] = this[PluginArchitecture.DebtPropertyName.AllowPartialCalls];
+            newObj[PluginArchitecture.DebtPropertyName.PartialCallAllowed] = this[PluginArchitecture.DebtPropertyName.PartialCallAllowed];
             newObj[PluginArchitecture.DebtPropertyName.ProhibitionYears] = this[PluginArchitecture.DebtPropertyName.ProhibitionYears];
             newObj[PluginArchitecture.DebtPropertyName.Project] = this[PluginArchitecture.DebtPropertyName.Project];
             newObj[PluginArchitecture.DebtPropertyName.CallDataTable] = this[PluginArchitecture.DebtPropertyName.CallDataTable];
             newObj[PluginArchitecture.DebtPropertyName.CallTrackDate] = this[PluginArchitecture.DebtPropertyName.CallTrackDate];
-            newObj[PluginArchitecture.DebtPropertyName.RollDate] = this[PluginArchitecture.DebtPropertyName.RollDate];
+            newObj[PluginArchitecture.DebtPropertyName.RefinanceConversionDate] = this[PluginArchitecture.DebtPropertyName.RefinanceConversionDate];
             newObj[PluginArchitecture.DebtPropertyName.ForwardRateTerm] = this[PluginArchitecture.DebtPropertyName.ForwardRateTerm];
             newObj[PluginArchitecture.DebtPropertyName.Roll] = this[PluginArchitecture.DebtPropertyName.Roll];
             newObj[PluginArchitecture.DebtPropertyName.RollClass] = this[PluginArchitecture.DebtPropertyName.RollClass];
@@ -1404,7 +1404,7 @@ namespace DynamicRepaymentsAlgorithm
         /// <summary>
         /// Checks only the bond's own stored values and ignores Globals and the debt class, so a
         /// bond that leans on defaults for these fields is not valid. The dates must run in this
-        /// order: IssueDate &lt; RollActiveDate &lt;= MaturityDate, IssueDate &lt;= RollDate &lt;=
+        /// order: IssueDate &lt; RollActiveDate &lt;= MaturityDate, IssueDate &lt;= RefinanceConversionDate &lt;=
         /// RollActiveDate, IssueDate &lt;= DatedDate &lt;= CallMaturityDate, and DatedDate &lt;
         /// RollActiveDate.
         /// </summary>
@@ -1413,9 +1413,9 @@ namespace DynamicRepaymentsAlgorithm
             get
             {
                 bool result = false;
-                PluginArchitecture.IDebtClass debtClass = (PluginArchitecture.IDebtClass)GetPropertyValue(PluginArchitecture.DebtPropertyName.DebtClass);
+                PluginArchitecture.IDebtClass debtClass = (PluginArchitecture.IDebtClass)GetPropertyValue(PluginArchitecture.DebtPropertyName.Class);
                 // The && chain stops at the first failure, so each null check guards the cast
-                // after it. RollDate has no null check of its own and must be stored before this
+                // after it. RefinanceConversionDate has no null check of its own and must be stored before this
                 // is read.
                 if (((debtClass != null)
                          && (debtClass.Valid)
@@ -1439,8 +1439,8 @@ namespace DynamicRepaymentsAlgorithm
                          && (DateTime.MinValue < ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate)))
                          && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate)) < ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate)))
                          && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate)) <= ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate)))
-                         && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate)) <= ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RollDate)))
-                         && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RollDate)) <= ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate)))
+                         && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate)) <= ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate)))
+                         && (((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate)) <= ((DateTime)GetPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate)))
                          && (GetPropertyValue(PluginArchitecture.DebtPropertyName.DatedDate) != null)
                          && (GetPropertyValue(PluginArchitecture.DebtPropertyName.FirstCouponDate) != null)
                          && (GetPropertyValue(PluginArchitecture.DebtPropertyName.CallMaturityDate) != null)

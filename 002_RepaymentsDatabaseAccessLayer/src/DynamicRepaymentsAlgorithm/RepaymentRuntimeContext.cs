@@ -366,7 +366,7 @@ namespace DynamicRepaymentsAlgorithm
 
                 constraint = new ConstraintInfo();
                 constraint.Context = ConstraintSetType.Call_Ranking;
-                constraint.DebtPropertyName = DebtPropertyName.InitialCallDate.ToString();
+                constraint.DebtPropertyName = DebtPropertyName.FirstCallDate.ToString();
                 constraint.ConstraintValue = "Descending";
                 constraint.Position = 2;
                 _CallRankingOrder.Add(constraint);
@@ -767,7 +767,7 @@ namespace DynamicRepaymentsAlgorithm
             }
             if ((bond[DebtPropertyName.FirstCallDate] == null) || ((DateTime)bond[DebtPropertyName.FirstCallDate] == DateTime.MinValue))
             {
-                int CallableMonths = (int)bond.MergedPropertyValue(DebtPropertyName.CallableMonths);
+                int CallableMonths = (int)bond.MergedPropertyValue(DebtPropertyName.MonthsToFirstCall);
                 DateTime ArbitrageDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.SecondArbitrageDate);
                 // The first call date is the second arbitrage date moved forward by
                 // CallableMonths. A value of 120 moves it ten years later. Merged values are used,

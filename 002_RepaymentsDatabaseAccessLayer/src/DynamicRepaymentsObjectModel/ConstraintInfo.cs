@@ -230,9 +230,9 @@ namespace DynamicRepaymentsObjectModel
             {
                 if (this.DebtClassNames.Count > 0)
                 {
-                    // The DebtClassId merged property is expected to hold the IDebtClass object
+                    // The Class merged property is expected to hold the IDebtClass object
                     // itself rather than a number.
-                    IDebtClass dc = (IDebtClass)obj.MergedPropertyValue(PluginArchitecture.DebtPropertyName.DebtClassId);
+                    IDebtClass dc = (IDebtClass)obj.MergedPropertyValue(PluginArchitecture.DebtPropertyName.Class);
                     string classname = dc.DebtClassName;
                     if (this.DebtClassNames.Contains(classname))
                     {

@@ -822,45 +822,45 @@ namespace RepaymentsDatabaseAccessLayer
             // The header order must match the column order in CreateBondRow exactly, because cells
             // are placed by position and not by name.
             List<XLSColumnValue> ListOfHeaderColumns = new List<XLSColumnValue>();
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.ActiveInStudy.ToString(), DebtPropertyName.ActiveInStudy.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.Active.ToString(), DebtPropertyName.Active.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.CUSIP.ToString(), DebtPropertyName.CUSIP.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.SerialNumber.ToString(), DebtPropertyName.SerialNumber.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.ClassificationType.ToString(), DebtPropertyName.ClassificationType.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.ClassType.ToString(), DebtPropertyName.ClassType.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.BondClassification.ToString(), DebtPropertyName.BondClassification.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.Class.ToString(), DebtPropertyName.Class.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.ProgramName.ToString(), DebtPropertyName.ProgramName.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.BondID.ToString(), DebtPropertyName.BondID.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.BondType.ToString(), DebtPropertyName.BondType.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.BondYear.ToString(), DebtPropertyName.BondYear.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.IssueDate.ToString(), DebtPropertyName.IssueDate.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.FirstAmortizationDate.ToString(), DebtPropertyName.FirstAmortizationDate.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.FirstPaymentDate.ToString(), DebtPropertyName.FirstPaymentDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.FirstCouponDate.ToString(), DebtPropertyName.FirstCouponDate.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.Term.ToString(), DebtPropertyName.Term.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.AmortType.ToString(), DebtPropertyName.AmortType.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.Callability.ToString(), DebtPropertyName.Callability.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.CallRedemptionType.ToString(), DebtPropertyName.CallRedemptionType.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.CallType.ToString(), DebtPropertyName.CallType.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.CallDate.ToString(), DebtPropertyName.CallDate.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.BeginCallDate.ToString(), DebtPropertyName.BeginCallDate.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.EndCallDate.ToString(), DebtPropertyName.EndCallDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.FirstCallDate.ToString(), DebtPropertyName.FirstCallDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.LastCallDate.ToString(), DebtPropertyName.LastCallDate.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.RecordCallDate.ToString(), DebtPropertyName.RecordCallDate.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.SettlementDate.ToString(), DebtPropertyName.SettlementDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.DeliveryDate.ToString(), DebtPropertyName.DeliveryDate.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.MinimumCallAmount.ToString(), DebtPropertyName.MinimumCallAmount.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.MonthsToFirstCall.ToString(), DebtPropertyName.MonthsToFirstCall.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.PartialAllowed.ToString(), DebtPropertyName.PartialAllowed.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.PayFrequency.ToString(), DebtPropertyName.PayFrequency.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.PartialCallAllowed.ToString(), DebtPropertyName.PartialCallAllowed.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.InterestPaymentFrequency.ToString(), DebtPropertyName.InterestPaymentFrequency.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.RateType.ToString(), DebtPropertyName.RateType.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.SpreadTableUsageIndicator.ToString(), DebtPropertyName.SpreadTableUsageIndicator.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.RollYear.ToString(), DebtPropertyName.RollYear.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.HistApprovalDate.ToString(), DebtPropertyName.HistApprovalDate.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.Rolled.ToString(), DebtPropertyName.Rolled.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.RollClass.ToString(), DebtPropertyName.RollClass.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.DayCount.ToString(), DebtPropertyName.DayCount.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.DayCountMethod.ToString(), DebtPropertyName.DayCountMethod.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.Spread.ToString(), DebtPropertyName.Spread.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.OriginalIssueAmount.ToString(), DebtPropertyName.OriginalIssueAmount.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.AmortMethod.ToString(), DebtPropertyName.AmortMethod.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.InitialPrincipal.ToString(), DebtPropertyName.InitialPrincipal.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.AmortizationMethod.ToString(), DebtPropertyName.AmortizationMethod.ToString(), "String"));
             ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.IncludedInEstimating.ToString(), DebtPropertyName.IncludedInEstimating.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.InterestTable.ToString(), DebtPropertyName.InterestTable.ToString(), "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.SpreadTable.ToString(), DebtPropertyName.SpreadTable.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.InterestRateForwardTable.ToString(), DebtPropertyName.InterestRateForwardTable.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(DebtPropertyName.InterestRateSpreadTable.ToString(), DebtPropertyName.InterestRateSpreadTable.ToString(), "String"));
 
             List<XLSColumnValue> ListOfDataRows = new List<XLSColumnValue>();
 
@@ -1195,34 +1195,34 @@ namespace RepaymentsDatabaseAccessLayer
         {
             List<XLSColumnValue> ListOfDataRows = new List<XLSColumnValue>();
             // The cell types here can differ from the header's "String". For example,
-            // ActiveInStudy is typed Number even though its text comes from ToString, which for a
+            // Active is typed Number even though its text comes from ToString, which for a
             // bool gives "True".
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.ActiveInStudy.ToString(), this.FormatBondProperty(bond,DebtPropertyName.ActiveInStudy), "Number"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Active.ToString(), this.FormatBondProperty(bond,DebtPropertyName.Active), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CUSIP.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CUSIP), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.SerialNumber.ToString(), this.FormatBondProperty(bond, DebtPropertyName.SerialNumber), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.ClassificationType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.ClassificationType), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.ClassType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.ClassType), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.BondClassification.ToString(), this.FormatBondProperty(bond, DebtPropertyName.BondClassification), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Class.ToString(), this.FormatBondProperty(bond, DebtPropertyName.Class), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.ProgramName.ToString(), this.FormatBondProperty(bond, DebtPropertyName.ProgramName), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.BondID.ToString(), this.FormatBondProperty(bond, DebtPropertyName.BondID), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.BondType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.BondType), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.BondYear.ToString(), this.FormatBondProperty(bond, DebtPropertyName.BondYear), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.IssueDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.IssueDate), "DateTime"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.FirstAmortizationDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.FirstAmortizationDate), "DateTime"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.FirstPaymentDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.FirstPaymentDate), "DateTime"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.FirstCouponDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.FirstCouponDate), "DateTime"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Term.ToString(), this.FormatBondProperty(bond, DebtPropertyName.Term), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.AmortType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.AmortType), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Callability.ToString(), this.FormatBondProperty(bond, DebtPropertyName.Callability), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CallRedemptionType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CallRedemptionType), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CallType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CallType), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CallDate), "DateTime"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.BeginCallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.BeginCallDate), "DateTime"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.EndCallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.EndCallDate), "DateTime"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.FirstCallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.FirstCallDate), "DateTime"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.LastCallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.LastCallDate), "DateTime"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.RecordCallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.RecordCallDate), "DateTime"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.SettlementDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.SettlementDate), "DateTime"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.DeliveryDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.DeliveryDate), "DateTime"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.MinimumCallAmount.ToString(), this.FormatBondProperty(bond, DebtPropertyName.MinimumCallAmount), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.MonthsToFirstCall.ToString(), this.FormatBondProperty(bond, DebtPropertyName.MonthsToFirstCall), "Number"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.PartialAllowed.ToString(), this.FormatBondProperty(bond, DebtPropertyName.PartialAllowed), "Number"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.PayFrequency.ToString(), this.FormatBondProperty(bond, DebtPropertyName.PayFrequency), "Number"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.PartialCallAllowed.ToString(), this.FormatBondProperty(bond, DebtPropertyName.PartialCallAllowed), "Number"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.InterestPaymentFrequency.ToString(), this.FormatBondProperty(bond, DebtPropertyName.InterestPaymentFrequency), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.RateType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.RateType), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.SpreadTableUsageIndicator.ToString(), this.FormatBondProperty(bond, DebtPropertyName.SpreadTableUsageIndicator), "Boolean"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.RollYear.ToString(), this.FormatBondProperty(bond, DebtPropertyName.RollYear), "String"));
@@ -1231,13 +1231,13 @@ namespace RepaymentsDatabaseAccessLayer
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.HistApprovalDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.HistApprovalDate), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Rolled.ToString(), this.FormatBondProperty(bond, DebtPropertyName.Rolled), "Boolean"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.RollClass.ToString(), this.FormatBondProperty(bond, DebtPropertyName.RollClass), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.DayCount.ToString(), this.FormatBondProperty(bond, DebtPropertyName.DayCount), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.DayCountMethod.ToString(), this.FormatBondProperty(bond, DebtPropertyName.DayCountMethod), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Spread.ToString(), this.FormatBondProperty(bond, DebtPropertyName.Spread), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.OriginalIssueAmount.ToString(), this.FormatBondProperty(bond, DebtPropertyName.OriginalIssueAmount), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.AmortMethod.ToString(), this.FormatBondProperty(bond, DebtPropertyName.AmortMethod), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.InitialPrincipal.ToString(), this.FormatBondProperty(bond, DebtPropertyName.InitialPrincipal), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.AmortizationMethod.ToString(), this.FormatBondProperty(bond, DebtPropertyName.AmortizationMethod), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.IncludedInEstimating.ToString(), this.FormatBondProperty(bond, DebtPropertyName.IncludedInEstimating), "Boolean"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.InterestTable.ToString(), this.FormatBondProperty(bond, DebtPropertyName.InterestTable), "String"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.SpreadTable.ToString(), this.FormatBondProperty(bond, DebtPropertyName.SpreadTable), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.InterestRateForwardTable.ToString(), this.FormatBondProperty(bond, DebtPropertyName.InterestRateForwardTable), "String"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.InterestRateSpreadTable.ToString(), this.FormatBondProperty(bond, DebtPropertyName.InterestRateSpreadTable), "String"));
             return ListOfDataRows;
         }
 
@@ -1255,32 +1255,32 @@ namespace RepaymentsDatabaseAccessLayer
             {
                 switch (propertyName)
                 {
-                    case DebtPropertyName.AmortMethod:
-                    case DebtPropertyName.DayCount:
+                    case DebtPropertyName.AmortizationMethod:
+                    case DebtPropertyName.DayCountMethod:
                     case DebtPropertyName.CallType:
                         propertyValue = ((IRepaymentsPlugin)bond[propertyName]).Name;
                         break;
-                    case DebtPropertyName.ClassType:
+                    case DebtPropertyName.Class:
                     case DebtPropertyName.RollClass:
                         propertyValue = ((IDebtClass)bond[propertyName]).DebtClassName;
                         break;
                     case DebtPropertyName.IssueDate:
                     case DebtPropertyName.FirstAmortizationDate:
-                    case DebtPropertyName.FirstPaymentDate:
-                    case DebtPropertyName.BeginCallDate:
+                    case DebtPropertyName.FirstCouponDate:
+                    case DebtPropertyName.FirstCallDate:
                     case DebtPropertyName.CallDate:
                     case DebtPropertyName.RecordCallDate:
-                    case DebtPropertyName.EndCallDate:
-                    case DebtPropertyName.SettlementDate:
+                    case DebtPropertyName.LastCallDate:
+                    case DebtPropertyName.DeliveryDate:
                     case DebtPropertyName.HistApprovalDate:
                         propertyValue = ((DateTime)bond[propertyName]).ToShortDateString();
                         break;
-                    case DebtPropertyName.InterestTable:
-                        // InterestTable and SpreadTable must hold the concrete ForwardTable type,
+                    case DebtPropertyName.InterestRateForwardTable:
+                        // InterestRateForwardTable and InterestRateSpreadTable must hold the concrete ForwardTable type,
                         // or the cast throws.
                         propertyValue = ((ForwardTable)bond[propertyName]).Name;
                         break;
-                    case DebtPropertyName.SpreadTable:
+                    case DebtPropertyName.InterestRateSpreadTable:
                         propertyValue = ((ForwardTable)bond[propertyName]).Name;
                         break;
                     default:

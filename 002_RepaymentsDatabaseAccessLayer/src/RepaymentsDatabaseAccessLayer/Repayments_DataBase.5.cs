@@ -118,7 +118,7 @@ namespace RepaymentsDatabaseAccessLayer
                                             // The grouping key comes from the final maturity date
                                             // under the study's fiscal year model. That property
                                             // must therefore hold a DateTime, or the cast throws.
-                                            int yearKey = Utils.MapDateTimeToModelYear(((DateTime)bond[DebtPropertyName.MaturityDateFinal]), Context.StudyParams.FiscalYearModel);
+                                            int yearKey = Utils.MapDateTimeToModelYear(((DateTime)bond[DebtPropertyName.FinalMaturityDate]), Context.StudyParams.FiscalYearModel);
 
                                             // A list is created the first time a year appears.
                                             // Bonds keep reader order within their year.
@@ -276,9 +276,9 @@ namespace RepaymentsDatabaseAccessLayer
                         // name, are recorded in neither list.
                         string str = "";
 
-                        if (bond[DebtPropertyName.DebtClass] is IDebtClass)
+                        if (bond[DebtPropertyName.Class] is IDebtClass)
                         {
-                            str = ((IDebtClass)bond[DebtPropertyName.DebtClass]).DebtClassName;
+                            str = ((IDebtClass)bond[DebtPropertyName.Class]).DebtClassName;
                         }
 
                         if (str.Length > 0)

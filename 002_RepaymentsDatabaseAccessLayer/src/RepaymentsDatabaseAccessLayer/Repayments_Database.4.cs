@@ -111,8 +111,8 @@ namespace RepaymentsDatabaseAccessLayer
                         bid = SaveBond(dObj);
                         // The set and bond IDs are filled in only when the object has none, so IDs
                         // that are already set are kept.
-                        if (dObj[DebtPropertyName.BondSetID] == null)
-                            dObj[DebtPropertyName.BondSetID] = StudySetID;
+                        if (dObj[DebtPropertyName.SetID] == null)
+                            dObj[DebtPropertyName.SetID] = StudySetID;
 					    if (dObj[DebtPropertyName.BondID] == null)
 						    dObj[DebtPropertyName.BondID] = bid;
                         // AND LINK IT
@@ -160,8 +160,8 @@ namespace RepaymentsDatabaseAccessLayer
                         bid = SaveBond(dObj);
                         // The set and bond IDs are filled in only when the object has none, so IDs
                         // that are already set are kept.
-                        if (dObj[DebtPropertyName.BondSetID] == null)
-                            dObj[DebtPropertyName.BondSetID] = StudySetID;
+                        if (dObj[DebtPropertyName.SetID] == null)
+                            dObj[DebtPropertyName.SetID] = StudySetID;
                         if (dObj[DebtPropertyName.BondID] == null)
                             dObj[DebtPropertyName.BondID] = bid;
                         // AND LINK IT
@@ -272,42 +272,42 @@ namespace RepaymentsDatabaseAccessLayer
                         AddCommandParameter("Delivery_Dttm", (DateTime)(bond[DebtPropertyName.DeliveryDate] == null ? (DateTime)bond[DebtPropertyName.IssueDate] : (DateTime)bond[DebtPropertyName.DeliveryDate]));
                         // The amount is stored times 1000, so 12.5 becomes 12500. A missing amount
                         // is sent as 0, not as null.
-                        AddCommandParameter("Initial_Principal_Amt", (decimal)(bond[DebtPropertyName.InitialPrincipalAmount] == null ? 0.0M : (decimal)bond[DebtPropertyName.InitialPrincipalAmount]) * 1000);
+                        AddCommandParameter("Initial_Principal_Amt", (decimal)(bond[DebtPropertyName.InitialPrincipal] == null ? 0.0M : (decimal)bond[DebtPropertyName.InitialPrincipal]) * 1000);
                         // The amount is scaled by 1000 like the initial principal, so 7.25 becomes
                         // 7250. A missing value becomes 0.
-                        AddCommandParameter("Current_Principal_Amt", (decimal)(bond[DebtPropertyName.CurrentPrincipalAmount] == null ? 0.0M : (decimal)bond[DebtPropertyName.CurrentPrincipalAmount]) * 1000);
-                        AddCommandParameter("First_Interest_Pay_Dttm", bond[DebtPropertyName.FirstInterestPayDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstInterestPayDate]);
+                        AddCommandParameter("Current_Principal_Amt", (decimal)(bond[DebtPropertyName.CurrentPrincipal] == null ? 0.0M : (decimal)bond[DebtPropertyName.CurrentPrincipal]) * 1000);
+                        AddCommandParameter("First_Interest_Pay_Dttm", bond[DebtPropertyName.FirstCouponDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstCouponDate]);
                         AddCommandParameter("First_Call_Dttm", bond[DebtPropertyName.FirstCallDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstCallDate]);
                         AddCommandParameter("Last_Call_Dttm", bond[DebtPropertyName.LastCallDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.LastCallDate]);
-                        AddCommandParameter("First_Interest_Rate_Reset_Dttm", bond[DebtPropertyName.FirstInterestRateResetDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstInterestRateResetDate]);
-                        AddCommandParameter("Last_Interest_Rate_Reset_Dttm", bond[DebtPropertyName.LastInterestRateResetDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.LastInterestRateResetDate]);
+                        AddCommandParameter("First_Interest_Rate_Reset_Dttm", bond[DebtPropertyName.FirstResetDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstResetDate]);
+                        AddCommandParameter("Last_Interest_Rate_Reset_Dttm", bond[DebtPropertyName.LastResetDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.LastResetDate]);
                         // Plugins are stored by their Name, so the stored code depends on the
                         // plugin's Name value.
-                        AddCommandParameter("Call_Prem_Comp_Method_Cd", bond[DebtPropertyName.CallPricingFormula] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.CallPricingFormula]).Name);
-                        AddCommandParameter("DayCount_Calculation_Method_Cd", bond[DebtPropertyName.DayCountConvention] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.DayCountConvention]).Name);
-                        AddCommandParameter("Interest_Calculation_Method_Cd", bond[DebtPropertyName.InterestCalculationMethod] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.InterestCalculationMethod]).Name);
-                        AddCommandParameter("Interest_Payment_Frequency_Qty", bond[DebtPropertyName.StepsPerYear] == null ? Convert.DBNull : (int)bond[DebtPropertyName.StepsPerYear]);
-                        AddCommandParameter("Interest_Pay_Option_Cd", bond[DebtPropertyName.InterestCalculationOption] == null ? Convert.DBNull : ((InterestPaymentOption)bond[DebtPropertyName.InterestCalculationOption]).ToString());
+                        AddCommandParameter("Call_Prem_Comp_Method_Cd", bond[DebtPropertyName.CallPremiumComputationMethod] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.CallPremiumComputationMethod]).Name);
+                        AddCommandParameter("DayCount_Calculation_Method_Cd", bond[DebtPropertyName.DayCountMethod] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.DayCountMethod]).Name);
+                        AddCommandParameter("Interest_Calculation_Method_Cd", bond[DebtPropertyName.InterestPaymentCalculationMethod] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.InterestPaymentCalculationMethod]).Name);
+                        AddCommandParameter("Interest_Payment_Frequency_Qty", bond[DebtPropertyName.InterestPaymentFrequency] == null ? Convert.DBNull : (int)bond[DebtPropertyName.InterestPaymentFrequency]);
+                        AddCommandParameter("Interest_Pay_Option_Cd", bond[DebtPropertyName.InterestPayOption] == null ? Convert.DBNull : ((InterestPaymentOption)bond[DebtPropertyName.InterestPayOption]).ToString());
                         AddCommandParameter("Denomination_Amt", (bond[DebtPropertyName.Denomination] == null ? Convert.DBNull : (decimal)bond[DebtPropertyName.Denomination]));
                         AddCommandParameter("Maturity_Denomination_Amt", (bond[DebtPropertyName.MaturityDenomination] == null ? Convert.DBNull : (decimal)bond[DebtPropertyName.MaturityDenomination]));
                         // Forward tables are stored by ID only.
-                        AddCommandParameter("Rate_Forward_Id", bond[DebtPropertyName.InterestBase] == null ? Convert.DBNull : ((IForwardTable)bond[DebtPropertyName.InterestBase]).ID);
-                        AddCommandParameter("Rate_Spread_Id", bond[DebtPropertyName.InterestSpread] == null ? Convert.DBNull : ((IForwardTable)bond[DebtPropertyName.InterestSpread]).ID);
-                        AddCommandParameter("Required_Forward_Cd", (bond[DebtPropertyName.BondForward] == null ? Convert.DBNull : (string)bond[DebtPropertyName.BondForward]));
-                        AddCommandParameter("Amortization_Redemption_Type_Cd", bond[DebtPropertyName.MaturityRedemptionType] == null ? Convert.DBNull : ((RedemptionType)bond[DebtPropertyName.MaturityRedemptionType]).ToString());
+                        AddCommandParameter("Rate_Forward_Id", bond[DebtPropertyName.InterestRateForwardTable] == null ? Convert.DBNull : ((IForwardTable)bond[DebtPropertyName.InterestRateForwardTable]).ID);
+                        AddCommandParameter("Rate_Spread_Id", bond[DebtPropertyName.InterestRateSpreadTable] == null ? Convert.DBNull : ((IForwardTable)bond[DebtPropertyName.InterestRateSpreadTable]).ID);
+                        AddCommandParameter("Required_Forward_Cd", (bond[DebtPropertyName.RequiredForward] == null ? Convert.DBNull : (string)bond[DebtPropertyName.RequiredForward]));
+                        AddCommandParameter("Amortization_Redemption_Type_Cd", bond[DebtPropertyName.AmortizationRedemptionType] == null ? Convert.DBNull : ((RedemptionType)bond[DebtPropertyName.AmortizationRedemptionType]).ToString());
                         AddCommandParameter("Call_Redemption_Type_Cd", bond[DebtPropertyName.CallRedemptionType] == null ? Convert.DBNull : ((RedemptionType)bond[DebtPropertyName.CallRedemptionType]).ToString());
                         AddCommandParameter("Minimum_Call_Amt", bond[DebtPropertyName.MinimumCallAmount] == null ? Convert.DBNull : (decimal)bond[DebtPropertyName.MinimumCallAmount]);
-                        AddCommandParameter("Call_Premium_Amt", bond[DebtPropertyName.CallPremium] == null ? Convert.DBNull : (decimal)bond[DebtPropertyName.CallPremium]);
+                        AddCommandParameter("Call_Premium_Amt", bond[DebtPropertyName.CallPremiumAmount] == null ? Convert.DBNull : (decimal)bond[DebtPropertyName.CallPremiumAmount]);
                         AddCommandParameter("Partial_call_Allowed_Ind", bond[DebtPropertyName.PartialCallAllowed] == null ? Convert.DBNull : (bool)bond[DebtPropertyName.PartialCallAllowed]);
-                        AddCommandParameter("Callability_Ind", bond[DebtPropertyName.CallFlag] == null ? Convert.DBNull : (bool)bond[DebtPropertyName.CallFlag]);
-                        AddCommandParameter("Rollability_Ind", bond[DebtPropertyName.ConversionFlag] == null ? Convert.DBNull : (bool)bond[DebtPropertyName.ConversionFlag]);
-               	        AddCommandParameter("Taxable_Ind", bond[DebtPropertyName.TaxableFlag] == null ? Convert.DBNull : (bool)bond[DebtPropertyName.TaxableFlag]);
+                        AddCommandParameter("Callability_Ind", bond[DebtPropertyName.Callability] == null ? Convert.DBNull : (bool)bond[DebtPropertyName.Callability]);
+                        AddCommandParameter("Rollability_Ind", bond[DebtPropertyName.Rollability] == null ? Convert.DBNull : (bool)bond[DebtPropertyName.Rollability]);
+               	        AddCommandParameter("Taxable_Ind", bond[DebtPropertyName.Taxable] == null ? Convert.DBNull : (bool)bond[DebtPropertyName.Taxable]);
 
-                        AddCommandParameter("Interest_Rate_Reset_Frequency_Qty", bond[DebtPropertyName.InterestRateResetFrequencyInMonths] == null ? Convert.DBNull : (int)bond[DebtPropertyName.InterestRateResetFrequencyInMonths]);
-                        AddCommandParameter("Interest_Compounding_Frequency_Qty", bond[DebtPropertyName.CompoundingFrequencyInMonths] == null ? Convert.DBNull : (int)bond[DebtPropertyName.CompoundingFrequencyInMonths]);
+                        AddCommandParameter("Interest_Rate_Reset_Frequency_Qty", bond[DebtPropertyName.InterestRateResetFrequency] == null ? Convert.DBNull : (int)bond[DebtPropertyName.InterestRateResetFrequency]);
+                        AddCommandParameter("Interest_Compounding_Frequency_Qty", bond[DebtPropertyName.InterestCompoundingFrequency] == null ? Convert.DBNull : (int)bond[DebtPropertyName.InterestCompoundingFrequency]);
                         // A missing flag is sent as false rather than as null, unlike the other
                         // indicators.
-                        AddCommandParameter("Payment_Plan_Ind", (bond[DebtPropertyName.PaymentPlanFlag] != null && (bool)bond[DebtPropertyName.PaymentPlanFlag]));
+                        AddCommandParameter("Payment_Plan_Ind", (bond[DebtPropertyName.PaymentPlanInd] != null && (bool)bond[DebtPropertyName.PaymentPlanInd]));
 
                         AddCommandParameter("UpdateUserId", UserID);//Include the UserID in the call.    
                         // The IdentityValue output parameter must be declared before execution so

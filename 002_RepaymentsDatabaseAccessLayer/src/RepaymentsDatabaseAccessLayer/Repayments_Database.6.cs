@@ -83,11 +83,11 @@ namespace RepaymentsDatabaseAccessLayer
                                     LastYear = YearNbr;
                                 }
                                 IDebtObject Bond = ProcessBondReader(Reader, BondSetID);
-                                // ProcessBondReader sets LegacyBondTypeID only when the mapping
+                                // ProcessBondReader sets LegacyBondType only when the mapping
                                 // has the row's type, so this cast depends on that value being
                                 // present. Types not listed in the switch keep their
                                 // StudySetBondID unset.
-                                switch ((LegacyBondType)Bond[DebtPropertyName.LegacyBondTypeID])
+                                switch ((LegacyBondType)Bond[DebtPropertyName.LegacyBondType])
                                 {
                                     case LegacyBondType.Refund:
                                         // Each legacy type has its own block of IDs, and the
@@ -198,7 +198,7 @@ namespace RepaymentsDatabaseAccessLayer
                                     LastYear = YearNbr;
                                 }
                                 IDebtObject Bond = ProcessBondReader(Reader, Study_Set_ID);
-                                switch ((LegacyBondType)Bond[DebtPropertyName.LegacyBondTypeID])
+                                switch ((LegacyBondType)Bond[DebtPropertyName.LegacyBondType])
                                 {
                                     case LegacyBondType.Refund:
                                         // Same ID blocks as GetBondSet. For example, the second
@@ -256,11 +256,11 @@ namespace RepaymentsDatabaseAccessLayer
                 string IssuerSeriesName = String.Format("{0}:{1}", IssuerName, SeriesName);
                 DebtObject Bond = new DebtObject();
     #region Read Bond data Portion
-                Bond[DebtPropertyName.DebtObjectID] = BondID;
-                Bond[DebtPropertyName.StudyID] = Study_Set_ID;
+                Bond[DebtPropertyName.BondID] = BondID;
+                Bond[DebtPropertyName.SetID] = Study_Set_ID;
                 Bond[DebtPropertyName.IssuerName] = IssuerName;
                 Bond[DebtPropertyName.SeriesName] = SeriesName;
-                Bond[DebtPropertyName.SpecificAssetClassName] = Convert.ToString(Reader["ComponentName"]);
+                Bond[DebtPropertyName.ComponentName] = Convert.ToString(Reader["ComponentName"]);
 
                 // Class, project and amortization type are looked up by the "Issuer:Series" key.
                 // If the key is missing, all three stay unset.
@@ -270,7 +270,7 @@ namespace RepaymentsDatabaseAccessLayer
                     string DebtClassName = Map.DebtClassName;
                     if (Context.DebtClassList.ContainsKey(DebtClassName))
                     {
-                        Bond[DebtPropertyName.ParentDebtClass] = Context.DebtClassList[DebtClassName];
+                        Bond[DebtPropertyName.Class] = Context.DebtClassList[DebtClassName];
                         // The aggregator is found in two hops: the debt class's parent ID is
                         // turned into a name through DebtClassIDMap, then that name is looked up
                         // in DebtClassList.
@@ -290,15 +290,15 @@ namespace RepaymentsDatabaseAccessLayer
                         string SID = ProjectID.ToString();
                         if (Context.ProjectMapping.ContainsKey(SID))
                         {
-                            Bond[DebtPropertyName.ProjectMappingName] = Context.ProjectMapping[SID].SpecificProjectReportName;
-                            Bond[DebtPropertyName.SpecificProject] = Context.ProjectMapping[SID];
+                            Bond[DebtPropertyName.ProjectName] = Context.ProjectMapping[SID].SpecificProjectReportName;
+                            Bond[DebtPropertyName.Project] = Context.ProjectMapping[SID];
                         }
                     }
-                    // BondType.None leaves AmortizationType unset, and the Note/Law override at
+                    // BondType.None leaves BondType unset, and the Note/Law override at
                     // the end of this method then does not apply.
                     if (Map.BondType != BondType.None)
                     {
-                        Bond[DebtPropertyName.AmortizationType] = Map.BondType;
+                        Bond[DebtPropertyName.BondType] = Map.BondType;
                     }
                 }
 
@@ -313,23 +313,23 @@ namespace RepaymentsDatabaseAccessLayer
                
                 // Both amounts default to 0 and take the current principal when it is present.
                 // InitialPrincipal then overrides only the initial amount. For example, current
-                // 800 and initial 1000 give initial 1000 and revaluation 800.
-                Bond[DebtPropertyName.InitialPrincipalAmount] = Bond[DebtPropertyName.RequiredRemarketingRevaluation] = 0.0M;
+                // 800 and initial 1000 give initial 1000 and current 800.
+                Bond[DebtPropertyName.InitialPrincipal] = Bond[DebtPropertyName.CurrentPrincipal] = 0.0M;
                 if (!Convert.IsDBNull(Reader["CurrentPrincipal"]))
                 {
-                    Bond[DebtPropertyName.InitialPrincipalAmount] = Bond[DebtPropertyName.RequiredRemarketingRevaluation] = Convert.ToDecimal(Reader["CurrentPrincipal"]);
+                    Bond[DebtPropertyName.InitialPrincipal] = Bond[DebtPropertyName.CurrentPrincipal] = Convert.ToDecimal(Reader["CurrentPrincipal"]);
                 }
                 if (!Convert.IsDBNull(Reader["InitialPrincipal"]))
                 {
-                    Bond[DebtPropertyName.InitialPrincipalAmount] = Convert.ToDecimal(Reader["InitialPrincipal"]);
+                    Bond[DebtPropertyName.InitialPrincipal] = Convert.ToDecimal(Reader["InitialPrincipal"]);
                 }
                 // DateTime.MinValue marks a missing issue date or first call date.
-                Bond[DebtPropertyName.FirstCallDate] = Bond[DebtPropertyName.IssuanceDate] = DateTime.MinValue;
+                Bond[DebtPropertyName.FirstCallDate] = Bond[DebtPropertyName.IssueDate] = DateTime.MinValue;
                 if (!Convert.IsDBNull(Reader["IssueDate"]))
                 {
                     // The issue date seeds every date field, so any date the row leaves null ends
                     // up equal to the issue date.
-                    Bond[DebtPropertyName.InterestCalculationEndDate] = Bond[DebtPropertyName.FirstInterestPaymentDate] = Bond[DebtPropertyName.FinalMaturityDate] = Bond[DebtPropertyName.MaturityDate] = Bond[DebtPropertyName.InterestCalculationStartDate] = Bond[DebtPropertyName.IssuanceDate] = Convert.ToDateTime(Reader["IssueDate"]);
+                    Bond[DebtPropertyName.InterestCalculationEndDate] = Bond[DebtPropertyName.FirstCouponDate] = Bond[DebtPropertyName.FinalMaturityDate] = Bond[DebtPropertyName.MaturityDate] = Bond[DebtPropertyName.InterestCalculationStartDate] = Bond[DebtPropertyName.IssueDate] = Convert.ToDateTime(Reader["IssueDate"]);
                 }
 
                 if (!Convert.IsDBNull(Reader["MaturityDate"]))
@@ -349,11 +349,11 @@ namespace RepaymentsDatabaseAccessLayer
                 }
                 if (!Convert.IsDBNull(Reader["FirstInterestPayDate"]))
                 {
-                    Bond[DebtPropertyName.FirstInterestPaymentDate] = Convert.ToDateTime(Reader["FirstInterestPayDate"]);
+                    Bond[DebtPropertyName.FirstCouponDate] = Convert.ToDateTime(Reader["FirstInterestPayDate"]);
                 }
                 if (!Convert.IsDBNull(Reader["MinimumCallAmount"]))
                 {
-                    Bond[DebtPropertyName.RequiredMinimumCallAmount] = Convert.ToDecimal(Reader["MinimumCallAmount"]);
+                    Bond[DebtPropertyName.MinimumCallAmount] = Convert.ToDecimal(Reader["MinimumCallAmount"]);
                 }
                 if (!Convert.IsDBNull(Reader["CallPremiumAmount"]))
                 {
@@ -373,12 +373,12 @@ namespace RepaymentsDatabaseAccessLayer
 
                 if (!Convert.IsDBNull(Reader["FirstInterestRateResetDate"]))
                 {
-                    Bond[DebtPropertyName.FirstInterestRateResetDate] = Convert.ToDateTime(Reader["FirstInterestRateResetDate"]);
+                    Bond[DebtPropertyName.FirstResetDate] = Convert.ToDateTime(Reader["FirstInterestRateResetDate"]);
                 }
 
                 if (!Convert.IsDBNull(Reader["LastInterestRateResetDate"]))
                 {
-                    Bond[DebtPropertyName.LastInterestRateResetDate] = Convert.ToDateTime(Reader["LastInterestRateResetDate"]);
+                    Bond[DebtPropertyName.LastResetDate] = Convert.ToDateTime(Reader["LastInterestRateResetDate"]);
                 }
                 if (!Convert.IsDBNull(Reader["InterestRateResetFrequency"]))
                 {
@@ -393,7 +393,7 @@ namespace RepaymentsDatabaseAccessLayer
                 }
                 if (!Convert.IsDBNull(Reader["Denomination"]))
                 {
-                    Bond[DebtPropertyName.MinimumDenomination] = Convert.ToDecimal(Reader["Denomination"]);
+                    Bond[DebtPropertyName.Denomination] = Convert.ToDecimal(Reader["Denomination"]);
                 }
                 if (!Convert.IsDBNull(Reader["MaturityDenomination"]))
                 {
@@ -428,13 +428,13 @@ namespace RepaymentsDatabaseAccessLayer
                     if (!string.IsNullOrEmpty(IntCalcMethodCd))
                     {
                         InterestCalculationMethod IntCalcMethod = (InterestCalculationMethod)EnumUtils.enumValueOf(IntCalcMethodCd, typeof(InterestCalculationMethod));
-                        Bond[DebtPropertyName.InterestCalculationMethod] = IntCalcMethod;
+                        Bond[DebtPropertyName.InterestPaymentCalculationMethod] = IntCalcMethod;
                         // A rate map is attached only to Variable bonds that have an entry in
                         // VariableRateInfo.
                         if (IntCalcMethod == InterestCalculationMethod.Variable && Context.VariableRateInfo.ContainsKey(BondID.ToString()))
                         {
                             var RateMap = Context.VariableRateInfo[BondID.ToString()];
-                            Bond[DebtPropertyName.VariableRateMap] = RateMap; 
+                            Bond[DebtPropertyName.VariableRateSchedule] = RateMap; 
                         }
                     }
                 }
@@ -504,7 +504,7 @@ namespace RepaymentsDatabaseAccessLayer
                     {
                         // The stored value is the mapped legacy type, not the raw database ID. The
                         // callers' switch depends on this.
-                        Bond[DebtPropertyName.LegacyBondTypeID] = Context.LegacyBondTypeMapping[LegalBondTypeID];
+                        Bond[DebtPropertyName.LegacyBondType] = Context.LegacyBondTypeMapping[LegalBondTypeID];
                     }
                 }
                 if (!Convert.IsDBNull(Reader["AmortizationRedemptionTypeCd"]))
@@ -534,7 +534,7 @@ namespace RepaymentsDatabaseAccessLayer
 
                 if (!Convert.IsDBNull(Reader["Taxable"]))
                 {
-                    Bond[DebtPropertyName.Taxability] = Convert.ToBoolean(Reader["Taxable"]);
+                    Bond[DebtPropertyName.Taxable] = Convert.ToBoolean(Reader["Taxable"]);
                 }
 
                 if (!Convert.IsDBNull(Reader["PartialCallAllowed"]))
@@ -543,7 +543,7 @@ namespace RepaymentsDatabaseAccessLayer
                 }
                 if (!Convert.IsDBNull(Reader["PaymentPlanIndicator"]))
                 {
-                    Bond[DebtPropertyName.IsPaymentPlan] = Convert.ToBoolean(Reader["PaymentPlanIndicator"]);
+                    Bond[DebtPropertyName.PaymentPlanInd] = Convert.ToBoolean(Reader["PaymentPlanIndicator"]);
                 }
 
                 if (!Convert.IsDBNull(Reader["RateForwardID"]))
@@ -557,16 +557,16 @@ namespace RepaymentsDatabaseAccessLayer
                 }
                 if (!Convert.IsDBNull(Reader["RequiredForwardCd"]))
                 {
-                    Bond[DebtPropertyName.RequiredForwardCd] = Reader["RequiredForwardCd"].ToString().Trim();
+                    Bond[DebtPropertyName.RequiredForward] = Reader["RequiredForwardCd"].ToString().Trim();
                 }
 
 
                 // This step runs after Callability and Rollability are read from the row, so Note
                 // and Law bonds are always non-callable and non-rollable whatever the database
                 // says.
-                if (Bond[DebtPropertyName.AmortizationType] != null)
+                if (Bond[DebtPropertyName.BondType] != null)
                 {
-                    BondType type = (BondType)Bond[DebtPropertyName.AmortizationType];
+                    BondType type = (BondType)Bond[DebtPropertyName.BondType];
                     if (type == BondType.Note || type == BondType.Law)
                     {
                         Bond[DebtPropertyName.Callability] = false;

@@ -28,8 +28,8 @@ namespace RepaymentsDatabaseAccessLayer
             for (int i = 0; i < BondCount; i++)
             {
                 DebtObject thisLS = (DebtObject)AllBonds[i];
-                DateTime lsIssue = (DateTime)thisLS.MergedPropertyValue(DebtPropertyName.Issue);
-                DateTime lsMaturity = (DateTime)thisLS.MergedPropertyValue(DebtPropertyName.Maturity);
+                DateTime lsIssue = (DateTime)thisLS.MergedPropertyValue(DebtPropertyName.IssueDate);
+                DateTime lsMaturity = (DateTime)thisLS.MergedPropertyValue(DebtPropertyName.MaturityDate);
                 // Both bounds are inclusive, so a bond issued on the fiscal year end, or maturing
                 // on it, still counts as covering the year.
                 if (lsIssue > CurrentFiscalYearEndDate || CurrentFiscalYearEndDate > lsMaturity)

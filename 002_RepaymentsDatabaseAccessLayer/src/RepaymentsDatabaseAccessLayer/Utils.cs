@@ -209,15 +209,15 @@ namespace RepaymentsDatabaseAccessLayer
             DateTime FiscalYearEndDate)
         {
             DateTime CurveDate = (DateTime)bond.MergedPropertyValue(
-                   DebtPropertyName.Issue_Date);
+                   DebtPropertyName.IssueDate);
             DateTime FirstPayment = (DateTime)bond.MergedPropertyValue(
-                DebtPropertyName.Payment_Date);
+                DebtPropertyName.FirstCouponDate);
             // The issue date is mapped onto the first payment's month and day to find the first
             // actual payment date.
             DateTime FirstActual = MapDateTimeToModelDateTime(CurveDate, FirstPayment);
 
             IRepaymentsDayCountMethod DayCountMethod = (IRepaymentsDayCountMethod)bond.PropertyValue(
-                DebtPropertyName.Day_Count_Calendar, ReferenceDate);
+                DebtPropertyName.DayCountMethod, ReferenceDate);
             decimal GAAPFraction = new decimal(-1);
             if (DayCountMethod != null)
             {

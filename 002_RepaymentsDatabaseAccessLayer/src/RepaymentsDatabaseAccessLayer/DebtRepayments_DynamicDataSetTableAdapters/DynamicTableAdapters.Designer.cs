@@ -71,6 +71,8 @@ namespace RepaymentsDatabaseAccessLayer.DebtRepayments_DynamicDataSetTableAdapte
             this._adapter.InsertCommand = new global::System.Data.SqlClient.SqlCommand();
             this._adapter.UpdateCommand = new global::System.Data.SqlClient.SqlCommand();
             this._adapter.DeleteCommand = new global::System.Data.SqlClient.SqlCommand();
+            // The DELETE returns no rows; None also lets the callers' batched Update (UpdateBatchSize 0) run it.
+            this._adapter.DeleteCommand.UpdatedRowSource = global::System.Data.UpdateRowSource.None;
             global::System.Collections.Generic.List<string> names = new global::System.Collections.Generic.List<string>();
             global::System.Collections.Generic.List<string> sets = new global::System.Collections.Generic.List<string>();
             global::System.Collections.Generic.List<string> keys = new global::System.Collections.Generic.List<string>();

@@ -147,7 +147,7 @@ class Session
                 w.Result(new Outcome { Cols = cc, Rows = cols.Select((c, i) => new object[] { (long)i + 1, c.Name, null, null }).ToList() }, 0xFD);
             }
             else if (b.Success) bulkTable = Name(b.Groups[1].Value);
-            else foreach (var o in Db.Run(x, sql, new())) w.Result(o, 0xFD, x.NoCount);
+            else foreach (var o in Db.Run(x, sql, Db.Vars())) w.Result(o, 0xFD, x.NoCount);
             w.Done(0xFD, 0, 0, 0);
         }
         catch (Exception e) { w.Error(e.Message); w.Done(0xFD, 2, 0, 0); }
@@ -171,30 +171,35 @@ class Session
             }
             if (!r.End) r.U8();
             Log($"rpc: {name} {string.Join(", ", ps.Select(p => $"{p.N}={p.V}"))}");
-            var vars = new Dictionary<string, object>();
+            var vars = Db.Vars();
+            Proc proc = null;
             try
             {
                 if (name == "sp_executesql")
                 {
-                    foreach (var p in ps.Skip(2)) vars[p.N.TrimStart('@').ToLowerInvariant()] = p.V;
+                    foreach (var p in ps.Skip(2).Where(p => (p.St & 2) == 0)) vars[p.N.TrimStart('@')] = p.V;
                     foreach (var o in Db.Run(x, (string)ps[0].V, vars)) w.Result(o, 0xFF, x.NoCount);
                 }
                 else
                 {
-                    if (!Db.Procs.TryGetValue(Name(name), out var proc)) throw new Exception($"Could not find stored procedure '{name}'.");
-                    var given = ps.Where(p => (p.St & 2) == 0).ToDictionary(p => p.N.TrimStart('@').ToLowerInvariant(), p => p.V);
-                    foreach (var n in given.Keys.Where(n => !proc.Ps.Any(d => d.N == n))) throw new Exception($"@{n} is not a parameter for procedure {name}.");
+                    if (!Db.Procs.TryGetValue(Name(name), out proc)) throw new Exception($"Could not find stored procedure '{name}'.");
+                    var given = ps.Where(p => (p.St & 2) == 0).ToDictionary(p => p.N.TrimStart('@'), p => p.V, StringComparer.OrdinalIgnoreCase);
+                    var extra = given.Keys.FirstOrDefault(n => !proc.Ps.Any(d => d.N.Equals(n, StringComparison.OrdinalIgnoreCase)));
+                    if (extra != null) throw new Exception($"@{extra} is not a parameter for procedure {name}.");
                     foreach (var d in proc.Ps)
                         vars[d.N] = given.TryGetValue(d.N, out var v) ? Db.Coerce(v, d.T)
                             : d.Def ? d.DefV : throw new Exception($"Procedure or function '{name}' expects parameter '@{d.N}', which was not supplied.");
                     bool nocount = x.NoCount;
                     try { foreach (var o in Db.Run(x, proc.Body, vars)) w.Result(o, 0xFF, x.NoCount); }
                     finally { x.NoCount = nocount; }
-                    for (int i = 0; i < ps.Count; i++) ps[i] = (ps[i].N, ps[i].St, proc.Ps.FirstOrDefault(d => "@" + d.N == ps[i].N.ToLowerInvariant()).T ?? ps[i].T, ps[i].V);
                 }
-                w.Write((byte)0x79); w.Write(0);
+                w.Write((byte)0x79); w.Write(0);  // RETURNSTATUS 0, then the output parameters with the procedure's declared types
                 for (int i = 0; i < ps.Count; i++)
-                    if ((ps[i].St & 1) != 0) w.ReturnValue(i, ps[i].N, ps[i].T, vars.GetValueOrDefault(ps[i].N.TrimStart('@').ToLowerInvariant()));
+                    if ((ps[i].St & 1) != 0)
+                    {
+                        var n = ps[i].N.TrimStart('@');
+                        w.ReturnValue(i, ps[i].N, proc?.Ps.FirstOrDefault(d => d.N.Equals(n, StringComparison.OrdinalIgnoreCase)).T ?? ps[i].T, vars.GetValueOrDefault(n));
+                    }
                 w.Done(0xFE, r.End ? 0 : 1, 0, 0);
             }
             catch (Exception e) { w.Error(e.Message); w.Done(0xFE, 2, 0, 0); return; }

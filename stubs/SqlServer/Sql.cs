@@ -13,7 +13,7 @@ class Outcome { public Col[] Cols; public List<object[]> Rows; public ushort Cmd
 // One TDS session's SQLite connection and state.
 class Ctx { public SqliteConnection C; public bool NoCount, InTx; public long RowCount; }
 
-class Proc { public string Body = ""; public List<(string N, Col T, bool Def, object DefV, bool Out)> Ps = new(); }
+class Proc { public string Body = ""; public List<(string N, Col T, bool Def, object DefV)> Ps = new(); }
 
 static class Db
 {
@@ -23,16 +23,20 @@ static class Db
     static string connStr = "";
     public static readonly Dictionary<string, Proc> Procs = new(StringComparer.OrdinalIgnoreCase);
 
+    public static Dictionary<string, object> Vars() => new(StringComparer.OrdinalIgnoreCase);
+
     public static SqliteConnection Open() { var c = new SqliteConnection(connStr); c.Open(); return c; }
 
     // Creates a fresh database file and runs the schema files (batches separated by GO lines) in name order.
-    // Tables keep their declared types in the SQLite type name (decimal(28,10) -> decimal_28_10_real, nvarchar(50) -> nvarchar_50),
-    // so result columns can go out with their SQL Server type; identities become INTEGER PRIMARY KEY AUTOINCREMENT.
+    // Tables keep their declared types in the SQLite type name (decimal(28,10) -> decimal_28_10_real, which SQLite stores as REAL;
+    // nvarchar(50) -> nvarchar_50, compared case-insensitively), so result columns go out with their SQL Server type.
+    // Identities become INTEGER PRIMARY KEY AUTOINCREMENT (type name "INTEGER" marks them).
     public static void Load(string folder)
     {
         var path = Path.Combine(Path.GetTempPath(), $"sqlserver-standin-{Environment.ProcessId}.db");
-        foreach (var f in new[] { path, path + "-wal", path + "-shm" }) File.Delete(f);
-        AppDomain.CurrentDomain.ProcessExit += (_, _) => { SqliteConnection.ClearAllPools(); File.Delete(path); };
+        var files = new[] { path, path + "-wal", path + "-shm" };
+        foreach (var f in files) File.Delete(f);
+        AppDomain.CurrentDomain.ProcessExit += (_, _) => { foreach (var f in files) File.Delete(f); };
         connStr = $"Data Source={path};Pooling=False";
         var x = new Ctx { C = Open() };
         Exec(x, "PRAGMA journal_mode=WAL");
@@ -41,7 +45,7 @@ static class Db
             {
                 var s = Regex.Replace(batch, @"('(?:[^']|'')*')|--[^\n]*", m => m.Groups[1].Value).Trim();
                 var m = Regex.Match(s, @"^CREATE\s+PROC(?:EDURE)?\s+(?:dbo\.)?(\w+)(.*?)\bAS\s+(?:BEGIN\b(.*)\bEND|(.*))$", IS);
-                if (m.Success) AddProc(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value + m.Groups[4].Value);
+                if (m.Success) AddProc(x, m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value + m.Groups[4].Value);
                 else if (Regex.IsMatch(s, @"^CREATE\s+TABLE", IS))
                 {
                     s = Regex.Replace(Tr(s), @"\bint\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+NOT\s+NULL)?\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", IS);
@@ -49,20 +53,16 @@ static class Db
                     Exec(x, Regex.Replace(s, @"\bn?(?:var)?char\s*\(\s*(\w+)\s*\)", "nvarchar_$1 COLLATE NOCASE", IS));
                 }
                 else if (Regex.IsMatch(s, @"^CREATE\s+VIEW", IS)) Exec(x, Tr(s));
-                else if (s != "") foreach (var _ in Run(x, s, new())) { }
+                else if (s != "") foreach (var _ in Run(x, s, Vars())) { }
             }
         x.C.Dispose();
     }
 
-    static void AddProc(string name, string pars, string body)
+    static void AddProc(Ctx x, string name, string pars, string body)
     {
         var p = new Proc { Body = body };
-        foreach (Match m in Regex.Matches(pars, @"@(\w+)\s+(\w+(?:\s*\([^)]*\))?)\s*(?:=\s*([^,\s]+))?\s*(OUT(?:PUT)?)?", IS))
-        {
-            object def = null;
-            if (m.Groups[3].Success) { using var c = Open(); def = Scalar(new Ctx { C = c }, "SELECT " + m.Groups[3].Value, new()); }
-            p.Ps.Add((m.Groups[1].Value.ToLowerInvariant(), TypeOf(m.Groups[2].Value), m.Groups[3].Success, def, m.Groups[4].Success));
-        }
+        foreach (Match m in Regex.Matches(pars, @"@(\w+)\s+(\w+(?:\s*\([^)]*\))?)\s*(?:=\s*([^,\s]+))?", IS))
+            p.Ps.Add((m.Groups[1].Value, TypeOf(m.Groups[2].Value), m.Groups[3].Success, m.Groups[3].Success ? Scalar(x, "SELECT " + m.Groups[3].Value, new()) : null));
         Procs[name] = p;
     }
 
@@ -151,7 +151,7 @@ static class Db
             if (m.Success)
             {
                 if (m.Groups[1].Success) x.NoCount = m.Groups[1].Value.Equals("ON", StringComparison.OrdinalIgnoreCase);
-                else if (m.Groups[2].Success) vars[m.Groups[2].Value.ToLowerInvariant()] = Scalar(x, "SELECT " + m.Groups[3].Value, vars);
+                else if (m.Groups[2].Success) vars[m.Groups[2].Value] = Scalar(x, "SELECT " + m.Groups[3].Value, vars);
                 continue;
             }
             using var c = Cmd(x, st, vars);
@@ -192,13 +192,13 @@ static class Db
         return v is DBNull ? null : v;
     }
 
-    public static void Exec(Ctx x, string sql) { using var c = Cmd(x, sql, new()); c.ExecuteNonQuery(); }
+    public static void Exec(Ctx x, string sql, Dictionary<string, object> vars = null) { using var c = Cmd(x, sql, vars ?? new()); c.ExecuteNonQuery(); }
 
     static SqliteCommand Cmd(Ctx x, string sql, Dictionary<string, object> vars)
     {
         var c = x.C.CreateCommand();
         c.CommandText = Tr(sql);
-        foreach (var kv in vars) c.Parameters.AddWithValue("@" + kv.Key, Bind(kv.Value));
+        foreach (var kv in vars) c.Parameters.AddWithValue("@" + kv.Key.ToLowerInvariant(), Bind(kv.Value));
         c.Parameters.AddWithValue("@__rowcount", x.RowCount);
         return c;
     }
@@ -210,11 +210,9 @@ static class Db
         {
             var idx = Enumerable.Range(0, names.Length).Where(i => row[i] != null).ToList();
             var vars = idx.ToDictionary(i => "p" + i, i => row[i]);
-            Exec2(x, $"INSERT INTO [{table}] ({string.Join(",", idx.Select(i => $"[{names[i]}]"))}) VALUES ({string.Join(",", idx.Select(i => "@p" + i))})", vars);
+            Exec(x, $"INSERT INTO [{table}] ({string.Join(",", idx.Select(i => $"[{names[i]}]"))}) VALUES ({string.Join(",", idx.Select(i => "@p" + i))})", vars);
         }
     }
-
-    static void Exec2(Ctx x, string sql, Dictionary<string, object> vars) { using var c = Cmd(x, sql, vars); c.ExecuteNonQuery(); }
 
     // Values as SQLite stores them: datetime as sortable text, decimal as real, bit as 0/1; 'yyyy/MM/dd' strings become datetimes.
     static object Bind(object v) => v switch

@@ -25,6 +25,12 @@ class Rd
             case 0x6A: case 0x6C: return (t, U8(), U8(), U8());
             case 0xE7: case 0xEF: case 0xA7: case 0xAF: { int l = U16(); P += 5; return (t, l, 0, 0); }
             case 0xA5: case 0xAD: return (t, U16(), 0, 0);
+            // fixed-length types (SqlBulkCopy uses them for NOT NULL columns): the nullable type, length negated
+            case 0x30: case 0x34: case 0x38: case 0x7F: return (0x26, -(t == 0x30 ? 1 : t == 0x34 ? 2 : t == 0x38 ? 4 : 8), 0, 0);
+            case 0x32: return (0x68, -1, 0, 0);
+            case 0x3B: case 0x3E: return (0x6D, t == 0x3B ? -4 : -8, 0, 0);
+            case 0x3A: case 0x3D: return (0x6F, t == 0x3A ? -4 : -8, 0, 0);
+            case 0x7A: case 0x3C: return (0x6E, t == 0x7A ? -4 : -8, 0, 0);
             default: throw new Exception($"TDS type 0x{t:X2} not supported by the stand-in.");
         }
     }
@@ -46,7 +52,7 @@ class Rd
             else { int n = U16(); if (n == 0xFFFF) return null; b = Bytes(n); }
             return t.T is 0xE7 or 0xEF ? Encoding.Unicode.GetString(b) : t.T is 0xA7 or 0xAF ? Encoding.Latin1.GetString(b) : b;
         }
-        int len = U8();
+        int len = t.Len < 0 ? -t.Len : U8();
         if (len == 0) return null;
         var v = Bytes(len);
         switch (t.T)
@@ -115,15 +121,13 @@ class Wr : BinaryWriter
 
     public static Col ColOf((byte T, int Len, byte P, byte S) t) => t.T switch
     {
-        0x26 => new Col { K = 'i', Len = t.Len },
+        0x26 => new Col { K = 'i', Len = Math.Abs(t.Len) },
         0x68 => new Col { K = 'b' },
         0x6D => new Col { K = 'f' },
         0x6A or 0x6C => new Col { K = 'd', P = t.P, S = t.S },
         0x6F => new Col { K = 't' },
         _ => new Col { Len = t.Len == 0xFFFF ? 4000 : t.Len / 2 }
     };
-
-    static int DecLen(int p) => p <= 9 ? 5 : p <= 19 ? 9 : p <= 28 ? 13 : 17;
 
     void TypeInfo(Col c)
     {
@@ -133,7 +137,7 @@ class Wr : BinaryWriter
             case 'b': Write((byte)0x68); Write((byte)1); break;
             case 'f': Write((byte)0x6D); Write((byte)8); break;
             case 't': Write((byte)0x6F); Write((byte)8); break;
-            case 'd': Write((byte)0x6A); Write((byte)DecLen(c.P)); Write(c.P); Write(c.S); break;
+            case 'd': Write((byte)0x6A); Write((byte)17); Write(c.P); Write(c.S); break;  // 17: SqlBulkCopy writes 16-byte magnitudes
             default: Write((byte)0xE7); Write((ushort)(c.Len * 2)); Write(Coll); break;
         }
     }
@@ -156,7 +160,7 @@ class Wr : BinaryWriter
                 var bits = decimal.GetBits(decimal.Truncate(Math.Abs(m) * (decimal)Math.Pow(10, c.S)));
                 var mag = new byte[16];
                 for (int i = 0; i < 12; i++) mag[i] = (byte)(bits[i / 4] >> 8 * (i % 4));
-                Write((byte)DecLen(c.P)); Write((byte)(m < 0 ? 0 : 1)); Write(mag, 0, DecLen(c.P) - 1);
+                Write((byte)17); Write((byte)(m < 0 ? 0 : 1)); Write(mag);
                 break;
             default: var str = Convert.ToString(v, Inv); Write((ushort)(str.Length * 2)); Str(str); break;
         }

@@ -107,7 +107,8 @@ namespace RepaymentsDatabaseAccessLayer
         /// <summary>
         /// Inserts, updates or deletes the call ranking and call priority constraints as their
         /// flags say, one Dynamic_Constraint row each with the columns GetConstraints reads; the
-        /// context row is found by its name. GetConstraints then reloads them for a study.
+        /// context row is found by its name. They are not reloaded: GetConstraints reads only for a
+        /// study, and for a global save its Close would end the caller's connection.
         /// </summary>
         private void SaveRankingPriorityConstraints()
         {
@@ -159,7 +160,6 @@ namespace RepaymentsDatabaseAccessLayer
                     }
                 }
             }
-            GetConstraints();
         }
     }
 }

@@ -1,7 +1,14 @@
 #!/usr/bin/env bash
-# Builds everything and runs all tests under Mono.
+# Builds everything, starts the SQL Server stand-in on a free loopback port, runs all tests under Mono, stops it.
 set -eo pipefail
 cd "$(dirname "$0")/.."
 dotnet build DynamicRepayments.slnx
-dotnet test DynamicRepayments.slnx --no-build 2>&1 | tee /tmp/dynamic-repayments-tests.log
-sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+), Skipped: +([0-9]+).*/tests: \2 passed, \1 failed, \3 skipped/p' /tmp/dynamic-repayments-tests.log
+dotnet build stubs/SqlServer
+export SQLSERVER_STANDIN_PORT=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
+log=$(mktemp)
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll "$SQLSERVER_STANDIN_PORT" 002_RepaymentsDatabaseAccessLayer/sql > "$log" 2>&1 &
+standin=$!
+trap 'kill $standin 2>/dev/null; wait $standin 2>/dev/null || true' EXIT
+for i in $(seq 100); do grep -q listening "$log" && break; kill -0 $standin || { cat "$log"; exit 1; }; sleep 0.2; done
+dotnet test DynamicRepayments.slnx --no-build 2>&1 | tee "$log.tests"
+sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+), Skipped: +([0-9]+).*/tests: \2 passed, \1 failed, \3 skipped/p' "$log.tests"

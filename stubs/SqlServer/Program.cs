@@ -3,10 +3,9 @@
 // (002_RepaymentsDatabaseAccessLayer/sql) and answers what the data access layer's System.Data.SqlClient sends:
 // prelogin and login without encryption, SQL batches, RPC (sp_executesql and the schema's procedures, output parameters),
 // transaction requests, and SqlBulkCopy (its metadata query, insert bulk, the bulk rows). The work is done in SQLite.
-// Usage: dotnet run --project stubs/SqlServer -- <port> <schema-folder> [-v]
+// Usage: dotnet run --project stubs/SqlServer -- <port> <schema-folder> [more .sql files or folders] [-v]
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Text.RegularExpressions;
 
 static class Program
@@ -15,9 +14,9 @@ static class Program
 
     static int Main(string[] args)
     {
-        if (args.Length < 2) { Console.Error.WriteLine("usage: SqlServerStandIn <port> <schema-folder> [-v]"); return 2; }
+        if (args.Length < 2) { Console.Error.WriteLine("usage: SqlServerStandIn <port> <schema-folder> [more .sql files or folders] [-v]"); return 2; }
         Verbose = args.Contains("-v");
-        Db.Load(args[1]);
+        Db.Load(args.Skip(1).Where(a => a != "-v"));
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
         Console.WriteLine($"SQL Server stand-in listening on 127.0.0.1:{args[0]}");
@@ -64,7 +63,7 @@ class Session
                 Send(w.Bytes());
             }
         }
-        catch (Exception e) when (e is IOException or SocketException) { if (Program.Verbose) Console.WriteLine(e.Message); }
+        catch (Exception e) { Log(e.Message); }  // the connection ends; the stand-in goes on
         finally { if (x != null) { Rollback(); x.C.Dispose(); } client.Close(); }
     }
 
@@ -155,26 +154,27 @@ class Session
 
     static string Name(string s) => Regex.Replace(s.Trim(), @"^(?:\[?dbo\]?\.)|[\[\]]", "", RegexOptions.IgnoreCase);
 
+    // RPC: sp_executesql (text, declarations, arguments) or a schema procedure by name; several may come in one request.
     void Rpc(Wr w, Rd r)
     {
         r.SkipHeaders();
         while (!r.End)
         {
-            int nl = r.U16();
-            string name = nl == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "?") : r.Str(nl);
-            r.U16();
-            var ps = new List<(string N, byte St, Col T, object V)>();
-            while (!r.End && r.B[r.P] != 0x80 && r.B[r.P] != 0xFF)
-            {
-                var pn = r.Str(r.U8()); var st = r.U8(); var ti = r.TypeInfo();
-                ps.Add((pn, st, Wr.ColOf(ti), r.Value(ti)));
-            }
-            if (!r.End) r.U8();
-            Log($"rpc: {name} {string.Join(", ", ps.Select(p => $"{p.N}={p.V}"))}");
-            var vars = Db.Vars();
-            Proc proc = null;
             try
             {
+                int nl = r.U16();
+                string name = nl == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "?") : r.Str(nl);
+                r.U16();
+                var ps = new List<(string N, byte St, Col T, object V)>();
+                while (!r.End && r.B[r.P] != 0x80 && r.B[r.P] != 0xFF)
+                {
+                    var pn = r.Str(r.U8()); var st = r.U8(); var ti = r.TypeInfo();
+                    ps.Add((pn, st, Wr.ColOf(ti), r.Value(ti)));
+                }
+                if (!r.End) r.U8();
+                Log($"rpc: {name} {string.Join(", ", ps.Select(p => $"{p.N}={p.V}"))}");
+                var vars = Db.Vars();
+                Proc proc = null;
                 if (name == "sp_executesql")
                 {
                     foreach (var p in ps.Skip(2).Where(p => (p.St & 2) == 0)) vars[p.N.TrimStart('@')] = p.V;
@@ -216,7 +216,7 @@ class Session
         {
             if (t == 5)
             {
-                Db.Exec(x, "BEGIN"); x.InTx = true;
+                Db.Exec(x, "BEGIN IMMEDIATE"); x.InTx = true;  // transactions of different sessions take turns (no snapshot write conflicts)
                 w.Tok(0xE3, e => { e.Write((byte)8); e.Write((byte)8); e.Write(++tranId); e.Write((byte)0); });
             }
             else if (t == 7 || t == 8)

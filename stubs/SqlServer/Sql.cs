@@ -1,10 +1,11 @@
 // The SQL side of the SQL Server stand-in: loads the T-SQL schema files into SQLite, rewrites the T-SQL spellings
 // the project's SQL uses, and runs batches and stored procedures statement by statement.
 using System.Globalization;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
-// A result column (or parameter) type: K = i int, b bit, d decimal(P,S), t datetime, f float, s nvarchar(Len).
+// A result column (or parameter) type: K = i int, b bit, d decimal(P,S), t datetime, s nvarchar(Len).
 class Col { public string Name = ""; public char K = 's'; public int Len = 4000; public byte P, S; public bool Null = true, Ident; }
 
 // What one statement gave: a result set (Cols, Rows) or a rows-affected count (Cmd = TDS CurCmd of the DML).
@@ -21,6 +22,7 @@ static class Db
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     const RegexOptions IS = RegexOptions.IgnoreCase | RegexOptions.Singleline;
     static string connStr = "";
+    static readonly List<PosixSignalRegistration> signals = new();
     public static readonly Dictionary<string, Proc> Procs = new(StringComparer.OrdinalIgnoreCase);
 
     public static Dictionary<string, object> Vars() => new(StringComparer.OrdinalIgnoreCase);
@@ -31,16 +33,17 @@ static class Db
     // Tables keep their declared types in the SQLite type name (decimal(28,10) -> decimal_28_10_real, which SQLite stores as REAL;
     // nvarchar(50) -> nvarchar_50, compared case-insensitively), so result columns go out with their SQL Server type.
     // Identities become INTEGER PRIMARY KEY AUTOINCREMENT (type name "INTEGER" marks them).
-    public static void Load(string folder)
+    public static void Load(IEnumerable<string> paths)
     {
         var path = Path.Combine(Path.GetTempPath(), $"sqlserver-standin-{Environment.ProcessId}.db");
         var files = new[] { path, path + "-wal", path + "-shm" };
         foreach (var f in files) File.Delete(f);
-        AppDomain.CurrentDomain.ProcessExit += (_, _) => { foreach (var f in files) File.Delete(f); };
+        foreach (var sig in new[] { PosixSignal.SIGTERM, PosixSignal.SIGINT })  // the database goes when the stand-in is stopped
+            signals.Add(PosixSignalRegistration.Create(sig, _ => { foreach (var f in files) File.Delete(f); }));
         connStr = $"Data Source={path};Pooling=False";
         var x = new Ctx { C = Open() };
         Exec(x, "PRAGMA journal_mode=WAL");
-        foreach (var file in Directory.GetFiles(folder, "*.sql").OrderBy(f => f, StringComparer.Ordinal))
+        foreach (var file in paths.SelectMany(p => Directory.Exists(p) ? Directory.GetFiles(p, "*.sql").OrderBy(f => f, StringComparer.Ordinal).ToArray() : new[] { p }))
             foreach (var batch in Regex.Split(File.ReadAllText(file), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
             {
                 var s = Regex.Replace(batch, @"('(?:[^']|'')*')|--[^\n]*", m => m.Groups[1].Value).Trim();
@@ -49,8 +52,8 @@ static class Db
                 else if (Regex.IsMatch(s, @"^CREATE\s+TABLE", IS))
                 {
                     s = Regex.Replace(Tr(s), @"\bint\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+NOT\s+NULL)?\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", IS);
-                    s = Regex.Replace(s, @"\b(?:decimal|numeric)\s*\(\s*(\d+)\s*,\s*(\d+)\s*\)", "decimal_$1_$2_real", IS);
-                    Exec(x, Regex.Replace(s, @"\bn?(?:var)?char\s*\(\s*(\w+)\s*\)", "nvarchar_$1 COLLATE NOCASE", IS));
+                    s = Regex.Replace(s, @"\bdecimal\s*\(\s*(\d+)\s*,\s*(\d+)\s*\)", "decimal_$1_$2_real", IS);
+                    Exec(x, Regex.Replace(s, @"\bnvarchar\s*\(\s*(\w+)\s*\)", "nvarchar_$1 COLLATE NOCASE", IS));
                 }
                 else if (Regex.IsMatch(s, @"^CREATE\s+VIEW", IS)) Exec(x, Tr(s));
                 else if (s != "") foreach (var _ in Run(x, s, Vars())) { }
@@ -74,13 +77,11 @@ static class Db
         int N(int i, int d) => p.Length > i && int.TryParse(p[i], out var v) ? v : d;
         return p[0] switch
         {
-            "int" or "integer" or "smallint" or "tinyint" => new Col { K = 'i', Len = 4 },
-            "bigint" => new Col { K = 'i', Len = 8 },
+            "int" or "integer" => new Col { K = 'i', Len = 4 },
             "bit" => new Col { K = 'b' },
-            "decimal" or "numeric" => new Col { K = 'd', P = (byte)N(1, 18), S = (byte)N(2, 0) },
-            "datetime" or "date" or "smalldatetime" => new Col { K = 't' },
-            "float" => new Col { K = 'f' },
-            "nvarchar" or "varchar" or "nchar" or "char" => new Col { K = 's', Len = Math.Min(N(1, 4000), 4000) },
+            "decimal" => new Col { K = 'd', P = (byte)N(1, 18), S = (byte)N(2, 0) },
+            "datetime" => new Col { K = 't' },
+            "nvarchar" => new Col { K = 's', Len = Math.Min(N(1, 4000), 4000) },
             _ => null
         };
     }

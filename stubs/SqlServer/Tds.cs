@@ -21,23 +21,20 @@ class Rd
         byte t = U8();
         switch (t)
         {
-            case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: return (t, U8(), 0, 0);
-            case 0x6A: case 0x6C: return (t, U8(), U8(), U8());
-            case 0xE7: case 0xEF: case 0xA7: case 0xAF: { int l = U16(); P += 5; return (t, l, 0, 0); }
-            case 0xA5: case 0xAD: return (t, U16(), 0, 0);
-            // fixed-length types (SqlBulkCopy uses them for NOT NULL columns): the nullable type, length negated
-            case 0x30: case 0x34: case 0x38: case 0x7F: return (0x26, -(t == 0x30 ? 1 : t == 0x34 ? 2 : t == 0x38 ? 4 : 8), 0, 0);
+            case 0x26: case 0x68: case 0x6F: return (t, U8(), 0, 0);  // int, bit, datetime
+            case 0x6A: case 0x6C: return (t, U8(), U8(), U8());  // decimal, numeric
+            case 0xE7: { int l = U16(); P += 5; return (t, l, 0, 0); }  // nvarchar
+            // int, bit, datetime as SqlBulkCopy sends them for NOT NULL columns: the nullable type, length negated
+            case 0x38: return (0x26, -4, 0, 0);
             case 0x32: return (0x68, -1, 0, 0);
-            case 0x3B: case 0x3E: return (0x6D, t == 0x3B ? -4 : -8, 0, 0);
-            case 0x3A: case 0x3D: return (0x6F, t == 0x3A ? -4 : -8, 0, 0);
-            case 0x7A: case 0x3C: return (0x6E, t == 0x7A ? -4 : -8, 0, 0);
+            case 0x3D: return (0x6F, -8, 0, 0);
             default: throw new Exception($"TDS type 0x{t:X2} not supported by the stand-in.");
         }
     }
 
     public object Value((byte T, int Len, byte P, byte S) t)
     {
-        if (t.T is 0xE7 or 0xEF or 0xA7 or 0xAF or 0xA5 or 0xAD)
+        if (t.T == 0xE7)
         {
             byte[] b;
             if (t.Len == 0xFFFF)  // PLP (max types): total length, then chunks up to a zero-length one
@@ -50,20 +47,16 @@ class Rd
                 b = ms.ToArray();
             }
             else { int n = U16(); if (n == 0xFFFF) return null; b = Bytes(n); }
-            return t.T is 0xE7 or 0xEF ? Encoding.Unicode.GetString(b) : t.T is 0xA7 or 0xAF ? Encoding.Latin1.GetString(b) : b;
+            return Encoding.Unicode.GetString(b);
         }
         int len = t.Len < 0 ? -t.Len : U8();
         if (len == 0) return null;
         var v = Bytes(len);
         switch (t.T)
         {
-            case 0x26: return len == 1 ? v[0] : len == 2 ? BitConverter.ToInt16(v) : len == 4 ? BitConverter.ToInt32(v) : BitConverter.ToInt64(v);
+            case 0x26: return len == 4 ? BitConverter.ToInt32(v) : BitConverter.ToInt64(v);
             case 0x68: return v[0] != 0;
-            case 0x6D: return len == 4 ? BitConverter.ToSingle(v) : BitConverter.ToDouble(v);
-            case 0x6E: return (len == 4 ? BitConverter.ToInt32(v) : (long)BitConverter.ToInt32(v) << 32 | BitConverter.ToUInt32(v, 4)) / 10000m;
-            case 0x6F:
-                return len == 4 ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(v)).AddMinutes(BitConverter.ToUInt16(v, 2))
-                    : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(v)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(v, 4) / 0.3));
+            case 0x6F: return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(v)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(v, 4) / 0.3));
             default:  // decimal/numeric: sign, little-endian magnitude
                 var m = new int[3];
                 for (int i = 1; i < len && i <= 12; i++) m[(i - 1) / 4] |= v[i] << 8 * ((i - 1) % 4);
@@ -123,7 +116,6 @@ class Wr : BinaryWriter
     {
         0x26 => new Col { K = 'i', Len = Math.Abs(t.Len) },
         0x68 => new Col { K = 'b' },
-        0x6D => new Col { K = 'f' },
         0x6A or 0x6C => new Col { K = 'd', P = t.P, S = t.S },
         0x6F => new Col { K = 't' },
         _ => new Col { Len = t.Len == 0xFFFF ? 4000 : t.Len / 2 }
@@ -135,7 +127,6 @@ class Wr : BinaryWriter
         {
             case 'i': Write((byte)0x26); Write((byte)c.Len); break;
             case 'b': Write((byte)0x68); Write((byte)1); break;
-            case 'f': Write((byte)0x6D); Write((byte)8); break;
             case 't': Write((byte)0x6F); Write((byte)8); break;
             case 'd': Write((byte)0x6A); Write((byte)17); Write(c.P); Write(c.S); break;  // 17: SqlBulkCopy writes 16-byte magnitudes
             default: Write((byte)0xE7); Write((ushort)(c.Len * 2)); Write(Coll); break;
@@ -149,7 +140,6 @@ class Wr : BinaryWriter
         {
             case 'i': var l = Convert.ToInt64(v, Inv); if (c.Len == 8) { Write((byte)8); Write(l); } else { Write((byte)4); Write((int)l); } break;
             case 'b': Write((byte)1); Write((byte)(Convert.ToDecimal(v, Inv) != 0 ? 1 : 0)); break;
-            case 'f': Write((byte)8); Write(Convert.ToDouble(v, Inv)); break;
             case 't':
                 var d = v is DateTime dt ? dt : DateTime.Parse((string)v, Inv);
                 var ticks = (long)Math.Round(d.TimeOfDay.TotalMilliseconds * 0.3);

@@ -1,0 +1,72 @@
+using System;
+using System.Data.SqlClient;
+using PluginArchitecture;
+using RepaymentsDatabaseAccessLayer;
+using Xunit;
+using Settings = Lanvitor.Configuration.ConfigurationManager;
+
+namespace DynamicRepayments.Tests
+{
+    // Runs against the SQL Server stand-in that tests/run.sh starts on SQLSERVER_STANDIN_PORT.
+    public class DatabaseTests
+    {
+        internal static string ConnectionString
+        {
+            get { return string.Format(Settings.GetSettingForEnvironment("RepaymentsConnection"), Environment.GetEnvironmentVariable("SQLSERVER_STANDIN_PORT")); }
+        }
+
+        [Fact]
+        public void CreatesAStudyAndReadsItBack()
+        {
+            Repayments_Database db = new Repayments_Database(ConnectionString) { UserID = "tester" };
+            db.Context.StudyParams.StudyName = "Created study";
+            db.Context.StudyParams.StudyPurpose = "Debt Management";
+            db.Context.StudyParams.BusinessLinesIncluded = BusinessLine.Transmission;
+            db.Context.StudyParams.HistoricalYear = 2020;
+            db.Context.StudyParams.StartFiscalYear = 2021;
+            db.Context.StudyParams.EndFiscalYear = 2025;
+            db.Context.StudyParams.NumberOfStudyYears = 5;
+            db.Context.StudyParams.FiscalYearModel = new DateTime(2020, 9, 30);
+            int studyID = db.CreateStudy();
+            Assert.True(studyID > 0);
+
+            IRepaymentContext read = new Repayments_Database(ConnectionString) { StudyID = studyID, UserID = "tester" }.GetStudyContext();
+            Assert.Equal("Created study", read.StudyParams.StudyName);
+            Assert.Equal(BusinessLine.Transmission, read.StudyParams.BusinessLinesIncluded);
+            Assert.Equal(2025, read.StudyParams.EndFiscalYear);
+            Assert.Equal(-1, read.StudyParams.ReplacementBondSetID);
+        }
+
+        [Fact]
+        public void SavesForwardRatesInBulkAndReadsThemBack()
+        {
+            ForwardTable table = new ForwardTable();
+            for (int year = 2021; year <= 2022; year++)
+                for (int quarter = 1; quarter <= 2; quarter++)
+                {
+                    ForwardRow row = new ForwardRow { Year = year, Quarter = quarter };
+                    row.AddInterval(1, (year % 100) / 100m + quarter / 1000m);
+                    row.AddInterval(5, 0.035m);
+                    table.AddRow(row);
+                }
+            Repayments_Database db = new Repayments_Database(ConnectionString) { UserID = "tester" };
+            Assert.True(db.SaveRateForwardsBulk(table, "Bulk forward table", ForwardType.Rates));
+
+            ForwardTable read = (ForwardTable)db.GetForwardTable(ForwardTableID("Bulk forward table"));
+            Assert.Equal(0.222m, read.GetRow(2022, 2).GetRate(1));
+            Assert.Equal(0.035m, read.GetRow(2021, 1).GetRate(5));
+            Assert.Equal(new[] { 1, 2 }, read.GetQuarters());
+        }
+
+        static int ForwardTableID(string name)
+        {
+            using (SqlConnection connection = new SqlConnection(ConnectionString))
+            using (SqlCommand command = new SqlCommand("select Rate_Forward_Id from Rate_Forward where Rate_Forward_File_Nm = @Name", connection))
+            {
+                command.Parameters.AddWithValue("@Name", name);
+                connection.Open();
+                return (int)command.ExecuteScalar();
+            }
+        }
+    }
+}

@@ -6,7 +6,7 @@ dotnet build DynamicRepayments.slnx
 dotnet build stubs/SqlServer
 export SQLSERVER_STANDIN_PORT=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
 log=$(mktemp)
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll "$SQLSERVER_STANDIN_PORT" 002_RepaymentsDatabaseAccessLayer/sql > "$log" 2>&1 &
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll "$SQLSERVER_STANDIN_PORT" 002_RepaymentsDatabaseAccessLayer/sql example/sample-study.sql > "$log" 2>&1 &
 standin=$!
 trap 'kill $standin 2>/dev/null; wait $standin 2>/dev/null || true' EXIT
 for i in $(seq 100); do grep -q listening "$log" && break; kill -0 $standin || { cat "$log"; exit 1; }; sleep 0.2; done

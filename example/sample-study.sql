@@ -134,6 +134,7 @@ INSERT INTO dbo.Fiscal_Year_Adjustments (Fiscal_Year_Adjustments_Id, Study_Id, S
  (4, 1, 4, 0, 0, 0.0250, N'demo', '2025-09-15'),
  (5, 1, 5, 0, 0, 0.0250, N'demo', '2025-09-15')
 GO
+-- Each class names itself as its roll class (Roll_Class_Id); InitializeClasses drops a class whose roll class is no class.
 INSERT INTO dbo.Debt_Class_Definition (Debt_Class_Definition_Id, Debt_Class_Nm, Debt_Class_Desc, Legacy_Bond_Type_Id, Global_Scope_Ind, Deleted_Ind,
  Debt_Classification_Cd, Taxable_Ind, Callability_Ind, Call_Prem_Comp_Method_Cd, Interest_Calculation_Method_Cd, DayCount_Calculation_Method_Cd,
  Interest_Pay_Option_Cd, Interest_Payment_Frequency_Qty, Interest_Rate_Reset_Frequency_Qty, Interest_Compounding_Frequency_Qty,
@@ -142,12 +143,12 @@ INSERT INTO dbo.Debt_Class_Definition (Debt_Class_Definition_Id, Debt_Class_Nm, 
  (1, N'Federal Revenue', N'Federal fixed-rate revenue bonds', 5, 0, 0,
  N'Federal', 0, 1, N'AtPar', N'Fixed', N'30/360',
  N'Paid', 6, NULL, NULL,
- 5000, 120, 1, 0, 0, 1, 1,
+ 5000, 120, 1, 0, 1, 1, 1,
  NULL, NULL, N'CASH', N'CASH', '2025-10-01', N'demo', '2025-09-15'),
  (2, N'Non-Federal Revenue', N'Non-federal fixed-rate revenue bonds', 4, 0, 0,
  N'NonFederal', 1, 1, N'Fixed', N'Fixed', N'30/360',
  N'Paid', 6, NULL, NULL,
- 5000, 96, 1, 0, 0, 1, 1,
+ 5000, 96, 1, 0, 2, 1, 1,
  NULL, NULL, N'CASH', N'CASH', '2025-10-01', N'demo', '2025-09-15')
 GO
 INSERT INTO dbo.Project (Project_Id, Study_Id, General_Project_Name, General_Project_Desc, General_Project_Report_Nm, Specific_Project_Name,

@@ -176,10 +176,6 @@ namespace PluginArchitecture {
 		/// </summary>
 		InterestRate,
 		/// <summary>
-		/// IDebtClass.IOorPO Property Name
-		/// </summary>
-		IOorPO,
-		/// <summary>
 		/// IDebtClass.LastUpdated Property Name
 		/// </summary>
 		LastUpdated,
@@ -195,10 +191,6 @@ namespace PluginArchitecture {
 		/// IDebtClass.Nickname Property Name
 		/// </summary>
 		Nickname,
-		/// <summary>
-		/// IDebtClass.ParentDebtClassID Property Name
-		/// </summary>
-		ParentDebtClassID,
 		/// <summary>
 		/// IDebtClass.Quantity Property Name
 		/// </summary>

@@ -297,7 +297,7 @@ namespace RepaymentPlugins
 
             UpdateStatus();
 
-            while (StudyYear <= _Context.StudyContext.StudyParams.NumberOfStudyYears && _ContinueExecution)
+            while (StudyYear > 0 && StudyYear <= _Context.StudyContext.StudyParams.NumberOfStudyYears && _ContinueExecution)
             {
                 FloatRate = _Context.FloatRates[StudyYear];
                 _Context.InitializeDebtServiceOffsets(StudyYear);
@@ -398,18 +398,20 @@ namespace RepaymentPlugins
 
             for (int year = StudyYearLoaded + 1; year <= StudyYear; year++)
             {
-                if (_Context.StudyContext.FederalProjectedBonds.ContainsKey(year))
+                // Projected bonds are keyed by fiscal year, as StudyFiscalYear is derived from StudyYear.
+                int fiscalYear = _Context.StudyContext.StudyParams.StartFiscalYear + (year - 1);
+                if (_Context.StudyContext.FederalProjectedBonds.ContainsKey(fiscalYear))
                 {
-                    foreach (IDebtObject bond in _Context.StudyContext.FederalProjectedBonds[year])
+                    foreach (IDebtObject bond in _Context.StudyContext.FederalProjectedBonds[fiscalYear])
                     {
                         if ((decimal)bond.MergedPropertyValue(DebtPropertyName.CurrentPrincipal) != 0)
                             PersistentBondList.Add(bond);
                     }
                 }
 
-                if (_Context.StudyContext.NonFederalProjectedBonds.ContainsKey(year))
+                if (_Context.StudyContext.NonFederalProjectedBonds.ContainsKey(fiscalYear))
                 {
-                    foreach (IDebtObject bond in _Context.StudyContext.NonFederalProjectedBonds[year])
+                    foreach (IDebtObject bond in _Context.StudyContext.NonFederalProjectedBonds[fiscalYear])
                     {
                         if ((decimal)bond.MergedPropertyValue(DebtPropertyName.CurrentPrincipal) != 0)
                             PersistentBondList.Add(bond);
@@ -1151,13 +1153,12 @@ namespace RepaymentPlugins
         }
 
         /// <summary>
-        /// This returns true only when some non-skipped year has a shortfall larger than half of
-        /// AllowedVolatility and also has positive YearlyAvailableCallablePrincipal.
-        /// CalculateStudySolution keeps iterating while this returns false.
+        /// This returns false while some non-skipped year has a shortfall larger than half of
+        /// AllowedVolatility. CalculateStudySolution keeps iterating while this returns false.
         /// </summary>
         private bool SolutionIsAchieved()
         {
-            bool retVal = false;
+            bool retVal = true;
             for (int year = StudyFiscalYear; year <= _Context.StudyContext.StudyParams.EndFiscalYear; year++)
             {
                 if (!FiscalYearSkipList.ContainsKey(year) && 
@@ -1166,11 +1167,8 @@ namespace RepaymentPlugins
                             Math.Abs(ModelYearRevenueList[StudyFiscalYear] - ModelYearTotalDebtServiceAmounts[year]) > AllowedVolatility / 2.0m)
                         ))
                 {
-                    if (YearlyAvailableCallablePrincipal.ContainsKey(year) && YearlyAvailableCallablePrincipal[year] > 0)
-                    {
-                        retVal = true;
-                        break;
-                    }
+                    retVal = false;
+                    break;
                 }
             }
             return retVal;

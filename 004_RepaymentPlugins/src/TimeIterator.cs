@@ -126,8 +126,8 @@ namespace RepaymentPlugins
         }
 
         /// <summary>
-        /// Returns the current year and then advances the position, so the first call after
-        /// SetToFirst returns the first year. Returns -1 once the list is used up.
+        /// Advances the position and returns the year it now points to, so the first call after
+        /// SetToFirst returns the second year. Returns -1 once the list is used up.
         /// </summary>
         public int Next()
         {
@@ -140,10 +140,10 @@ namespace RepaymentPlugins
             else
             {
                 ret = -1;
-                if (this.CurrentTimePos < this.YearList.Count)
+                if (this.CurrentTimePos + 1 < this.YearList.Count)
                 {
-                    ret = this.YearList[this.CurrentTimePos];
                     this.CurrentTimePos++;
+                    ret = this.YearList[this.CurrentTimePos];
                 }
                 else
                 {

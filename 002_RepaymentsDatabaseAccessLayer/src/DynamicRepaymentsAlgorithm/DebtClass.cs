@@ -360,9 +360,9 @@ namespace DynamicRepaymentsAlgorithm
 
         /// <summary>
         /// True only when every listed property is set. Enum-typed ones must also be something
-        /// other than None, and StartDate must be later than DateTime.MinValue. The null checks
-        /// come before each cast, and &amp;&amp; short-circuits, so a cast is never applied to a
-        /// missing value. SinkFirstPayPeriod is not required.
+        /// other than None. The null checks come before each cast, and &amp;&amp; short-circuits,
+        /// so a cast is never applied to a missing value. The list is the part of what GetClasses
+        /// loads that a class must have.
         /// </summary>
         public override bool Valid
         {
@@ -370,33 +370,19 @@ namespace DynamicRepaymentsAlgorithm
             {
                 bool r = false;
                 if (
-                    (this.GetPropertyValue(DebtClassPropertyName.BaseClassification) != null) &&
+                    (this.GetPropertyValue(DebtClassPropertyName.LegacyBondType) != null) &&
                     (this.GetPropertyValue(DebtClassPropertyName.BondClassification) != null) &&
                     ((BondClassification)this.GetPropertyValue(DebtClassPropertyName.BondClassification) != BondClassification.None) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.BondLife) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.BondLifeUnits) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.BondRedemptionTypeID) != null) &&
-                    ((RedemptionType)this.GetPropertyValue(DebtClassPropertyName.BondRedemptionTypeID) != RedemptionType.None) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.Description) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.InitialInterestRate) != null) &&
+                    (this.GetPropertyValue(DebtClassPropertyName.AmortizationRedemptionType) != null) &&
+                    ((RedemptionType)this.GetPropertyValue(DebtClassPropertyName.AmortizationRedemptionType) != RedemptionType.None) &&
+                    (this.DebtClassDesc != null) &&
                     (this.GetPropertyValue(DebtClassPropertyName.InterestPaymentCalculationMethod) != null) &&
                     ((InterestCalculationMethod)this.GetPropertyValue(DebtClassPropertyName.InterestPaymentCalculationMethod) != InterestCalculationMethod.None) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.InterestRate) != null) &&
                     (this.GetPropertyValue(DebtClassPropertyName.InterestPayOption) != null) &&
                     ((InterestPaymentOption)this.GetPropertyValue(DebtClassPropertyName.InterestPayOption) != InterestPaymentOption.None) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.Quantity) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.RepayFromBalance) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.SinkFreqPayPeriod) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.SinkingFundPercIssue) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.SinkingFundQuantity) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.SinkingFundType) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.StartDate) != null) &&
-                    (DateTime.MinValue < (DateTime)this.GetPropertyValue(DebtClassPropertyName.StartDate)) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.LastUpdated) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.CustomInterestPaymentFreq) != null) &&
-                    (this.GetPropertyValue(DebtClassPropertyName.InterestPaymentFreqTypeID) != null)
+                    (this.GetPropertyValue(DebtClassPropertyName.InterestPaymentFrequency) != null)
                     &&
-                    (this.GetPropertyValue(DebtClassPropertyName.DebtClassName) != null))
+                    (this.DebtClassName != null))
                 {
                     r = true;
                 }

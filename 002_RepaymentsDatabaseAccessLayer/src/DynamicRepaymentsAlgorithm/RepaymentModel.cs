@@ -119,6 +119,9 @@ namespace DynamicRepaymentsAlgorithm
                   // The context returned by Execute replaces irrc, so RuntimeContext and
                   // SaveResults see the algorithm's result context after a run.
                   irrc = ira.Execute();
+                  // The algorithm fills Results through the indexer; handing them back through the
+                  // setter marks the study context as holding summary results for SaveResults.
+                  irrc.Results = irrc.Results;
                     
                     // work is done, release
                     _Running = false;

@@ -809,14 +809,14 @@ namespace DynamicRepaymentsAlgorithm
                             // object.
                             debtClass[DebtClassPropertyName.DayCountMethod] = _DayCountMethods[DayCountMethod];
                         }
-                        if (debtClass[DebtClassPropertyName.IOorPO] is int)
+                        if (debtClass[DebtClassPropertyName.RollClass] is int)
                         {
-                            int indicator = (int)debtClass[DebtClassPropertyName.IOorPO];
+                            int indicator = (int)debtClass[DebtClassPropertyName.RollClass];
                             if (indicator == debtClass.ID)
                             {
-                                // A class that refers to its own ID has its IOorPO entry replaced
+                                // A class that refers to its own ID has its RollClass entry replaced
                                 // by the class object itself.
-                                debtClass[DebtClassPropertyName.IOorPO] = debtClass;
+                                debtClass[DebtClassPropertyName.RollClass] = debtClass;
                             }
                             else if (StudyContext.DebtClassIDMap.ContainsKey(indicator.ToString()))
                             {

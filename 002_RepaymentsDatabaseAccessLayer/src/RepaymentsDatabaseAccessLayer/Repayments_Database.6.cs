@@ -271,10 +271,10 @@ namespace RepaymentsDatabaseAccessLayer
                     if (Context.DebtClassList.ContainsKey(DebtClassName))
                     {
                         Bond[DebtPropertyName.Class] = Context.DebtClassList[DebtClassName];
-                        // The aggregator is found in two hops: the debt class's parent ID is
-                        // turned into a name through DebtClassIDMap, then that name is looked up
-                        // in DebtClassList.
-                        int AssetClassID = (int)Context.DebtClassList[DebtClassName][DebtClassPropertyName.ParentDebtClassID];
+                        // The aggregator is found in two hops: the ID of the bond's parent debt
+                        // class is turned into a name through DebtClassIDMap, then that name is
+                        // looked up in DebtClassList.
+                        int AssetClassID = (int)Context.DebtClassList[DebtClassName][DebtClassPropertyName.DebtClassID];
                         if (Context.DebtClassIDMap.ContainsKey(AssetClassID.ToString()))
                         {
                             string ParentDebtClassName = Context.DebtClassIDMap[AssetClassID.ToString()];
@@ -346,6 +346,10 @@ namespace RepaymentsDatabaseAccessLayer
                 if (!Convert.IsDBNull(Reader["lastCallDate"]))
                 {
                     Bond[DebtPropertyName.LastCallDate] = Convert.ToDateTime(Reader["lastCallDate"]);
+                }
+                if (!Convert.IsDBNull(Reader["ConversionDate"]))
+                {
+                    Bond[DebtPropertyName.RefinanceConversionDate] = Convert.ToDateTime(Reader["ConversionDate"]);
                 }
                 if (!Convert.IsDBNull(Reader["FirstInterestPayDate"]))
                 {

@@ -365,6 +365,7 @@ namespace RepaymentsDatabaseAccessLayer
                                                     }
                                                 }
 
+                                                DisposeBulkCopy();
                                                 // do the roll value bond payments
                                                 // save all rows from the data tables.
                                                 if (CreateBulkCopy("Series_Value"))

@@ -20,7 +20,7 @@ namespace RepaymentsExample
             {
                 IRepaymentModel model = PluginUtils.GetRepaymentModel(RunnerDomain);
                 model.Initialize(connStr, StudyID, UserID);
-                Console.WriteLine("Initialized study {0}: {1}", StudyID, ((IStatusMessage)model.RuntimeStatus)["ProcessMessage"]);
+                Console.WriteLine("Initialized study {0}: {1}", StudyID, model.RuntimeContext.StudyContext.StudyParams.StudyName);
                 model.Run();
                 Console.WriteLine("Ran: {0} result years", model.RuntimeContext.Results.Count);
                 int runID = model.SaveResults();

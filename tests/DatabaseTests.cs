@@ -27,6 +27,7 @@ namespace DynamicRepayments.Tests
             db.Context.StudyParams.EndFiscalYear = 2025;
             db.Context.StudyParams.NumberOfStudyYears = 5;
             db.Context.StudyParams.FiscalYearModel = new DateTime(2020, 9, 30);
+            db.Context.ProjectMapping["Dam"] = (IProject)new Project(0, "Dam", "Dam unit 1", 40).CopyAsNew();
             int studyID = db.CreateStudy();
             Assert.True(studyID > 0);
 
@@ -35,6 +36,9 @@ namespace DynamicRepayments.Tests
             Assert.Equal(BusinessLine.Transmission, read.StudyParams.BusinessLinesIncluded);
             Assert.Equal(2025, read.StudyParams.EndFiscalYear);
             Assert.Equal(-1, read.StudyParams.ReplacementBondSetID);
+            IProject project = Assert.Single(read.ProjectMapping.Values);
+            Assert.Equal("Dam unit 1", project.SpecificProjectName);
+            Assert.Equal(40, project.MaxLifeYears);
         }
 
         [Fact]

@@ -371,7 +371,7 @@ namespace RepaymentsDatabaseAccessLayer
                         AddCommandParameter("Maturity_Dttm", (DateTime)exp[ExpensePropertyName.MaturityDate]);
                         AddCommandParameter("Issue_Dttm", (DateTime)exp[ExpensePropertyName.IssueDate]);
                         AddCommandParameter("Int_Pay_Frequency_Qty", (int)exp[ExpensePropertyName.InterestPaymentFrequency]);
-                        AddCommandParameter("Payment_Dttm", (decimal)exp[ExpensePropertyName.PaymentDate]);
+                        AddCommandParameter("Payment_Dttm", (DateTime)exp[ExpensePropertyName.PaymentDate]);
                         AddCommandParameter("Adjustment_Nm", exp[ExpensePropertyName.AdjustmentName] == null ? Convert.DBNull : (string)exp[ExpensePropertyName.AdjustmentName]);
                         // The amount is stored times 1000, so 3.2 becomes 3200. Unlike the bond
                         // amounts, a null amount here is not defaulted and fails the cast.

@@ -141,6 +141,7 @@ namespace RepaymentsDatabaseAccessLayer
                         // The commit happens only after every year and every offset has been
                         // inserted.
                         CommitTransaction();
+                        RetVal = true;
                     }
                 }
 

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using DynamicRepaymentsAlgorithm;
+using PluginArchitecture;
+using RepaymentsDatabaseAccessLayer;
+using Xunit;
+
+namespace DynamicRepayments.Tests
+{
+    // The study, bond set and cash flow jobs a host calls on Repayments_Database, against the SQL Server stand-in.
+    public class DatabaseJobsTests
+    {
+        [Fact]
+        public void UpdatesAStudyUntilItHasBeenRun()
+        {
+            int studyID = CreateStudy("Study to update");
+            // Write saves only what the context contains: the host hands the edited parameters back through the setter.
+            Repayments_Database db = Load(studyID);
+            IStudyParameters study = db.Context.StudyParams;
+            study.StudyName = "Updated study";
+            study.EndFiscalYear = 2026;
+            db.Context.StudyParams = study;
+            db.Write();
+            IStudyParameters read = Load(studyID).Context.StudyParams;
+            Assert.Equal("Updated study", read.StudyName);
+            Assert.Equal(2026, read.EndFiscalYear);
+
+            Execute("insert into RunTime (Study_Id, Runtime_Nm, Update_Dttm) values (@ID, 'run', '2025-01-01')", studyID);
+            db = Load(studyID);
+            Assert.True(db.GetStudyHasBeenRun());
+            study = db.Context.StudyParams;
+            study.StudyName = "Not updated";
+            db.Context.StudyParams = study;
+            db.Write();
+            Assert.Equal("Updated study", Load(studyID).Context.StudyParams.StudyName);
+        }
+
+        [Fact]
+        public void ChecksStudyNamesAndSetsTheDeleteFlag()
+        {
+            Repayments_Database db = new Repayments_Database(DatabaseTests.ConnectionString) { UserID = "tester" };
+            db.Context.StudyParams.StudyName = "STUDY TO DELETE";
+            Assert.True(db.CheckStudyNameUnique());
+            int studyID = CreateStudy("Study to delete");
+            Assert.False(db.CheckStudyNameUnique());
+
+            db = Load(studyID);
+            db.Context.StudyParams.Delete = true;
+            Assert.True(db.StudyDeleteAction());
+            Assert.Equal(true, Query("select Delete_Study_Ind from Study where Study_Id = @ID", studyID));
+            db.Context.StudyParams.Delete = false;
+            Assert.True(db.StudyDeleteAction());
+            Assert.Equal(false, Query("select Delete_Study_Ind from Study where Study_Id = @ID", studyID));
+        }
+
+        [Fact]
+        public void SavesABondSetWithExpensesAndReadsItBack()
+        {
+            Repayments_Database db = new Repayments_Database(DatabaseTests.ConnectionString) { UserID = "tester" };
+            db.GetStudyContext();  // the global context: the legacy bond type ids SaveBond and the bond reader map through
+            DebtObject bond = new DebtObject();
+            bond[DebtPropertyName.IssuerName] = "JOBS";
+            bond[DebtPropertyName.SeriesName] = "2020A";
+            bond[DebtPropertyName.ComponentName] = "TERM2030";
+            bond[DebtPropertyName.IssueDate] = new DateTime(2020, 5, 1);
+            bond[DebtPropertyName.MaturityDate] = new DateTime(2030, 5, 1);
+            bond[DebtPropertyName.InterestRate] = 0.04m;
+            bond[DebtPropertyName.LegacyBondType] = LegacyBondType.NewMoney;
+            bond[DebtPropertyName.CurrentPrincipal] = 2500m;
+            int setID = db.SaveBonds(new List<IDebtObject> { bond }, "Bond set", "Saved by a test", "H");
+            Assert.True(setID > 0);
+
+            ExpenseObject expense = new ExpenseObject();
+            expense[ExpensePropertyName.IssuerName] = "JOBS";
+            expense[ExpensePropertyName.SeriesName] = "2020A";
+            expense[ExpensePropertyName.ComponentName] = "TERM2030";
+            expense[ExpensePropertyName.IssueDate] = new DateTime(2020, 5, 1);
+            expense[ExpensePropertyName.FirstCouponDate] = new DateTime(2020, 11, 1);
+            expense[ExpensePropertyName.MaturityDate] = new DateTime(2030, 5, 1);
+            expense[ExpensePropertyName.PaymentDate] = new DateTime(2021, 5, 1);
+            expense[ExpensePropertyName.InterestPaymentFrequency] = 6;
+            expense[ExpensePropertyName.AdjustmentAmount] = 1.5m;
+            Assert.True(db.SaveExpenses(new List<IExpenseObject> { expense }, setID));
+
+            IRepaymentContext read = db.GetBondSetInfo(db.Context, setID);
+            IDebtObject readBond = Assert.Single(read.LoadedBondSet.Values);
+            Assert.Equal("2020A", readBond[DebtPropertyName.SeriesName]);
+            Assert.Equal(new DateTime(2030, 5, 1), readBond[DebtPropertyName.MaturityDate]);
+            Assert.Equal(LegacyBondType.NewMoney, readBond[DebtPropertyName.LegacyBondType]);
+            Assert.Equal(2500000m, readBond[DebtPropertyName.CurrentPrincipal]);  // saved x1000, read as stored
+            IExpenseObject readExpense = Assert.Single(read.LoadedExpenseSet.Values);
+            Assert.Equal(new DateTime(2021, 5, 1), readExpense[ExpensePropertyName.PaymentDate]);
+            Assert.Equal(1500m, readExpense[ExpensePropertyName.AdjustmentAmount]);
+        }
+
+        [Fact]
+        public void SavesAndRemovesCashFlows()
+        {
+            Repayments_Database db = Load(CreateStudy("Study with cash flows"));
+            CashFlowCollection flows = new CashFlowCollection { ClassificationCode = BondClassification.Federal };
+            CashFlowEntry entry = new CashFlowEntry { FiscalYear = 2022 };
+            entry.DebtServiceOffset.Add(1, 2.5m);
+            entry.DebtServiceOffset.Add(2, 4m);
+            flows.Add(entry);
+            Assert.True(db.SaveCashFlows(flows));
+
+            CashFlowEntry read = (CashFlowEntry)db.GetStudyContext().FederalCashflows.Get(2022);
+            Assert.Equal(2.5m, read.DebtServiceOffset[1]);
+            Assert.Equal(4m, read.DebtServiceOffset[2]);
+            Assert.True(db.RemoveCashFlows(read.CashFlowID));
+            Assert.Equal(0, db.GetStudyContext().FederalCashflows.Count);
+        }
+
+        // A study as a host creates it, named uniquely for this run.
+        static int CreateStudy(string name)
+        {
+            Repayments_Database db = new Repayments_Database(DatabaseTests.ConnectionString) { UserID = "tester" };
+            db.Context.StudyParams.StudyName = name;
+            db.Context.StudyParams.StudyPurpose = "Debt Management";
+            db.Context.StudyParams.BusinessLinesIncluded = BusinessLine.Generation;
+            db.Context.StudyParams.HistoricalYear = 2020;
+            db.Context.StudyParams.StartFiscalYear = 2021;
+            db.Context.StudyParams.EndFiscalYear = 2025;
+            db.Context.StudyParams.NumberOfStudyYears = 5;
+            db.Context.StudyParams.FiscalYearModel = new DateTime(2020, 9, 30);
+            return db.CreateStudy();
+        }
+
+        static Repayments_Database Load(int studyID)
+        {
+            Repayments_Database db = new Repayments_Database(DatabaseTests.ConnectionString) { StudyID = studyID, UserID = "tester" };
+            db.GetStudyContext();
+            return db;
+        }
+
+        static object Query(string sql, int id)
+        {
+            using (SqlConnection connection = new SqlConnection(DatabaseTests.ConnectionString))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                command.Parameters.AddWithValue("@ID", id);
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
+        static void Execute(string sql, int id)
+        {
+            using (SqlConnection connection = new SqlConnection(DatabaseTests.ConnectionString))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                command.Parameters.AddWithValue("@ID", id);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}

@@ -2,7 +2,8 @@
 -- (01_tables .. 04_lookup_rows). Same subset as 04_lookup_rows.sql: one multi-row INSERT per batch, explicit ids
 -- (a fresh database; on SQL Server the tables with an identity would need SET IDENTITY_INSERT around these).
 -- A five-year study, fiscal years 2026-2030 (year ends 30 September), business line Generation. Four bonds:
--- set 1 federal base: bond 1, callable at par; set 2 non-federal base: bond 2, callable with a 1% fixed premium;
+-- set 1 federal base: bond 1, callable at par; set 2 non-federal base: bond 2, callable with a 1% fixed premium,
+-- maturing in fiscal year 2029, so that debt service rises there and the earlier years' surplus calls bonds;
 -- set 3 federal projection: bond 3, not callable; set 4 non-federal projection: empty; set 5 replacement: bond 4, study year 2.
 -- Amounts are stored as the code saves them, x1000 (principal 25,000,000 is 25,000 in the model's thousands); the
 -- crosstab view divides the debt service offsets back, the bond queries do not. Rates are fractions (0.045 is 4.5%).
@@ -10,8 +11,9 @@
 -- Interest_Calculation_Method_Cd and Interest_Pay_Option_Cd by enum member name; Call_Prem_Comp_Method_Cd by its
 -- [DefaultValue] code; DayCount_Calculation_Method_Cd by day count plugin name; Bond_Timeline_Id, Bond_Type_Id and
 -- Legacy_Bond_Type_Id are ids of the lookup rows in 04_lookup_rows.sql (1 Historical / 2 Projected / 3 Replacement,
--- 1 Bond, 4 NonFederal / 5 Federal). Every bond has a first call date (maturity when not callable) and its
--- conversion date at maturity, as SaveBond writes them when they are absent.
+-- 1 Bond / 6 Fixed, 4 NonFederal / 5 Federal); the two base bonds are of type Fixed, the type the model calls.
+-- Every bond has a first call date (maturity when not callable) and its conversion date at maturity, as SaveBond
+-- writes them when they are absent. Denominations are 100, the smallest amount the model calls.
 INSERT INTO dbo.Study_Set (Study_Set_Id, Study_Set_Type_Cd, Study_Set_Nm, Study_Set_Desc, Delete_Study_Set_Ind, Update_User_Id, Update_Dttm) VALUES
  (1, N'H', N'Sample federal base', N'Federal bonds outstanding at the start of the study', 0, N'demo', '2025-09-15'),
  (2, N'H', N'Sample non-federal base', N'Non-federal bonds outstanding at the start of the study', 0, N'demo', '2025-09-15'),
@@ -40,28 +42,28 @@ INSERT INTO dbo.Repayment_Bond (Repayment_Bond_Id, Issuer_Nm, Series_Nm, Issue_D
  '2025-09-15', 25000000, 25000000, 0.0450, 6,
  N'Fixed', N'Paid', N'AtPar', N'30/360',
  N'CASH', N'CASH', 5000, 1, 1,
- 0, 0, 5000, 5000, 0, N'demo', '2025-09-15',
+ 0, 0, 100, 5000, 0, N'demo', '2025-09-15',
  NULL),
  (2, N'CITYPWR', N'2019B', '2019-03-01', '2019-03-01', '2027-03-01', '2019-09-01',
- '2039-03-01', '2039-03-01', '2039-03-01', N'NonFederal', 4, N'TERM2039', N'I',
+ '2029-03-01', '2029-03-01', '2029-03-01', N'NonFederal', 4, N'TERM2029', N'I',
  '2025-09-15', 12000000, 10000000, 0.0400, 6,
  N'Fixed', N'Paid', N'Fixed', N'30/360',
  N'CASH', N'CASH', 5000, 1, 1,
- 0, 1, 5000, 5000, 0, N'demo', '2025-09-15',
+ 0, 1, 100, 5000, 0, N'demo', '2025-09-15',
  0.0100),
  (3, N'PWRADM-P', N'2026A', '2026-06-01', '2026-06-01', '2046-06-01', '2026-12-01',
  '2046-06-01', '2046-06-01', '2046-06-01', N'Federal', 5, N'TERM2046', N'I',
  '2025-09-15', 15000000, 15000000, 0.0425, 6,
  N'Fixed', N'Paid', N'AtPar', N'30/360',
  N'CASH', N'CASH', 5000, 0, 0,
- 0, 0, 5000, 5000, 0, N'demo', '2025-09-15',
+ 0, 0, 100, 5000, 0, N'demo', '2025-09-15',
  NULL),
  (4, N'PWRADM-R', N'2027R', '2027-04-01', '2027-04-01', '2037-04-01', '2027-10-01',
  '2047-04-01', '2047-04-01', '2047-04-01', N'Federal', 5, N'TERM2047', N'I',
  '2025-09-15', 10000000, 10000000, 0.0400, 6,
  N'Fixed', N'Paid', N'AtPar', N'30/360',
  N'CASH', N'CASH', 5000, 1, 1,
- 0, 0, 5000, 5000, 0, N'demo', '2025-09-15',
+ 0, 0, 100, 5000, 0, N'demo', '2025-09-15',
  NULL)
 GO
 -- Year_Nbr: NULL for base and projection sets (saved without a year), the study year for replacements.
@@ -135,6 +137,7 @@ INSERT INTO dbo.Fiscal_Year_Adjustments (Fiscal_Year_Adjustments_Id, Study_Id, S
  (5, 1, 5, 0, 0, 0.0250, N'demo', '2025-09-15')
 GO
 -- Each class names itself as its roll class (Roll_Class_Id); InitializeClasses drops a class whose roll class is no class.
+-- Record_Call_Dttm gives the month and day of a model call in each fiscal year: a coupon date of the class's bond.
 INSERT INTO dbo.Debt_Class_Definition (Debt_Class_Definition_Id, Debt_Class_Nm, Debt_Class_Desc, Legacy_Bond_Type_Id, Global_Scope_Ind, Deleted_Ind,
  Debt_Classification_Cd, Taxable_Ind, Callability_Ind, Call_Prem_Comp_Method_Cd, Interest_Calculation_Method_Cd, DayCount_Calculation_Method_Cd,
  Interest_Pay_Option_Cd, Interest_Payment_Frequency_Qty, Interest_Rate_Reset_Frequency_Qty, Interest_Compounding_Frequency_Qty,
@@ -144,12 +147,12 @@ INSERT INTO dbo.Debt_Class_Definition (Debt_Class_Definition_Id, Debt_Class_Nm, 
  N'Federal', 0, 1, N'AtPar', N'Fixed', N'30/360',
  N'Paid', 6, NULL, NULL,
  5000, 120, 1, 0, 1, 1, 1,
- NULL, NULL, N'CASH', N'CASH', '2025-10-01', N'demo', '2025-09-15'),
+ NULL, NULL, N'CASH', N'CASH', '2025-05-01', N'demo', '2025-09-15'),
  (2, N'Non-Federal Revenue', N'Non-federal fixed-rate revenue bonds', 4, 0, 0,
  N'NonFederal', 1, 1, N'Fixed', N'Fixed', N'30/360',
  N'Paid', 6, NULL, NULL,
  5000, 96, 1, 0, 2, 1, 1,
- NULL, NULL, N'CASH', N'CASH', '2025-10-01', N'demo', '2025-09-15')
+ NULL, NULL, N'CASH', N'CASH', '2025-03-01', N'demo', '2025-09-15')
 GO
 INSERT INTO dbo.Project (Project_Id, Study_Id, General_Project_Name, General_Project_Desc, General_Project_Report_Nm, Specific_Project_Name,
  Specific_Project_Desc, Specific_Project_Report_Nm, Project_End_Dttm, Project_Max_Life_Years_Nbr, Global_Scope_Ind, Update_User_Id, Update_Dttm) VALUES
@@ -169,10 +172,10 @@ INSERT INTO dbo.Series_Name (Series_Name_Id, Study_Id, Series_Nm, Global_Scope_I
  (3, 1, N'2026A', 0, N'demo', '2025-09-15'),
  (4, 1, N'2027R', 0, N'demo', '2025-09-15')
 GO
--- Issuer:series -> debt class, bond type (1 Bond) and project; this is how a bond finds its class.
+-- Issuer:series -> debt class, bond type (6 Fixed for the two base bonds, 1 Bond) and project; this is how a bond finds its class.
 INSERT INTO dbo.Project_Class_Bond_Type_Mapping (Issuer_Name_Id, Series_Name_Id, Project_Id, Bond_Type_Id, Debt_Class_Nm, Update_User_Id, Update_Dttm) VALUES
- (1, 1, 1, 1, N'Federal Revenue', N'demo', '2025-09-15'),
- (2, 2, 1, 1, N'Non-Federal Revenue', N'demo', '2025-09-15'),
+ (1, 1, 1, 6, N'Federal Revenue', N'demo', '2025-09-15'),
+ (2, 2, 1, 6, N'Non-Federal Revenue', N'demo', '2025-09-15'),
  (3, 3, 1, 1, N'Federal Revenue', N'demo', '2025-09-15'),
  (4, 4, 1, 1, N'Federal Revenue', N'demo', '2025-09-15')
 GO

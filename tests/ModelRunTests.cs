@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using DynamicRepaymentsAlgorithm;
+using DynamicRepaymentsObjectModel;
+using PluginArchitecture;
 using Xunit;
 
 namespace DynamicRepayments.Tests
@@ -19,6 +22,46 @@ namespace DynamicRepayments.Tests
             int runID = model.SaveResults();
             Assert.True(runID > 0);
             Assert.Equal(5, SavedStudyYears(runID));
+            Assert.True(SavedCallAmounts(runID) > 0);
+        }
+
+        // The limit branch with one outstanding principal limit of 0, which no year falls below: it walks every
+        // study year once. LoadBonds needs a replacement list for every study year; the sample has one for year 2 only.
+        [Fact]
+        public void LimitProcessingWalksEveryStudyYear()
+        {
+            RepaymentModel model = new RepaymentModel();
+            model.Initialize(DatabaseTests.ConnectionString, 1, "tester");
+            IRepaymentRuntimeContext context = model.RuntimeContext;
+            for (int year = 1; year <= 5; year++)
+            {
+                if (!context.StudyContext.ReplacementBonds.ContainsKey(year))
+                    context.StudyContext.ReplacementBonds[year] = new List<IDebtObject>();
+            }
+            ConstraintInfo limit = new ConstraintInfo();
+            limit.Context = ConstraintSetType.Limit_Processing;
+            limit.DebtPropertyName = PluginLimitArgOperator.OutstandingPrincipal.ToString();
+            limit.ConstraintModifierName = PluginLimitArgMatchOperator.LessThan.ToString();
+            limit.ConstraintValue = "0";
+            limit.StartYear = 2026;
+            limit.EndYear = 2030;
+            limit.AddClassName("Federal Revenue");
+
+            context.LimitProcessingModule.Initialize(new List<IConstraintInfo> { limit });
+            context.LimitProcessingModule.PreProcess(context);
+            Assert.Equal(5, ((IStatusState)context.RuntimeStatus)["CurrentStudyYear"]);
+        }
+
+        // Result_Value rows of type CT hold the amounts called per fiscal year and debt class.
+        static int SavedCallAmounts(int runID)
+        {
+            using (SqlConnection connection = new SqlConnection(DatabaseTests.ConnectionString))
+            using (SqlCommand command = new SqlCommand("select count(*) from Result_Value v join Result_Summary s on s.Result_Summary_Id = v.Result_Summary_Id where s.RunTime_Id = @RunID and v.Result_Value_Type_Cd = 'CT' and v.Result_Value_Amt > 0", connection))
+            {
+                command.Parameters.AddWithValue("@RunID", runID);
+                connection.Open();
+                return (int)command.ExecuteScalar();
+            }
         }
 
         static int SavedStudyYears(int runID)

@@ -144,11 +144,7 @@ namespace PluginArchitecture {
 		/// <summary>
 		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.CallTreasury"/> property value
 		/// </summary>
-		CallTreasury,
-		/// <summary>
-		/// <see cref="PluginArchitecture.AdjustableDebtPropertyName.CallTrackDate"/> property value
-		/// </summary>
-		CallTrackDate
+		CallTreasury
 	}	//	Adjustable Debt Property Name
 	#endregion	//	Adjustable Debt Properties
 }	//	namespace PluginArchitecture

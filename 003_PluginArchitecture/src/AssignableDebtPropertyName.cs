@@ -193,10 +193,6 @@ namespace PluginArchitecture {
 		/// </summary>
 		CallTreasury,
 		/// <summary>
-		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.CallTrackDate"/> property value
-		/// </summary>
-		CallTrackDate,
-		/// <summary>
 		/// <see cref="PluginArchitecture.AssignableDebtPropertyName.ForwardRateTerm"/> property value
 		/// </summary>
 		ForwardRateTerm,

@@ -136,10 +136,6 @@ namespace PluginArchitecture {
 		/// </summary>
 		CallMethodName,
 		/// <summary>
-		/// IDebtClass.CallTrackDate Property Name
-		/// </summary>
-		CallTrackDate,
-		/// <summary>
 		/// IDebtClass.CallTreasury Property Name
 		/// </summary>
 		CallTreasury,
@@ -155,10 +151,6 @@ namespace PluginArchitecture {
 		/// IDebtClass.Description Property Name
 		/// </summary>
 		Description,
-		/// <summary>
-		/// IDebtClass.EarliestAllowableCallDate Property Name
-		/// </summary>
-		EarliestAllowableCallDate,
 		/// <summary>
 		/// IDebtClass.ForwardRateTerm Property Name
 		/// </summary>

@@ -288,10 +288,6 @@ namespace PluginArchitecture {
 		/// </summary>
 		[Description("Call Treasury")]CallTreasury,
 		/// <summary>
-		/// DebtInfo.CallTrackDate Property Name
-		/// </summary>
-		[Description("Call Track Date")]CallTrackDate,
-		/// <summary>
 		/// DebtInfo.ForwardRateTerm Property Name
 		/// </summary>
 		[Description("Forward Rate Term")]ForwardRateTerm,
@@ -411,10 +407,6 @@ namespace PluginArchitecture {
 		/// DebtInfo.RunID Property Name
 		/// </summary>
 		[Description("Run ID")]RunID,
-		/// <summary>
-		/// DebtInfo.CallAmount Property Name
-		/// </summary>
-		[Description("Call Amount")]CallAmount,
 		/// <summary>
 		/// DebtInfo.InterestScheduleModel Property Name
 		/// </summary>

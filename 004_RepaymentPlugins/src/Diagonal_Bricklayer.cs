@@ -778,7 +778,7 @@ namespace RepaymentPlugins
             DateTime originalCallDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCallDate);
             DateTime firstPaymentDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCouponDate);
             IDebtClass dClass = (IDebtClass)bond.PropertyValue(DebtPropertyName.Class, CallDate);
-            decimal callAmount = (decimal)bond.PropertyValue(DebtPropertyName.CallAmount, CallDate);
+            decimal callAmount = (decimal)bond.PropertyValue(DebtPropertyName.MinimumCallAmount, CallDate);
 
             if (_Context.RemainingLimitAmounts.Count > 0)
             {
@@ -855,7 +855,7 @@ namespace RepaymentPlugins
             if (_Context.RemainingHardwiredAmortizationAmounts.ContainsKey(year) && 
                 HardwiredApplies(CallDate, bond))
             {
-                decimal callAmount = (decimal)bond.PropertyValue(DebtPropertyName.CallAmount, CallDate);
+                decimal callAmount = (decimal)bond.PropertyValue(DebtPropertyName.MinimumCallAmount, CallDate);
                 if (_Context.RemainingHardwiredAmortizationAmounts.ContainsKey(year) && 
                     _Context.RemainingHardwiredAmortizationAmounts[year] > callAmount)
                 {
@@ -871,7 +871,7 @@ namespace RepaymentPlugins
         }
 
         /// <summary>
-        /// The class's earliest allowable call date is mapped into ActionYear and then moved to the
+        /// The class's record call date is mapped into ActionYear and then moved to the
         /// nearest payment date of the bond, with ties going to the earlier date. When no earlier
         /// payment date exists, the span from DateTime.MinValue is so large that the later date is
         /// chosen.
@@ -883,7 +883,7 @@ namespace RepaymentPlugins
 
             DateTime callDate = Utils.MapYearToModelDateTime(ActionYear,
                 (DateTime)((IDebtClass)bond.PropertyValue(
-                DebtPropertyName.Class, firstDayOfFiscalPeriod))[DebtClassPropertyName.EarliestAllowableCallDate]);
+                DebtPropertyName.Class, firstDayOfFiscalPeriod))[DebtClassPropertyName.RecordCallDate]);
 
             if (callDate > DateTime.MinValue)
             {
@@ -972,7 +972,7 @@ namespace RepaymentPlugins
             bool retVal = false;
             DateTime callDate = bond.GetFiscalYearCallDate(ActionYear);
             IDebtClass dClass = (IDebtClass)bond.PropertyValue(DebtPropertyName.Class, callDate);
-            decimal callAmount = (decimal)bond.PropertyValue(DebtPropertyName.CallAmount, callDate);
+            decimal callAmount = (decimal)bond.PropertyValue(DebtPropertyName.MinimumCallAmount, callDate);
 
             if (_Context.RemainingLimitAmounts.Count > 0)
             {
@@ -1086,8 +1086,8 @@ namespace RepaymentPlugins
         private int FindHighestSurplusYearInRange(int StartYear, int EndYear)
         {
             decimal surplusAmt = 0.0m;
-            // When no year in the range has a positive surplus, StudyYear is returned.
-            int retVal = StudyYear;
+            // When no year in the range has a positive surplus, StudyFiscalYear is returned.
+            int retVal = StudyFiscalYear;
 
             for (int year = StartYear; year <= EndYear; year++)
             {

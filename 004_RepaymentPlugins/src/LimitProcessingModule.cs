@@ -107,14 +107,16 @@ namespace RepaymentPlugins
             // Load any new bonds added since last call to LoadBonds
             for(int i = (StudyYearLoaded + 1); i <= StudyYear; i++)
             {
-                if(_context.StudyContext.FederalProjectedBonds.ContainsKey(i))
+                // Projected bonds are keyed by fiscal year, as StudyFiscalYear is derived from StudyYear.
+                int fiscalYear = _context.StudyContext.StudyParams.StartFiscalYear + (i - 1);
+                if(_context.StudyContext.FederalProjectedBonds.ContainsKey(fiscalYear))
                 {
-                    PersistentBondList.AddRange(_context.StudyContext.FederalProjectedBonds[i]);
+                    PersistentBondList.AddRange(_context.StudyContext.FederalProjectedBonds[fiscalYear]);
                 }
 
-                if (_context.StudyContext.NonFederalProjectedBonds.ContainsKey(i))
+                if (_context.StudyContext.NonFederalProjectedBonds.ContainsKey(fiscalYear))
                 {
-                    PersistentBondList.AddRange(_context.StudyContext.NonFederalProjectedBonds[i]);
+                    PersistentBondList.AddRange(_context.StudyContext.NonFederalProjectedBonds[fiscalYear]);
                 }
             }
 
@@ -131,7 +133,7 @@ namespace RepaymentPlugins
         {
             StudyYear = _context.TimeIterationModule.SetToFirst();
             StudyFiscalYear = _context.StudyContext.StudyParams.StartFiscalYear + (StudyYear - 1);
-            while (!(StudyYear > _context.StudyContext.StudyParams.NumberOfStudyYears))
+            while (StudyYear > 0 && !(StudyYear > _context.StudyContext.StudyParams.NumberOfStudyYears))
             {
                 LoadBonds();
                 SetUpModelYearLimitAmountList();

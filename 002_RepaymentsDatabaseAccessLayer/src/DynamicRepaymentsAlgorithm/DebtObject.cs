@@ -286,7 +286,7 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.RoundingFactor: result = PluginArchitecture.DebtClassPropertyName.RoundingFactor; break;
                 case PluginArchitecture.DebtPropertyName.CallTreasury: result = PluginArchitecture.DebtClassPropertyName.CallTreasury; break;
                 case PluginArchitecture.DebtPropertyName.PartialCallAllowed: result = PluginArchitecture.DebtClassPropertyName.PartialCallAllowed; break;
-                case PluginArchitecture.DebtPropertyName.CallTrackDate: result = PluginArchitecture.DebtClassPropertyName.CallTrackDate; break;
+                case PluginArchitecture.DebtPropertyName.RecordCallDate: result = PluginArchitecture.DebtClassPropertyName.RecordCallDate; break;
                 case PluginArchitecture.DebtPropertyName.ForwardRateTerm: result = PluginArchitecture.DebtClassPropertyName.ForwardRateTerm; break;
                 case PluginArchitecture.DebtPropertyName.Roll: result = PluginArchitecture.DebtClassPropertyName.Rollability; break;
                 case PluginArchitecture.DebtPropertyName.RollClass: result = PluginArchitecture.DebtClassPropertyName.RollClass; break;
@@ -322,7 +322,7 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.RoundingFactor: result = PluginArchitecture.AssignableDebtPropertyName.RoundingFactor; break;
                 case PluginArchitecture.DebtPropertyName.CallTreasury: result = PluginArchitecture.AssignableDebtPropertyName.CallTreasury; break;
                 case PluginArchitecture.DebtPropertyName.PartialCallAllowed: result = PluginArchitecture.AssignableDebtPropertyName.PartialCallAllowed; break;
-                case PluginArchitecture.DebtPropertyName.CallTrackDate: result = PluginArchitecture.AssignableDebtPropertyName.CallTrackDate; break;
+                case PluginArchitecture.DebtPropertyName.RecordCallDate: result = PluginArchitecture.AssignableDebtPropertyName.RecordCallDate; break;
                 case PluginArchitecture.DebtPropertyName.ForwardRateTerm: result = PluginArchitecture.AssignableDebtPropertyName.ForwardRateTerm; break;
                 case PluginArchitecture.DebtPropertyName.Roll: result = PluginArchitecture.AssignableDebtPropertyName.Roll; break;
             }
@@ -351,7 +351,7 @@ namespace DynamicRepaymentsAlgorithm
                 case PluginArchitecture.DebtPropertyName.MinimumYTM: result = PluginArchitecture.AdjustableDebtPropertyName.MinimumYTM; break;
                 case PluginArchitecture.DebtPropertyName.RoundingFactor: result = PluginArchitecture.AdjustableDebtPropertyName.RoundingFactor; break;
                 case PluginArchitecture.DebtPropertyName.CallTreasury: result = PluginArchitecture.AdjustableDebtPropertyName.CallTreasury; break;
-                case PluginArchitecture.DebtPropertyName.CallTrackDate: result = PluginArchitecture.AdjustableDebtPropertyName.CallTrackDate; break;
+                case PluginArchitecture.DebtPropertyName.RecordCallDate: result = PluginArchitecture.AdjustableDebtPropertyName.RecordCallDate; break;
             }
             return result;
         }
@@ -779,18 +779,18 @@ namespace DynamicRepaymentsAlgorithm
         /// <summary>
         /// Accepts an early call into ModelCallSchedule only if all of these hold. The call date is
         /// after the last user defined call and before the first minimum call. It lies between the
-        /// dated date and the call maturity date as they apply on that day. The bond is active, and
+        /// issue date and the maturity date as they apply on that day. The bond is callable, and
         /// the amount is positive. A partial call is accepted only when partial calls are allowed.
         /// RemainingPrincipalSchedule must hold an entry for CallDate, or the lookup throws.
         /// </summary>
         public bool AddCall(DateTime CallDate, decimal Amount)
         {
             bool success = false;
-            DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.DatedDate, CallDate);
-            DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.CallMaturityDate, CallDate);
-            decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.RoundingFactor, CallDate);
+            DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.IssueDate, CallDate);
+            DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate, CallDate);
+            decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.Denomination, CallDate);
             bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.PartialCallAllowed, CallDate);
-            bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Active, CallDate);
+            bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Callability, CallDate);
             if (     (CallDate > LastUserDefinedCallDate)
                 &&   (CallDate < FirstMinimumCallDate)
                 &&   (issueDate <= CallDate)
@@ -830,11 +830,11 @@ namespace DynamicRepaymentsAlgorithm
         public bool AddLimitCall(DateTime CallDate, decimal Amount)
         {
             bool success = false;
-            DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.DatedDate, CallDate);
-            DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.CallMaturityDate, CallDate);
-            decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.RoundingFactor, CallDate);
+            DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.IssueDate, CallDate);
+            DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate, CallDate);
+            decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.Denomination, CallDate);
             bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.PartialCallAllowed, CallDate);
-            bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Active, CallDate);
+            bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Callability, CallDate);
             if ((CallDate > LastUserDefinedCallDate)
                 && (issueDate <= CallDate)
                 && (CallDate <= maturityDate)
@@ -1100,7 +1100,7 @@ namespace DynamicRepaymentsAlgorithm
         }
 
         /// <summary>
-        /// Maps CallTrackDate into the fiscal year in two passes. The first uses the merged value
+        /// Maps RecordCallDate into the fiscal year in two passes. The first uses the merged value
         /// to find a date in that year. The second re-reads the track date as it applies on that
         /// date, which may be the roll value, and maps again. Without a track date the result is
         /// DateTime.MinValue.
@@ -1109,12 +1109,12 @@ namespace DynamicRepaymentsAlgorithm
         {
             DateTime result = DateTime.MinValue;
             //get "tracking" call date
-            object tdate = MergedPropertyValue(PluginArchitecture.DebtPropertyName.CallTrackDate);
+            object tdate = MergedPropertyValue(PluginArchitecture.DebtPropertyName.RecordCallDate);
             if (tdate != null)
             {
                 DateTime tDate = (DateTime)tdate;
                 result = Utils.MapYearToModelDateTime(FiscalYear, tDate);
-                tdate = PropertyValue(PluginArchitecture.DebtPropertyName.CallTrackDate, result);
+                tdate = PropertyValue(PluginArchitecture.DebtPropertyName.RecordCallDate, result);
                 if (tdate != null)
                 {
                     tDate = (DateTime)tdate;
@@ -1201,7 +1201,7 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.ProhibitionYears] = this[PluginArchitecture.DebtPropertyName.ProhibitionYears];
             newObj[PluginArchitecture.DebtPropertyName.Project] = this[PluginArchitecture.DebtPropertyName.Project];
             newObj[PluginArchitecture.DebtPropertyName.CallDataTable] = this[PluginArchitecture.DebtPropertyName.CallDataTable];
-            newObj[PluginArchitecture.DebtPropertyName.CallTrackDate] = this[PluginArchitecture.DebtPropertyName.CallTrackDate];
+            newObj[PluginArchitecture.DebtPropertyName.RecordCallDate] = this[PluginArchitecture.DebtPropertyName.RecordCallDate];
             newObj[PluginArchitecture.DebtPropertyName.RefinanceConversionDate] = this[PluginArchitecture.DebtPropertyName.RefinanceConversionDate];
             newObj[PluginArchitecture.DebtPropertyName.ForwardRateTerm] = this[PluginArchitecture.DebtPropertyName.ForwardRateTerm];
             newObj[PluginArchitecture.DebtPropertyName.Roll] = this[PluginArchitecture.DebtPropertyName.Roll];
@@ -1332,7 +1332,7 @@ namespace DynamicRepaymentsAlgorithm
             newObj[PluginArchitecture.DebtPropertyName.ProhibitionYears] = this[PluginArchitecture.DebtPropertyName.ProhibitionYears];
             newObj[PluginArchitecture.DebtPropertyName.Project] = this[PluginArchitecture.DebtPropertyName.Project];
             newObj[PluginArchitecture.DebtPropertyName.CallDataTable] = this[PluginArchitecture.DebtPropertyName.CallDataTable];
-            newObj[PluginArchitecture.DebtPropertyName.CallTrackDate] = this[PluginArchitecture.DebtPropertyName.CallTrackDate];
+            newObj[PluginArchitecture.DebtPropertyName.RecordCallDate] = this[PluginArchitecture.DebtPropertyName.RecordCallDate];
             newObj[PluginArchitecture.DebtPropertyName.RefinanceConversionDate] = this[PluginArchitecture.DebtPropertyName.RefinanceConversionDate];
             newObj[PluginArchitecture.DebtPropertyName.ForwardRateTerm] = this[PluginArchitecture.DebtPropertyName.ForwardRateTerm];
             newObj[PluginArchitecture.DebtPropertyName.Roll] = this[PluginArchitecture.DebtPropertyName.Roll];

@@ -134,7 +134,7 @@ namespace DynamicRepayments.Tests
             return db;
         }
 
-        static object Query(string sql, int id)
+        internal static object Query(string sql, int id)
         {
             using (SqlConnection connection = new SqlConnection(DatabaseTests.ConnectionString))
             using (SqlCommand command = new SqlCommand(sql, connection))

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Linq;
 using DynamicRepaymentsAlgorithm;
 using DynamicRepaymentsObjectModel;
@@ -21,8 +20,10 @@ namespace DynamicRepayments.Tests
 
             int runID = model.SaveResults();
             Assert.True(runID > 0);
-            Assert.Equal(5, SavedStudyYears(runID));
-            Assert.True(SavedCallAmounts(runID) > 0);
+            Assert.Equal(5, DatabaseJobsTests.Query("select count(distinct Year_Nbr) from Result_Summary where RunTime_Id = @ID", runID));
+            // Result_Value rows of type CT hold the amounts called per fiscal year and debt class.
+            Assert.NotEqual(0, DatabaseJobsTests.Query("select count(*) from Result_Value v join Result_Summary s on s.Result_Summary_Id = v.Result_Summary_Id" +
+                " where s.RunTime_Id = @ID and v.Result_Value_Type_Cd = 'CT' and v.Result_Value_Amt > 0", runID));
         }
 
         // The limit branch with one outstanding principal limit of 0, which no year falls below: it walks every
@@ -50,29 +51,6 @@ namespace DynamicRepayments.Tests
             context.LimitProcessingModule.Initialize(new List<IConstraintInfo> { limit });
             context.LimitProcessingModule.PreProcess(context);
             Assert.Equal(5, ((IStatusState)context.RuntimeStatus)["CurrentStudyYear"]);
-        }
-
-        // Result_Value rows of type CT hold the amounts called per fiscal year and debt class.
-        static int SavedCallAmounts(int runID)
-        {
-            using (SqlConnection connection = new SqlConnection(DatabaseTests.ConnectionString))
-            using (SqlCommand command = new SqlCommand("select count(*) from Result_Value v join Result_Summary s on s.Result_Summary_Id = v.Result_Summary_Id where s.RunTime_Id = @RunID and v.Result_Value_Type_Cd = 'CT' and v.Result_Value_Amt > 0", connection))
-            {
-                command.Parameters.AddWithValue("@RunID", runID);
-                connection.Open();
-                return (int)command.ExecuteScalar();
-            }
-        }
-
-        static int SavedStudyYears(int runID)
-        {
-            using (SqlConnection connection = new SqlConnection(DatabaseTests.ConnectionString))
-            using (SqlCommand command = new SqlCommand("select count(distinct Year_Nbr) from Result_Summary where RunTime_Id = @RunID", connection))
-            {
-                command.Parameters.AddWithValue("@RunID", runID);
-                connection.Open();
-                return (int)command.ExecuteScalar();
-            }
         }
     }
 }

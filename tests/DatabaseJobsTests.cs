@@ -112,19 +112,9 @@ namespace DynamicRepayments.Tests
             Assert.Equal(0, db.GetStudyContext().FederalCashflows.Count);
         }
 
-        // A study as a host creates it, named uniquely for this run.
         static int CreateStudy(string name)
         {
-            Repayments_Database db = new Repayments_Database(DatabaseTests.ConnectionString) { UserID = "tester" };
-            db.Context.StudyParams.StudyName = name;
-            db.Context.StudyParams.StudyPurpose = "Debt Management";
-            db.Context.StudyParams.BusinessLinesIncluded = BusinessLine.Generation;
-            db.Context.StudyParams.HistoricalYear = 2020;
-            db.Context.StudyParams.StartFiscalYear = 2021;
-            db.Context.StudyParams.EndFiscalYear = 2025;
-            db.Context.StudyParams.NumberOfStudyYears = 5;
-            db.Context.StudyParams.FiscalYearModel = new DateTime(2020, 9, 30);
-            return db.CreateStudy();
+            return DatabaseTests.NewStudy(name).CreateStudy();
         }
 
         static Repayments_Database Load(int studyID)

@@ -18,15 +18,8 @@ namespace DynamicRepayments.Tests
         [Fact]
         public void CreatesAStudyAndReadsItBack()
         {
-            Repayments_Database db = new Repayments_Database(ConnectionString) { UserID = "tester" };
-            db.Context.StudyParams.StudyName = "Created study";
-            db.Context.StudyParams.StudyPurpose = "Debt Management";
+            Repayments_Database db = NewStudy("Created study");
             db.Context.StudyParams.BusinessLinesIncluded = BusinessLine.Transmission;
-            db.Context.StudyParams.HistoricalYear = 2020;
-            db.Context.StudyParams.StartFiscalYear = 2021;
-            db.Context.StudyParams.EndFiscalYear = 2025;
-            db.Context.StudyParams.NumberOfStudyYears = 5;
-            db.Context.StudyParams.FiscalYearModel = new DateTime(2020, 9, 30);
             db.Context.ProjectMapping["Dam"] = (IProject)new Project(0, "Dam", "Dam unit 1", 40).CopyAsNew();
             int studyID = db.CreateStudy();
             Assert.True(studyID > 0);
@@ -39,6 +32,21 @@ namespace DynamicRepayments.Tests
             IProject project = Assert.Single(read.ProjectMapping.Values);
             Assert.Equal("Dam unit 1", project.SpecificProjectName);
             Assert.Equal(40, project.MaxLifeYears);
+        }
+
+        // A new study's parameters as a host sets them, before CreateStudy.
+        internal static Repayments_Database NewStudy(string name)
+        {
+            Repayments_Database db = new Repayments_Database(ConnectionString) { UserID = "tester" };
+            db.Context.StudyParams.StudyName = name;
+            db.Context.StudyParams.StudyPurpose = "Debt Management";
+            db.Context.StudyParams.BusinessLinesIncluded = BusinessLine.Generation;
+            db.Context.StudyParams.HistoricalYear = 2020;
+            db.Context.StudyParams.StartFiscalYear = 2021;
+            db.Context.StudyParams.EndFiscalYear = 2025;
+            db.Context.StudyParams.NumberOfStudyYears = 5;
+            db.Context.StudyParams.FiscalYearModel = new DateTime(2020, 9, 30);
+            return db;
         }
 
         [Fact]

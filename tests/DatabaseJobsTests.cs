@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 using DynamicRepaymentsAlgorithm;
 using PluginArchitecture;
 using RepaymentsDatabaseAccessLayer;
@@ -34,6 +35,22 @@ namespace DynamicRepayments.Tests
             db.Context.StudyParams = study;
             db.Write();
             Assert.Equal("Updated study", Load(studyID).Context.StudyParams.StudyName);
+        }
+
+        [Fact]
+        public void CopiesTheSampleStudyWithItsNames()
+        {
+            Repayments_Database db = Load(1);
+            IStudyParameters study = db.Context.StudyParams;
+            study.StudyName = "Copy of the sample";
+            db.Context.StudyParams = study;
+            db.CopyStudy = true;
+            db.Write();
+            Assert.NotEqual(1, db.StudyID);
+            IRepaymentContext copy = Load(db.StudyID).Context;
+            Assert.Equal("Copy of the sample", copy.StudyParams.StudyName);
+            Assert.Equal(new[] { "Federal Revenue", "Non-Federal Revenue" }, copy.DebtClassList.Keys.OrderBy(name => name));
+            Assert.Equal(4, copy.IssuerSeriesNameMap.Count);
         }
 
         [Fact]

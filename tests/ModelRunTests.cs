@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using DynamicRepaymentsAlgorithm;
 using DynamicRepaymentsObjectModel;
 using PluginArchitecture;
@@ -24,6 +25,24 @@ namespace DynamicRepayments.Tests
             // Result_Value rows of type CT hold the amounts called per fiscal year and debt class.
             Assert.NotEqual(0, DatabaseJobsTests.Query("select count(*) from Result_Value v join Result_Summary s on s.Result_Summary_Id = v.Result_Summary_Id" +
                 " where s.RunTime_Id = @ID and v.Result_Value_Type_Cd = 'CT' and v.Result_Value_Amt > 0", runID));
+        }
+
+        // The host watches the run from another thread and aborts it once it is running.
+        [Fact]
+        public void AbortsARunningModel()
+        {
+            RepaymentModel model = new RepaymentModel();
+            model.Initialize(DatabaseTests.ConnectionString, 1, "tester");
+            Assert.Equal(2026, ((IStatusState)model.RuntimeStatus)["StartModelYear"]);
+            Assert.Equal(2030, ((IStatusState)model.RuntimeStatus)["EndModelYear"]);
+
+            Thread runner = new Thread(model.Run);
+            runner.Start();
+            SpinWait.SpinUntil(() => model.Running || !runner.IsAlive);
+            model.Abort = true;
+            runner.Join();
+            Assert.False(model.Running);
+            Assert.True(model.RuntimeContext.Results.Count < 5);
         }
 
         // The limit branch with one outstanding principal limit of 0, which no year falls below: it walks every

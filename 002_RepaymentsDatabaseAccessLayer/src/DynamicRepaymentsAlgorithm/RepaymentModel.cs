@@ -112,10 +112,11 @@ namespace DynamicRepaymentsAlgorithm
                     // Cleared before every run so an abort request from an earlier run does not
                     // stop this one.
                     _Abort = false;
-                    // set the state to running
-                    _Running = true;
 
                   ira.Initialize(irrc);
+                    // set the state to running once Initialize has reset the algorithm, so an
+                    // abort sent while Running reads true reaches the run
+                    _Running = true;
                   // The context returned by Execute replaces irrc, so RuntimeContext and
                   // SaveResults see the algorithm's result context after a run.
                   irrc = ira.Execute();

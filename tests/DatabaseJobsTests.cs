@@ -41,6 +41,8 @@ namespace DynamicRepayments.Tests
         public void CopiesTheSampleStudyWithItsNames()
         {
             Repayments_Database db = Load(1);
+            // Projected bonds are numbered from their legacy type's base: the sample's projected federal bond is the first.
+            Assert.Equal(100000, db.GetStudyDataContext().FederalProjectedBonds.Values.Single().Single()[DebtPropertyName.RunID]);
             IStudyParameters study = db.Context.StudyParams;
             study.StudyName = "Copy of the sample";
             db.Context.StudyParams = study;
@@ -85,6 +87,9 @@ namespace DynamicRepayments.Tests
             bond[DebtPropertyName.InterestRate] = 0.04m;
             bond[DebtPropertyName.LegacyBondType] = LegacyBondType.NewMoney;
             bond[DebtPropertyName.CurrentPrincipal] = 2500m;
+            bond[DebtPropertyName.CallPremiumComputationMethod] = CallPremiumComputationMethod.CouponScaleDown;
+            bond[DebtPropertyName.DayCountMethod] = "30/360";
+            bond[DebtPropertyName.InterestPaymentCalculationMethod] = InterestCalculationMethod.Variable;
             int setID = db.SaveBonds(new List<IDebtObject> { bond }, "Bond set", "Saved by a test", "H");
             Assert.True(setID > 0);
 
@@ -106,6 +111,9 @@ namespace DynamicRepayments.Tests
             Assert.Equal(new DateTime(2030, 5, 1), readBond[DebtPropertyName.MaturityDate]);
             Assert.Equal(LegacyBondType.NewMoney, readBond[DebtPropertyName.LegacyBondType]);
             Assert.Equal(2500000m, readBond[DebtPropertyName.CurrentPrincipal]);  // saved x1000, read as stored
+            Assert.Equal(CallPremiumComputationMethod.CouponScaleDown, readBond[DebtPropertyName.CallPremiumComputationMethod]);
+            Assert.Equal("30/360", readBond[DebtPropertyName.DayCountMethod]);
+            Assert.Equal(InterestCalculationMethod.Variable, readBond[DebtPropertyName.InterestPaymentCalculationMethod]);
             IExpenseObject readExpense = Assert.Single(read.LoadedExpenseSet.Values);
             Assert.Equal(new DateTime(2021, 5, 1), readExpense[ExpensePropertyName.PaymentDate]);
             Assert.Equal(1500m, readExpense[ExpensePropertyName.AdjustmentAmount]);

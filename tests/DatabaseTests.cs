@@ -54,10 +54,10 @@ namespace DynamicRepayments.Tests
         {
             ForwardTable table = new ForwardTable();
             for (int year = 2021; year <= 2022; year++)
-                for (int quarter = 1; quarter <= 2; quarter++)
+                for (int quarter = 2; quarter <= 3; quarter++)
                 {
                     ForwardRow row = new ForwardRow { Year = year, Quarter = quarter };
-                    row.AddInterval(1, (year % 100) / 100m + quarter / 1000m);
+                    row.AddInterval(new ForwardInterval(1m / 12, (year % 100) / 100m + quarter / 1000m, ForwardInterval.PeriodCode.Month, ForwardInterval.RateType.Bill));
                     row.AddInterval(5, 0.035m);
                     table.AddRow(row);
                 }
@@ -65,9 +65,12 @@ namespace DynamicRepayments.Tests
             Assert.True(db.SaveRateForwardsBulk(table, "Bulk forward table", ForwardType.Rates));
 
             ForwardTable read = (ForwardTable)db.GetForwardTable(ForwardTableID("Bulk forward table"));
-            Assert.Equal(0.222m, read.GetRow(2022, 2).GetRate(1));
-            Assert.Equal(0.035m, read.GetRow(2021, 1).GetRate(5));
-            Assert.Equal(new[] { 1, 2 }, read.GetQuarters());
+            Assert.Equal(0.222m, read.GetRow(2022, 2).GetRate(1m / 12));
+            Assert.Equal(0.035m, read.GetRow(2021, 3).GetRate(5));
+            Assert.Equal(new[] { 2, 3 }, read.GetQuarters());
+            // Past the last row: a quarter the table holds falls back to its last year, one it does not answers 0.
+            Assert.Equal(0.035m, read.GetRate(2030, 2035, 3));
+            Assert.Equal(0m, read.GetRate(2030, 2035, 1));
         }
 
         static int ForwardTableID(string name)

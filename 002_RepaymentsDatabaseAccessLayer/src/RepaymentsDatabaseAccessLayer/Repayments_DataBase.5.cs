@@ -98,7 +98,7 @@ namespace RepaymentsDatabaseAccessLayer
 
                                             //Add a different key to each bond for each model
                                             //use defines this
-                                            switch (((LegacyBondType)bond[DebtPropertyName.BondType]))
+                                            switch (((LegacyBondType)bond[DebtPropertyName.LegacyBondType]))
                                             {
                                                 // Each bond type numbers its bonds from its own
                                                 // base. The first two Federal bonds get RunID 100000

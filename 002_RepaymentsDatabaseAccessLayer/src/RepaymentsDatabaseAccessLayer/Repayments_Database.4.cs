@@ -281,11 +281,12 @@ namespace RepaymentsDatabaseAccessLayer
                         AddCommandParameter("Last_Call_Dttm", bond[DebtPropertyName.LastCallDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.LastCallDate]);
                         AddCommandParameter("First_Interest_Rate_Reset_Dttm", bond[DebtPropertyName.FirstResetDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstResetDate]);
                         AddCommandParameter("Last_Interest_Rate_Reset_Dttm", bond[DebtPropertyName.LastResetDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.LastResetDate]);
-                        // Plugins are stored by their Name, so the stored code depends on the
-                        // plugin's Name value.
-                        AddCommandParameter("Call_Prem_Comp_Method_Cd", bond[DebtPropertyName.CallPremiumComputationMethod] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.CallPremiumComputationMethod]).Name);
-                        AddCommandParameter("DayCount_Calculation_Method_Cd", bond[DebtPropertyName.DayCountMethod] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.DayCountMethod]).Name);
-                        AddCommandParameter("Interest_Calculation_Method_Cd", bond[DebtPropertyName.InterestPaymentCalculationMethod] == null ? Convert.DBNull : ((IRepaymentsPlugin)bond[DebtPropertyName.InterestPaymentCalculationMethod]).Name);
+                        // The methods are stored as the bond reader parses them back: the call
+                        // premium method by its code, the day count by its name text and the
+                        // interest calculation method by its code.
+                        AddCommandParameter("Call_Prem_Comp_Method_Cd", bond[DebtPropertyName.CallPremiumComputationMethod] == null ? Convert.DBNull : EnumUtils.stringValueOf((CallPremiumComputationMethod)bond[DebtPropertyName.CallPremiumComputationMethod]));
+                        AddCommandParameter("DayCount_Calculation_Method_Cd", bond[DebtPropertyName.DayCountMethod] == null ? Convert.DBNull : bond[DebtPropertyName.DayCountMethod].ToString());
+                        AddCommandParameter("Interest_Calculation_Method_Cd", bond[DebtPropertyName.InterestPaymentCalculationMethod] == null ? Convert.DBNull : EnumUtils.stringValueOf((InterestCalculationMethod)bond[DebtPropertyName.InterestPaymentCalculationMethod]));
                         AddCommandParameter("Interest_Payment_Frequency_Qty", bond[DebtPropertyName.InterestPaymentFrequency] == null ? Convert.DBNull : (int)bond[DebtPropertyName.InterestPaymentFrequency]);
                         AddCommandParameter("Interest_Pay_Option_Cd", bond[DebtPropertyName.InterestPayOption] == null ? Convert.DBNull : ((InterestPaymentOption)bond[DebtPropertyName.InterestPayOption]).ToString());
                         AddCommandParameter("Denomination_Amt", (bond[DebtPropertyName.Denomination] == null ? Convert.DBNull : (decimal)bond[DebtPropertyName.Denomination]));

@@ -178,7 +178,7 @@ namespace RepaymentsDatabaseAccessLayer
                                                             // stay in step.
                                                             if (fi.PeriodCodeName == ForwardInterval.PeriodCode.Month)
                                                             {
-                                                                newInt = (Int32)(12M * fi.Interval);
+                                                                newInt = (Int32)Math.Round(12M * fi.Interval);
                                                             }
 
                                                             ProcessForwardRates(ForwardTableID, RatePeriodID, curSeriesType, newInt, curPeriodCode, curRate);
@@ -336,7 +336,10 @@ namespace RepaymentsDatabaseAccessLayer
                                         ForwardInterval inter = new ForwardInterval(interval, rate, periodCode, rateType);
                                         if (current.Year != year || current.Quarter != quarter)
                                         {
-                                            rVal.AddRow(current);
+                                            // The placeholder row that starts the read holds no
+                                            // rates and is not added.
+                                            if (current.GetIntervals().Count > 0)
+                                                rVal.AddRow(current);
                                             current = new ForwardRow();
                                             current.Quarter = quarter;
                                             current.Year = year;

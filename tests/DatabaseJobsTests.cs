@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using DynamicRepaymentsAlgorithm;
+using DynamicRepaymentsObjectModel;
 using PluginArchitecture;
 using RepaymentsDatabaseAccessLayer;
 using Xunit;
@@ -135,6 +136,38 @@ namespace DynamicRepayments.Tests
             Assert.Equal(4m, read.DebtServiceOffset[2]);
             Assert.True(db.RemoveCashFlows(read.CashFlowID));
             Assert.Equal(0, db.GetStudyContext().FederalCashflows.Count);
+        }
+
+        // Global data: loaded with a negative study id, edited, written with ForceGlobal; a second unchanged write keeps one row each.
+        [Fact]
+        public void WritesGlobalDataOnce()
+        {
+            Repayments_Database db = new Repayments_Database(DatabaseTests.ConnectionString) { StudyID = -1, UserID = "tester" };
+            db.Read();
+            IStudyParameters settings = db.Context.StudyParams;
+            settings.NumberOfStudyYears = 25;
+            db.Context.StudyParams = settings;
+            db.Context.Series["new"] = new SeriesInfo("GLOBAL-2031A");
+            db.Context.FiscalYearAdjustments.Add("new", new FiscalYearAdjustment(7, 1.5m, 0.03m));
+            CashFlowEntry entry = new CashFlowEntry { FiscalYear = 2031 };
+            entry.DebtServiceOffset.Add(1, 2.5m);
+            db.Context.FederalCashflows.ClassificationCode = BondClassification.Federal;
+            db.Context.FederalCashflows.Add(entry);
+            db.ForceGlobal = true;
+            db.Write();
+
+            for (int write = 1; write <= 2; write++)
+            {
+                db = new Repayments_Database(DatabaseTests.ConnectionString) { StudyID = -1, UserID = "tester" };
+                db.Read();
+                Assert.Equal(25, db.Context.StudyParams.NumberOfStudyYears);
+                Assert.Single(db.Context.Series.Values, series => series.SeriesName == "GLOBAL-2031A");
+                Assert.Single(db.Context.FiscalYearAdjustments.Values, adjustment => adjustment.StudyYear == 7 && adjustment.FloatRate == 0.03m);
+                Assert.Equal(2.5m, db.Context.FederalCashflows.Get(2031).DebtServiceOffset[1]);
+                Assert.Equal(1, Query("select count(*) from Cash_Flow_Assumption where Study_Id is null and Fiscal_Year_Dt = @ID", 2031));
+                db.ForceGlobal = true;
+                db.Write();
+            }
         }
 
         static int CreateStudy(string name)

@@ -42,6 +42,29 @@ namespace RepaymentsDatabaseAccessLayer
         }
 
         /// <summary>
+        /// Replaces the stored years of both cash flow collections with the years the context
+        /// holds: the rows of each loaded year are removed, every year is inserted again, and the
+        /// collection is reloaded so its entries carry their new ids. RemoveCashFlows and the loader
+        /// are called only where they open the connection, because their Close would otherwise end
+        /// the caller's.
+        /// </summary>
+        private void SaveCashFlows()
+        {
+            foreach (BondClassification classification in new BondClassification[] { BondClassification.Federal, BondClassification.NonFederal })
+            {
+                ICashFlowCollection coll = (classification == BondClassification.Federal ? Context.FederalCashflows : Context.NonFederalCashflows);
+                foreach (int year in coll.Keys)
+                {
+                    int id = ((CashFlowEntry)coll.Get(year)).CashFlowID;
+                    if (id > 0)
+                        RemoveCashFlows(id);
+                }
+                SaveCashFlows(coll);
+                GetCashFlowAssumptions(classification);
+            }
+        }
+
+        /// <summary>
         /// Inserts, updates or deletes each adjustment as its flags say, scoped like
         /// GetFiscalYearAdjustments (a StudyID of zero or less writes global rows), then reloads
         /// them so they carry their database ids.

@@ -723,7 +723,7 @@ namespace RepaymentsDatabaseAccessLayer
                         SaveIssuerSeriesMappings();
                         SaveBonds();
                         SaveExpense();
-                        SaveCashFlows(null);
+                        SaveCashFlows();
                         SaveFiscalYearAdjustments();
                         SaveGlobalSettings();
                         SaveRankingPriorityConstraints();

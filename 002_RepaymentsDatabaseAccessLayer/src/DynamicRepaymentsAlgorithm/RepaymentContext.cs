@@ -250,17 +250,12 @@ namespace DynamicRepaymentsAlgorithm
             }
             set
             {
-                // _ContainsDebtData is shared by six bond setters, so it reflects only whichever
-                // was assigned last: assigning an empty list after a populated one turns the flag
-                // off even though other bond data is still held.
+                // _ContainsDebtData is shared by six bond setters: any of them given bonds sets
+                // it, and an empty one leaves it as it is, since another may still hold bonds.
                 _LoadedBondSet = value;
                 if (_LoadedBondSet != null && _LoadedBondSet.Count > 0)
                 {
                     _ContainsDebtData = true;
-                }
-                else
-                {
-                    _ContainsDebtData = false;
                 }
             }
         }
@@ -273,16 +268,12 @@ namespace DynamicRepaymentsAlgorithm
             }
             set
             {
-                // _ContainsExpenseData is shared by six expense setters and reflects only the most
-                // recent assignment.
+                // _ContainsExpenseData is shared by six expense setters, set like
+                // _ContainsDebtData.
                 _LoadedExpenseSet = value;
                 if (_LoadedExpenseSet != null && _LoadedExpenseSet.Count > 0)
                 {
                     _ContainsExpenseData = true;
-                }
-                else
-                {
-                    _ContainsExpenseData = false;
                 }
             }
         }
@@ -303,10 +294,6 @@ namespace DynamicRepaymentsAlgorithm
                 {
                     _ContainsDebtData = true;
                 }
-                else
-                {
-                    _ContainsDebtData = false;
-                }
             }
         }
 
@@ -322,10 +309,6 @@ namespace DynamicRepaymentsAlgorithm
                 if (_NonFederalHistoricalBonds != null && _NonFederalHistoricalBonds.Count > 0)
                 {
                     _ContainsDebtData = true;
-                }
-                else
-                {
-                    _ContainsDebtData = false;
                 }
             }
         }
@@ -347,10 +330,6 @@ namespace DynamicRepaymentsAlgorithm
                 {
                     _ContainsDebtData = true;
                 }
-                else
-                {
-                    _ContainsDebtData = false;
-                }
             }
         }
 
@@ -367,10 +346,6 @@ namespace DynamicRepaymentsAlgorithm
                 {
                     _ContainsDebtData = true;
                 }
-                else
-                {
-                    _ContainsDebtData = false;
-                }
             }
         }
 
@@ -386,10 +361,6 @@ namespace DynamicRepaymentsAlgorithm
                 if (_ReplacementBonds != null && _ReplacementBonds.Count > 0)
                 {
                     _ContainsDebtData = true;
-                }
-                else
-                {
-                    _ContainsDebtData = false;
                 }
             }
         }
@@ -410,10 +381,6 @@ namespace DynamicRepaymentsAlgorithm
                 {
                     _ContainsExpenseData = true;
                 }
-                else
-                {
-                    _ContainsExpenseData = false;
-                }
             }
         }
 
@@ -429,10 +396,6 @@ namespace DynamicRepaymentsAlgorithm
                 if (_FedProjExpenses != null && _FedProjExpenses.Count > 0)
                 {
                     _ContainsExpenseData = true;
-                }
-                else
-                {
-                    _ContainsExpenseData = false;
                 }
             }
         }
@@ -450,10 +413,6 @@ namespace DynamicRepaymentsAlgorithm
                 {
                     _ContainsExpenseData = true;
                 }
-                else
-                {
-                    _ContainsExpenseData = false;
-                }
             }
         }
 
@@ -470,10 +429,6 @@ namespace DynamicRepaymentsAlgorithm
                 {
                     _ContainsExpenseData = true;
                 }
-                else
-                {
-                    _ContainsExpenseData = false;
-                }
             }
         }
 
@@ -489,10 +444,6 @@ namespace DynamicRepaymentsAlgorithm
                 if (_ReplacementExpenses != null && _ReplacementExpenses.Count > 0)
                 {
                     _ContainsExpenseData = true;
-                }
-                else
-                {
-                    _ContainsExpenseData = false;
                 }
             }
         }

@@ -13,7 +13,7 @@ namespace RepaymentsDatabaseAccessLayer
     /// Used to perform operations on repayment files stored on a client filesystem
     /// </summary>
 	[Serializable]
-	internal class FileSystem:File_DS
+	public class FileSystem:File_DS
 	{
 		/// <summary>
 		/// These fields hold state between calls. The xmldoc field is created once for each
@@ -30,6 +30,13 @@ namespace RepaymentsDatabaseAccessLayer
         XmlElement workbook;
         XmlElement worksheet;
         XmlElement worksheettable;
+
+        /// <summary>
+        /// Every workbook element and attribute is created in the spreadsheet namespace under the
+        /// "ss" prefix, and the sheet options in the excel namespace.
+        /// </summary>
+        const string SpreadsheetNamespace = "urn:schemas-microsoft-com:office:spreadsheet";
+        const string ExcelNamespace = "urn:schemas-microsoft-com:office:excel";
 
         /// <summary>
         /// Instantiates a new FileSystem object
@@ -225,7 +232,7 @@ namespace RepaymentsDatabaseAccessLayer
         }
 
         /// <summary>
-        /// Writes one sheet for each entry in ForwardTables, numbered 1, 2, 3 in ascending key
+        /// Writes one sheet for each entry in SpreadTables, numbered 1, 2, 3 in ascending key
         /// order. The number is a position and not the key, so keys {5, 9} give "Rate Spread Table
         /// 1" and "Rate Spread Table 2".
         /// </summary>
@@ -241,7 +248,7 @@ namespace RepaymentsDatabaseAccessLayer
 
             List<XLSColumnValue> ListOfDataRows = new List<XLSColumnValue>();
 
-            Dictionary<int, IForwardTable> forwardTables = this.rds.ForwardTables;
+            Dictionary<int, IForwardTable> forwardTables = this.rds.SpreadTables;
 
             List<int> tableIDs = new List<int>();
             tableIDs.AddRange(forwardTables.Keys);
@@ -519,8 +526,8 @@ namespace RepaymentsDatabaseAccessLayer
         }
 
         /// <summary>
-        /// Writes one row for each debt class of the NonFederal group in every results entry, in
-        /// the order of that group's ClassList.
+        /// Writes one row for each debt class of the study in every results entry, in the order of
+        /// DebtClassList.
         /// </summary>
         private void CreateSummaryClassResultDataWorksheet()
         {
@@ -556,13 +563,10 @@ namespace RepaymentsDatabaseAccessLayer
                 foreach (int studyYear in tableYears)
                 {
                     IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[studyYear];
-                    // Only the NonFederal group is read. The indexer throws when a results entry
-                    // has no NonFederal group.
-                    IDebtGroup DebtClasses = resultsTableEntry.DebtGroupsList[LegacyBondType.NonFederal];
 
-                    // The cast to the concrete DebtClass type needs every entry in ClassList to be
-                    // a DebtClass.
-                    foreach (DebtClass debtClass in DebtClasses.ClassList)
+                    // The cast to the concrete DebtClass type needs every entry in DebtClassList
+                    // to be a DebtClass.
+                    foreach (DebtClass debtClass in rds.DebtClassList.Values)
                     {
                         // Each total stays 0 when the class has no entry in the matching
                         // dictionary, so a class without results still gets a row of zeros.
@@ -684,15 +688,25 @@ namespace RepaymentsDatabaseAccessLayer
         /// </summary>
         private void CreateExpenseDataWorksheet()
         {
-            // The header holds three columns, while each expense row holds the fourteen columns
-            // from CreateExpenseRow. Cells are placed by position, so the header text lines up
-            // only with the first three data cells.
+            // The header order must match the fourteen columns of CreateExpenseRow, because cells
+            // are placed by position.
             this.CreateWorksheet("Expenses");
 
             List<XLSColumnValue> ListOfHeaderColumns = new List<XLSColumnValue>();
-            ListOfHeaderColumns.Add(new XLSColumnValue("bondid", "Bond ID", "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue("begin_call_date", "Begin Call Date", "String"));
-            ListOfHeaderColumns.Add(new XLSColumnValue("call_price", "Call Price", "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.ExpenseYear.ToString(), ExpensePropertyName.ExpenseYear.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.MethodologyName.ToString(), ExpensePropertyName.MethodologyName.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.Scope.ToString(), ExpensePropertyName.Scope.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.Segment.ToString(), ExpensePropertyName.Segment.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.AdjustmentName.ToString(), ExpensePropertyName.AdjustmentName.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.Category.ToString(), ExpensePropertyName.Category.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.AdjustmentAmount.ToString(), ExpensePropertyName.AdjustmentAmount.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.ScopeBeginDate.ToString(), ExpensePropertyName.ScopeBeginDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.ScopeEndDate.ToString(), ExpensePropertyName.ScopeEndDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.ApprovalDate.ToString(), ExpensePropertyName.ApprovalDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.FileImportDate.ToString(), ExpensePropertyName.FileImportDate.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.Indicator.ToString(), ExpensePropertyName.Indicator.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.ExpenseID.ToString(), ExpensePropertyName.ExpenseID.ToString(), "String"));
+            ListOfHeaderColumns.Add(new XLSColumnValue(ExpensePropertyName.Feeder.ToString(), ExpensePropertyName.Feeder.ToString(), "String"));
             this.AddTableHeader(ListOfHeaderColumns);
 
             List<XLSColumnValue> ListOfDataRows = new List<XLSColumnValue>();
@@ -987,33 +1001,32 @@ namespace RepaymentsDatabaseAccessLayer
 
             foreach (string classname in DebtClasses.Keys)
             {
-                // Each indexer result is cast straight to its expected type. A missing or null
-                // property throws, either InvalidCastException for value types or
-                // NullReferenceException when .Name or .DebtClassName is read, and no partial file
-                // is written.
+                // Each indexer result is cast to the type the class loader stores: enums, the day
+                // count's name and the table and roll class ids. The run replaces the day count name
+                // with its plugin and the roll class id with the class, whose names are written.
+                // A missing value type throws and no partial file is written.
                 IDebtClass debtclass = DebtClasses[classname];
                 ListOfDataRows.Clear();
                 ListOfDataRows.Add(new XLSColumnValue("class_name", debtclass.DebtClassName, "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.AmortizationRedemptionType.ToString(), ((RedemptionType)debtclass[DebtClassPropertyName.AmortizationRedemptionType]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.BondClassification.ToString(), ((BondClassification)debtclass[DebtClassPropertyName.BondClassification]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Callability.ToString(), ((bool)debtclass[DebtClassPropertyName.Callability]).ToString(), "Boolean"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallPremiumComputationMethod.ToString(), ((IRepaymentsCalculationMethod)debtclass[DebtClassPropertyName.CallPremiumComputationMethod]).Name.ToString(), "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallPremiumComputationMethod.ToString(), ((CallPremiumComputationMethod)debtclass[DebtClassPropertyName.CallPremiumComputationMethod]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallRedemptionType.ToString(), ((RedemptionType)debtclass[DebtClassPropertyName.CallRedemptionType]).ToString(), "String"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.DayCountMethod.ToString(), ((IRepaymentsDayCountMethod)debtclass[DebtClassPropertyName.DayCountMethod]).Name.ToString(), "String"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentCalculationMethod.ToString(), ((IRepaymentsCalculationMethod)debtclass[DebtClassPropertyName.InterestPaymentCalculationMethod]).Name.ToString(), "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.DayCountMethod.ToString(), (debtclass[DebtClassPropertyName.DayCountMethod] is IRepaymentsPlugin ? ((IRepaymentsPlugin)debtclass[DebtClassPropertyName.DayCountMethod]).Name : debtclass[DebtClassPropertyName.DayCountMethod].ToString()), "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentCalculationMethod.ToString(), ((InterestCalculationMethod)debtclass[DebtClassPropertyName.InterestPaymentCalculationMethod]).ToString(), "String"));
                 // The frequency, minimum call amount and months-to-first-call values must be boxed
                 // int. A boxed value of any other numeric type fails the unboxing cast.
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestPaymentFrequency.ToString(), ((int)debtclass[DebtClassPropertyName.InterestPaymentFrequency]).ToString(), "Number"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestRateForwardTable.ToString(), ((IForwardTable)debtclass[DebtClassPropertyName.InterestRateForwardTable]).Name, "String"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestRateSpreadTable.ToString(), ((IForwardTable)debtclass[DebtClassPropertyName.InterestRateSpreadTable]).Name, "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestRateForwardTable.ToString(), debtclass[DebtClassPropertyName.InterestRateForwardTable].ToString(), "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.InterestRateSpreadTable.ToString(), Convert.ToString(debtclass[DebtClassPropertyName.InterestRateSpreadTable]), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.LegacyBondType.ToString(), ((LegacyBondType)debtclass[DebtClassPropertyName.LegacyBondType]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.MinimumCallAmount.ToString(), ((int)debtclass[DebtClassPropertyName.MinimumCallAmount]).ToString(), "Number"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.MonthsToFirstCall.ToString(), ((int)debtclass[DebtClassPropertyName.MonthsToFirstCall]).ToString(), "Number"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.PartialCallAllowed.ToString(), ((bool)debtclass[DebtClassPropertyName.PartialCallAllowed]).ToString(), "Boolean"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RecordCallDate.ToString(), ((DateTime)debtclass[DebtClassPropertyName.RecordCallDate]).ToShortDateString(), "DateTime"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Rollability.ToString(), ((bool)debtclass[DebtClassPropertyName.Rollability]).ToString(), "Boolean"));
-                // The roll class is written by its name. A class with no roll class throws here.
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RollClass.ToString(), ((IDebtClass)debtclass[DebtClassPropertyName.RollClass]).DebtClassName, "String"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RollClass.ToString(), (debtclass[DebtClassPropertyName.RollClass] is IDebtClass ? ((IDebtClass)debtclass[DebtClassPropertyName.RollClass]).DebtClassName : debtclass[DebtClassPropertyName.RollClass].ToString()), "String"));
                 AddDataRows(ListOfDataRows);
             }
         }
@@ -1069,27 +1082,25 @@ namespace RepaymentsDatabaseAccessLayer
             XmlNode xmlnodeDeclaration = xmldoc.CreateNode(XmlNodeType.XmlDeclaration, "", "");
             xmldoc.AppendChild(xmlnodeDeclaration);
 
-            // Only the root element states the spreadsheet namespace URI. Children created later
-            // with the same "ss:" prefix but no URI depend on the prefix being written out
-            // literally in the serialized text, so the prefix spelling must stay the same
-            // everywhere.
-            this.workbook = xmldoc.CreateElement("ss:Workbook", "urn:schemas-microsoft-com:office:spreadsheet");
-            XmlElement styles = xmldoc.CreateElement("ss:Styles");
-            XmlElement style = xmldoc.CreateElement("ss:Style");
+            // The root declares the "ss" prefix for the spreadsheet namespace; the elements and
+            // attributes created in that namespace below are written under it.
+            this.workbook = xmldoc.CreateElement("ss:Workbook", SpreadsheetNamespace);
+            XmlElement styles = xmldoc.CreateElement("ss:Styles", SpreadsheetNamespace);
+            XmlElement style = xmldoc.CreateElement("ss:Style", SpreadsheetNamespace);
             // "Header" and "Data" are the style IDs that AddTableHeader and AddDataRows refer to
             // through ss:StyleID. If either ID is renamed here, it must be renamed in those
             // methods too.
-            style.SetAttribute("ss:ID", "Header");
-            XmlElement font = xmldoc.CreateElement("ss:Font");
-            font.SetAttribute("ss:Bold", "1");
+            style.SetAttribute("ID", SpreadsheetNamespace, "Header");
+            XmlElement font = xmldoc.CreateElement("ss:Font", SpreadsheetNamespace);
+            font.SetAttribute("Bold", SpreadsheetNamespace, "1");
             style.AppendChild(font);
             styles.AppendChild(style);
 
-            style = xmldoc.CreateElement("ss:Style");
-            style.SetAttribute("ss:ID", "Data");
-            XmlElement alignment = xmldoc.CreateElement("ss:Alignment");
-            alignment.SetAttribute("ss:Vertical", "Top");
-            alignment.SetAttribute("ss:WrapText", "1");
+            style = xmldoc.CreateElement("ss:Style", SpreadsheetNamespace);
+            style.SetAttribute("ID", SpreadsheetNamespace, "Data");
+            XmlElement alignment = xmldoc.CreateElement("ss:Alignment", SpreadsheetNamespace);
+            alignment.SetAttribute("Vertical", SpreadsheetNamespace, "Top");
+            alignment.SetAttribute("WrapText", SpreadsheetNamespace, "1");
             style.AppendChild(alignment);
             styles.AppendChild(style);
 
@@ -1105,32 +1116,32 @@ namespace RepaymentsDatabaseAccessLayer
         /// </summary>
         private void CreateWorksheet(string WorksheetName)
         {
-            this.worksheet = xmldoc.CreateElement("ss:Worksheet");
-            this.worksheet.SetAttribute("ss:Name", WorksheetName);
+            this.worksheet = xmldoc.CreateElement("ss:Worksheet", SpreadsheetNamespace);
+            this.worksheet.SetAttribute("Name", SpreadsheetNamespace, WorksheetName);
 
             // WorksheetOptions belongs to the separate excel namespace and not to the spreadsheet
             // namespace. If it were created under the spreadsheet prefix, Excel would not
             // recognise the options.
-            XmlElement worksheetoptions = xmldoc.CreateElement("WorksheetOptions", "urn:schemas-microsoft-com:office:excel");
+            XmlElement worksheetoptions = xmldoc.CreateElement("WorksheetOptions", ExcelNamespace);
 
             // The empty Selected element marks this sheet as selected when the workbook opens.
             // Every sheet gets it, so several sheets can be marked at once.
-            XmlElement split = xmldoc.CreateElement("Selected");
+            XmlElement split = xmldoc.CreateElement("Selected", ExcelNamespace);
             worksheetoptions.AppendChild(split);
             // SplitHorizontal and TopRowBottomPane together split the sheet below the first row,
             // so the header row stays visible while the data scrolls. The value 510 is the height
             // of the split.
-            split = xmldoc.CreateElement("SplitHorizontal");
+            split = xmldoc.CreateElement("SplitHorizontal", ExcelNamespace);
             split.InnerText = "510";
             worksheetoptions.AppendChild(split);
-            split = xmldoc.CreateElement("TopRowBottomPane");
+            split = xmldoc.CreateElement("TopRowBottomPane", ExcelNamespace);
             split.InnerText = "1";
             worksheetoptions.AppendChild(split);
 
             // The Table is appended before WorksheetOptions so that it comes first inside the
             // Worksheet element. Excel's XML spreadsheet format expects the table before the
             // options block.
-            this.worksheettable = xmldoc.CreateElement("ss:Table");
+            this.worksheettable = xmldoc.CreateElement("ss:Table", SpreadsheetNamespace);
             this.worksheet.AppendChild(worksheettable);
             this.worksheet.AppendChild(worksheetoptions);
             this.workbook.AppendChild(this.worksheet);
@@ -1142,18 +1153,18 @@ namespace RepaymentsDatabaseAccessLayer
         /// </summary>
         private void AddTableHeader(List<XLSColumnValue> Headers)
         {
-            XmlElement xmlrow = xmldoc.CreateElement("ss:Row");
-            xmlrow.SetAttribute("ss:StyleID", "Header");
+            XmlElement xmlrow = xmldoc.CreateElement("ss:Row", SpreadsheetNamespace);
+            xmlrow.SetAttribute("StyleID", SpreadsheetNamespace, "Header");
 
             foreach (XLSColumnValue hdr in Headers)
             {
-                XmlElement xmlcell = xmldoc.CreateElement("ss:Cell");
+                XmlElement xmlcell = xmldoc.CreateElement("ss:Cell", SpreadsheetNamespace);
                 xmlcell.SetAttribute("name", hdr.PropertyName);
 
-                XmlElement xmldata = xmldoc.CreateElement("ss:Data");
+                XmlElement xmldata = xmldoc.CreateElement("ss:Data", SpreadsheetNamespace);
                 // The header cells are typed with the value given in each XLSColumnValue, which is
                 // "String" for the captions.
-                xmldata.SetAttribute("ss:Type", hdr.Type);
+                xmldata.SetAttribute("Type", SpreadsheetNamespace, hdr.Type);
                 xmldata.InnerText = hdr.ColumnValue;
                 xmlcell.AppendChild(xmldata);
                 xmlrow.AppendChild(xmlcell);
@@ -1167,16 +1178,16 @@ namespace RepaymentsDatabaseAccessLayer
         /// </summary>
         private void AddDataRows(List<XLSColumnValue> DataRows)
         {
-            XmlElement xmlrow = xmldoc.CreateElement("ss:Row");
-            xmlrow.SetAttribute("ss:StyleID", "Data");
+            XmlElement xmlrow = xmldoc.CreateElement("ss:Row", SpreadsheetNamespace);
+            xmlrow.SetAttribute("StyleID", SpreadsheetNamespace, "Data");
 
             foreach (XLSColumnValue XLSColValue in DataRows)
             {
-                XmlElement xmlcell = xmldoc.CreateElement("ss:Cell");
+                XmlElement xmlcell = xmldoc.CreateElement("ss:Cell", SpreadsheetNamespace);
                 xmlcell.SetAttribute("name", XLSColValue.PropertyName);
 
-                XmlElement xmldata = xmldoc.CreateElement("ss:Data");
-                xmldata.SetAttribute("ss:Type", XLSColValue.Type);
+                XmlElement xmldata = xmldoc.CreateElement("ss:Data", SpreadsheetNamespace);
+                xmldata.SetAttribute("Type", SpreadsheetNamespace, XLSColValue.Type);
                 // InnerText escapes markup characters, so class names or descriptions that contain
                 // "<" or "&" are written as literal text.
                 xmldata.InnerText = XLSColValue.ColumnValue;
@@ -1258,7 +1269,9 @@ namespace RepaymentsDatabaseAccessLayer
                     case DebtPropertyName.AmortizationMethod:
                     case DebtPropertyName.DayCountMethod:
                     case DebtPropertyName.CallType:
-                        propertyValue = ((IRepaymentsPlugin)bond[propertyName]).Name;
+                        // A loaded bond holds the day count's name, which the run replaces with
+                        // its plugin.
+                        propertyValue = (bond[propertyName] is IRepaymentsPlugin ? ((IRepaymentsPlugin)bond[propertyName]).Name : bond[propertyName].ToString());
                         break;
                     case DebtPropertyName.Class:
                     case DebtPropertyName.RollClass:

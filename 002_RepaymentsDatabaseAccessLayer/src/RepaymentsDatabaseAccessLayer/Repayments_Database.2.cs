@@ -559,6 +559,9 @@ namespace RepaymentsDatabaseAccessLayer
                                 Context.StudyParams.HistoricalYear = Context.StudyParams.StartFiscalYear - 1;
                                 Context.StudyParams.NumberOfStudyYears = Convert.ToInt32(dataReader["Study_Years_to_Run_Qty"]);
                                 Context.StudyParams.BusinessLinesIncluded = BusinessLine.GenerationAndTransmission;
+                                // Handed back through the setter, which records that the context
+                                // holds study parameters.
+                                Context.StudyParams = Context.StudyParams;
                                 dataReader.Close();
                                 DisposeCommand();
                             }

@@ -419,6 +419,9 @@ namespace RepaymentsDatabaseAccessLayer
                         }
                     }
                 }
+                // Handed back through their setters, which record that the context holds them.
+                Context.ForwardTables = Context.ForwardTables;
+                Context.SpreadTables = Context.SpreadTables;
             }
         }
 
@@ -529,6 +532,9 @@ namespace RepaymentsDatabaseAccessLayer
                                 }
                                 Reader.Close();
                                 DisposeCommand();
+                                // Handed back through the setter, which records that the context
+                                // holds it.
+                                Context.VariableRateInfo = Context.VariableRateInfo;
                             }
                             CommitTransaction();
                         }
@@ -641,6 +647,9 @@ namespace RepaymentsDatabaseAccessLayer
                                 }
                                 Reader.Close();
                                 DisposeCommand();
+                                // Handed back through the setter, which records that the context
+                                // holds it.
+                                Context.CallPremiumInfo = Context.CallPremiumInfo;
                             }
                             CommitTransaction();
                         }

@@ -211,7 +211,7 @@ namespace DynamicRepaymentsAlgorithm
             }
             else
             {
-                result = MergedPropertyValue(PropertyName);
+                return MergedPropertyValue(PropertyName);
             }
             PluginArchitecture.AdjustableDebtPropertyName adjustable = ConvertPropertyToAdjustableProperty(PropertyName);
             result = PerformAdjustment(adjustable, result);
@@ -437,8 +437,8 @@ namespace DynamicRepaymentsAlgorithm
                     result = ((string)thisValue).CompareTo((string)otherValue);
                 else if ((pType == "Decimal") || (pType == "Int32"))
                 {
-                    decimal otherVal = (decimal)otherValue;
-                    decimal thisVal = (decimal)thisValue;
+                    decimal otherVal = Convert.ToDecimal(otherValue);
+                    decimal thisVal = Convert.ToDecimal(thisValue);
                     result = thisVal.CompareTo(otherVal);
                 }
                 else if (pType == "DateTime")
@@ -492,6 +492,7 @@ namespace DynamicRepaymentsAlgorithm
         {
             bool adjust = false;
             _PaymentSchedule.Clear();
+            _PaymentDates.Clear();
             DateTime start = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.FirstCouponDate);
             DateTime refinDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
             DateTime end = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
@@ -653,6 +654,7 @@ namespace DynamicRepaymentsAlgorithm
                                 {
                                     PluginArchitecture.IVariableRateInfo val = table[d];
                                     newrate = val.InterestRate;
+                                    result = newrate;
                                 }
                             }
                         }

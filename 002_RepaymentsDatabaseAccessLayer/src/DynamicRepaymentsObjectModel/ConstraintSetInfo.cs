@@ -16,6 +16,8 @@ namespace DynamicRepaymentsObjectModel
         private string _ConstraintSetDescription;
 
         private Dictionary<ConstraintSetType, bool> _ConstraintSetsIncluded;
+
+        private string _NewIDString;
      
         public ConstraintSetInfo(int ConstraintSetID, string name, string description)
         {
@@ -207,9 +209,13 @@ namespace DynamicRepaymentsObjectModel
                 }
                 else
                 {
-                    // Unsaved sets get a time-based ID, so two reads can give different strings
-                    // and two objects made in the same tick can clash.
-                    idString = string.Format("NEW:{0}", DateTime.Now.Ticks);
+                    // Unsaved sets get an ID made once per object, so repeated reads give the
+                    // same string and separate objects do not clash.
+                    if (_NewIDString == null)
+                    {
+                        _NewIDString = string.Format("NEW:{0}", Guid.NewGuid().ToString("N"));
+                    }
+                    idString = _NewIDString;
                 }
                 return idString;
             }

@@ -69,9 +69,27 @@ namespace RepaymentsDatabaseAccessLayer
         public DynamicEditableDictionary<Int32, decimal> DebtServiceOffset
         {
             get { return _DebtServiceOffset; }
-            // Replacing the dictionary does not move the event handlers onto the new one, so later
-            // edits to it do not set Changed.
-            set { _DebtServiceOffset = value; Changed = true; }
+            // Replacing the dictionary moves the event handlers onto the new one, so later
+            // edits to it set Changed.
+            set
+            {
+                if (_DebtServiceOffset != null)
+                {
+                    _DebtServiceOffset.AddEvent -= new DynamicEditableDictionary<int, decimal>.AddEventHandler(_DebtServiceOffset_ChangedEvent);
+                    _DebtServiceOffset.ChangedEvent -= new DynamicEditableDictionary<int, decimal>.ChangedEventHandler(_DebtServiceOffset_ChangedEvent);
+                    _DebtServiceOffset.RemoveEvent -= new DynamicEditableDictionary<int, decimal>.RemoveEventHandler(_DebtServiceOffset_ChangedEvent);
+                    _DebtServiceOffset.ClearEvent -= new DynamicEditableDictionary<int, decimal>.ClearEventHandler(_DebtServiceOffset_ClearEvent);
+                }
+                _DebtServiceOffset = value;
+                if (_DebtServiceOffset != null)
+                {
+                    _DebtServiceOffset.AddEvent += new DynamicEditableDictionary<int, decimal>.AddEventHandler(_DebtServiceOffset_ChangedEvent);
+                    _DebtServiceOffset.ChangedEvent += new DynamicEditableDictionary<int, decimal>.ChangedEventHandler(_DebtServiceOffset_ChangedEvent);
+                    _DebtServiceOffset.RemoveEvent += new DynamicEditableDictionary<int, decimal>.RemoveEventHandler(_DebtServiceOffset_ChangedEvent);
+                    _DebtServiceOffset.ClearEvent += new DynamicEditableDictionary<int, decimal>.ClearEventHandler(_DebtServiceOffset_ClearEvent);
+                }
+                Changed = true;
+            }
         }
 
         public int Count

@@ -327,6 +327,8 @@ namespace RepaymentsDatabaseAccessLayer
                     if (Trans != null && Conn != null && _Status == Status_Type.Open)
                     {
                         Trans.Rollback();
+                        Trans.Dispose();
+                        Trans = null;
                         // The counter is forced to 1 so the next Close releases the connection,
                         // however many nested Opens were still pending.
                         _OpenCounter = 1;//if you rollback, then all open trans should be closed, so reduce to 1
@@ -362,6 +364,8 @@ namespace RepaymentsDatabaseAccessLayer
                     if (Trans != null && Conn != null && _Status == Status_Type.Open)
                     {
                         Trans.Commit();
+                        Trans.Dispose();
+                        Trans = null;
                         Ret = true;
                     }
                     else
@@ -521,7 +525,7 @@ namespace RepaymentsDatabaseAccessLayer
             {
                 if (Cmd != null)
                 {
-                    if (System.Convert.IsDBNull(value))
+                    if (value == null || System.Convert.IsDBNull(value))
                     {
                         value = System.Convert.DBNull;
                     }
@@ -584,8 +588,8 @@ namespace RepaymentsDatabaseAccessLayer
                         
                         if (System.Convert.IsDBNull(value))
                         {
-                            // A DBNull value is rejected when the parameter is not nullable, yet
-                            // the method still returns true and leaves the status at Error.
+                            // A DBNull value is rejected when the parameter is not nullable; the
+                            // method then returns false and leaves the status at Error.
                             if (Cmd.Parameters[ParameterName].IsNullable)
                             {
                                 Cmd.Parameters[ParameterName].Value = System.Convert.DBNull;
@@ -594,6 +598,7 @@ namespace RepaymentsDatabaseAccessLayer
                             {
                                 _Status = Status_Type.Error;
                                 _StatusMessage = "Parameter object does not allow null values.\nPlease correct and try again.";
+                                return Ret;
                             }
                         }
                         else

@@ -228,8 +228,10 @@ namespace RepaymentsDatabaseAccessLayer
             if(WriteStream != null || ReadStream != null)
             {
                 o_r = OpenRead;
+                string fn = _FileName;
                 Close();
                 OpenRead = o_r;
+                Filename = fn;
             }
 
             // we open a stream for read or write purposes.

@@ -292,12 +292,19 @@ namespace RepaymentsDatabaseAccessLayer
                 decimal BeforeEffect = GetRate(Before);
                 decimal AfterEffect = GetRate(After);
                 decimal min = After - Before;
-                // With no neighbour on one side, the -1 from the lookup takes its place and
+                // With no neighbour below, the -1 from the lookup takes its place and
                 // GetRate(-1) gives 0. The result is then an extrapolation toward 0, not a clamp
-                // to the last known rate.
-                decimal Factor = (interval - Before) / min;
+                // to the last known rate. With no neighbour above, the last known rate is kept.
+                if (After < 0)
+                {
+                    retval = BeforeEffect;
+                }
+                else
+                {
+                    decimal Factor = (interval - Before) / min;
 
-                retval = BeforeEffect + ((AfterEffect - BeforeEffect) * Factor);
+                    retval = BeforeEffect + ((AfterEffect - BeforeEffect) * Factor);
+                }
 
             }
 

@@ -299,9 +299,10 @@ namespace RepaymentsDatabaseAccessLayer
                                         Context.StudyParams.NonFederalHistoricalBondSetID = Convert.ToInt32(dataReader["NonFed_Base_Set_Id"]);
                                     }
 
-                                    // These direct string casts assume the columns are not NULL. A
-                                    // NULL value would raise an InvalidCastException.
-                                    Context.StudyParams.StudyDescription = (string)dataReader["Study_Desc"];
+                                    // A NULL description is read as an empty string. The name and
+                                    // purpose casts assume the columns are not NULL. A NULL value
+                                    // there would raise an InvalidCastException.
+                                    Context.StudyParams.StudyDescription = Convert.IsDBNull(dataReader["Study_Desc"]) ? "" : (string)dataReader["Study_Desc"];
                                     Context.StudyParams.StudyName = (string)dataReader["Study_Nm"];
                                     Context.StudyParams.StudyPurpose = (string)dataReader["Study_Purpose_Nm"];
                                     // The year and fiscal-year-end fields are overwritten only
@@ -450,7 +451,7 @@ namespace RepaymentsDatabaseAccessLayer
                                         Context.StudyParams.NonFederalHistoricalBondSetID = Convert.ToInt32(dataReader["NonFed_Base_Set_Id"]);
                                     }
 
-                                    Context.StudyParams.StudyDescription = (string)dataReader["Study_Desc"];
+                                    Context.StudyParams.StudyDescription = Convert.IsDBNull(dataReader["Study_Desc"]) ? "" : (string)dataReader["Study_Desc"];
                                     Context.StudyParams.StudyName = (string)dataReader["Study_Nm"];
                                     Context.StudyParams.StudyPurpose = (string)dataReader["Study_Purpose_Nm"];
                                     if (!Convert.IsDBNull(dataReader["First_Model_Year_Dt"]))

@@ -325,24 +325,21 @@ namespace RepaymentsDatabaseAccessLayer
                                 newClass[DebtClassPropertyName.InterestPaymentCalculationMethod] = (InterestCalculationMethod)Enum.Parse(typeof(InterestCalculationMethod),
                                     drData["Interest_Calculation_Method_Cd"].ToString().Trim());
 
-                                // The columns feeding these three properties are not parallel.
-                                // InterestCompoundingFrequency takes
-                                // Interest_Payment_Frequency_Qty, and both
-                                // InterestPaymentFrequency and InterestRateResetFrequency take
-                                // Interest_rate_reset_Frequency_Qty. Each is 0 when its column is
+                                // Each of these three properties takes its own frequency column.
+                                // Each is 0 when its column is
                                 // null.
                                 newClass[DebtClassPropertyName.InterestCompoundingFrequency] = 0;
-                                if (Convert.IsDBNull(drData["Interest_Payment_Frequency_Qty"]) == false)
+                                if (Convert.IsDBNull(drData["Interest_Compounding_Frequency_Qty"]) == false)
                                 {
                                     newClass[DebtClassPropertyName.InterestCompoundingFrequency] = 
-                                        Convert.ToInt32(drData["Interest_Payment_Frequency_Qty"]);
+                                        Convert.ToInt32(drData["Interest_Compounding_Frequency_Qty"]);
                                 }
 
                                 newClass[DebtClassPropertyName.InterestPaymentFrequency] = 0;
-                                if (Convert.IsDBNull(drData["Interest_rate_reset_Frequency_Qty"]) == false)
+                                if (Convert.IsDBNull(drData["Interest_Payment_Frequency_Qty"]) == false)
                                 {
                                      newClass[DebtClassPropertyName.InterestPaymentFrequency] = 
-                                         Convert.ToInt32(drData["Interest_rate_reset_Frequency_Qty"]);
+                                         Convert.ToInt32(drData["Interest_Payment_Frequency_Qty"]);
                                 }
 
                                 newClass[DebtClassPropertyName.InterestRateResetFrequency] = 0;
@@ -700,7 +697,10 @@ namespace RepaymentsDatabaseAccessLayer
                                         myDictionary[paymentDttm] = new PaymentPlanInfo(bondID, paymentDttm, paymentAmt);
                                         PP_Dict[bondID.ToString()] = myDictionary;
                                     }
-                                    Context.PaymentPlanInfo = PP_Dict;
+                                    foreach (KeyValuePair<string, Dictionary<DateTime, IPaymentPlanInfo>> plan in PP_Dict)
+                                    {
+                                        Context.PaymentPlanInfo[plan.Key] = plan.Value;
+                                    }
                                 }
                                 drData.Close();
                                 DisposeCommand();

@@ -48,6 +48,12 @@ namespace RepaymentsDatabaseAccessLayer
                     DebtRepayments_DynamicDataSet.Debt_Class_DefinitionRow defClass = data.FindByDebt_Class_Definition_Id(debtClass.ID);
                     defClass = helper.SetDebtClassProperties(defClass, debtClass);
                 }
+                else if (debtClass.Delete && debtClass.ID > 0)
+                {
+                    updates++;
+                    DebtRepayments_DynamicDataSet.Debt_Class_DefinitionRow defClass = data.FindByDebt_Class_Definition_Id(debtClass.ID);
+                    defClass.Delete();
+                }
             }
 
             if (updates > 0)
@@ -167,6 +173,10 @@ namespace RepaymentsDatabaseAccessLayer
                 foreach (string key in keys)
                 {
                     IIssuerSeriesMapInfo issuerSeriesMap = Context.IssuerSeriesNameMap[key];
+                    if (issuerSeriesMap.Issuer == null || issuerSeriesMap.Series == null)
+                    {
+                        continue;
+                    }
                     
                    
                     // Unlike the other methods, entries with no matching row after save stay under

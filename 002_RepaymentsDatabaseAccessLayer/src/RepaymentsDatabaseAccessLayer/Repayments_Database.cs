@@ -293,12 +293,9 @@ namespace RepaymentsDatabaseAccessLayer
                                                                 ((IStatusState)StatusMonitor)["SaveState"] = iteration;
                                                                 IResultsTableCollection resEntry = Context.Results[iteration];
                                                                 // the key is the fiscal year.
-                                                                foreach (int cky in resEntry.ResultsCollection.Keys)
-                                                                {
-                                                                    IResultsTableEntry ey = resEntry.ResultsCollection[cky];
-                                                                    IBondCashFlowsCollection dp = ey.DebtCashflows;
-                                                                    ProcessBondCashFlows(dp, Event_Id);
-                                                                }
+                                                                IResultsTableEntry ey = resEntry.ResultsCollection[fiscalyear];
+                                                                IBondCashFlowsCollection dp = ey.DebtCashflows;
+                                                                ProcessBondCashFlows(dp, Event_Id);
                                                             }
                                                             // one more bulk save.
                                                             if (BulkCopySource.Rows.Count > 0)
@@ -406,16 +403,13 @@ namespace RepaymentsDatabaseAccessLayer
                                                                     ((IStatusState)StatusMonitor)["SaveState"] = iteration;
                                                                     IResultsTableCollection resEntry = Context.Results[iteration];
                                                                     // the key is the fiscal year.
-                                                                    foreach (int cky in resEntry.ResultsCollection.Keys)
+                                                                    IResultsTableEntry ey = resEntry.ResultsCollection[fiscalyear];
+                                                                    // Fiscal years without rolls add no rows, so only
+                                                                    // years that have a ROLL event contribute.
+                                                                    if (ey.BondRolls.Count > 0)
                                                                     {
-                                                                        IResultsTableEntry ey = resEntry.ResultsCollection[cky];
-                                                                        // Fiscal years without rolls add no rows, so only
-                                                                        // years that have a ROLL event contribute.
-                                                                        if (ey.BondRolls.Count > 0)
-                                                                        {
-                                                                            IBondRollCollection dp = ey.BondRolls;
-                                                                            ProcessRolls(dp, Event_Id);
-                                                                        }
+                                                                        IBondRollCollection dp = ey.BondRolls;
+                                                                        ProcessRolls(dp, Event_Id);
                                                                     }
                                                                 }
                                                                 // one more bulk save.

@@ -192,10 +192,9 @@ namespace PluginArchitecture {
 			get { return _ElementStorage.Count; }
 		}
 		/// <summary>
-		/// This explicit member removes from the KeyedCollection base, not from the private
-		/// storage, and raises no RemoveEvent.
+		/// This explicit member removes the key from the private storage and raises RemoveEvent.
 		/// </summary>
-		bool IDictionary<TKey, TItem>.Remove(TKey h) => base.Remove(h);
+		bool IDictionary<TKey, TItem>.Remove(TKey h) => Remove(new KeyValuePair<TKey, TItem>(h, default(TItem)));
 		#endregion
 		//	tertiary dictionary class	...
 		#region EventArgs

@@ -111,10 +111,10 @@ namespace PluginArchitecture
         public static PermissionSet GetRuntimePermissions(string[] Paths)
         {
             PermissionSet permSet = new PermissionSet(PermissionState.None);
-            permSet.AddPermission(new SecurityPermission(PermissionState.Unrestricted));
+            permSet.AddPermission(new SecurityPermission(SecurityPermissionFlag.Execution));
             permSet.AddPermission(new
                   SqlClientPermission(PermissionState.Unrestricted));
-            FileIOPermission filePermission = new FileIOPermission(PermissionState.Unrestricted);
+            FileIOPermission filePermission = new FileIOPermission(PermissionState.None);
             filePermission.AddPathList(FileIOPermissionAccess.Read, Paths);
             permSet.AddPermission(filePermission);
             return permSet;

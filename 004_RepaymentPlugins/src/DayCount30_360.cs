@@ -47,17 +47,17 @@ namespace RepaymentPlugins
             {
                 d1 = 30;
             }
+            // The check tests the actual last day of February, so in a leap year only 29 February
+            // is treated as month end.
+            if (m1 == 2 && d1 == DateTime.DaysInMonth(y1, m1))
+            {
+                d1 = 30;
+            }
             if (d2 == 31 && d1 == 30)
             {
                 d2 = 30;
             }
-            // The check tests both 28 and 29, so in a leap year 28 February is also treated as
-            // month end.
-            if (m1 == 2 && (d1 == 28 || d1 == 29))
-            {
-                d1 = 30;
-            }
-            if (m2 == 2 && (d2 == 28 || d2 == 29))
+            if (m2 == 2 && d2 == DateTime.DaysInMonth(y2, m2))
             {
                 d2 = 30;
             }

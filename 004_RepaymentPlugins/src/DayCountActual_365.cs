@@ -63,10 +63,16 @@ namespace RepaymentPlugins
         private bool DateSpanIncludesFeb29(DateTime FirstDate, DateTime SecondDate)
         {
             bool includes = false;
+            if (FirstDate > SecondDate)
+            {
+                DateTime earlier = SecondDate;
+                SecondDate = FirstDate;
+                FirstDate = earlier;
+            }
             int first = FirstDate.Year;
             int second = SecondDate.Year;
-            // Only the years from FirstDate's year to SecondDate's year are checked, so FirstDate
-            // is expected to be the earlier date.
+            // Only the years from FirstDate's year to SecondDate's year are checked; the dates
+            // are put in order above so that FirstDate is the earlier date.
             for (int i = first; i <= second; i++)
             {
                 if (DateTime.IsLeapYear(i))

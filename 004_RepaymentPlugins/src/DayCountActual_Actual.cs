@@ -82,7 +82,7 @@ namespace RepaymentPlugins
          * We need to calculate the number of days in each type of year - so as to account for 
          * leap years.
          */
-        for (DateTime firstdate = FirstDate; firstdate <= SecondDate; firstdate = firstdate.AddDays(1.0))
+        for (DateTime firstdate = FirstDate; firstdate < SecondDate; firstdate = firstdate.AddDays(1.0))
         {
           if (System.DateTime.IsLeapYear(firstdate.Year))
             ndays366 += 1;

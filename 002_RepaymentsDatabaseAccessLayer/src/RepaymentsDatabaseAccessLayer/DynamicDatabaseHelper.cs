@@ -118,14 +118,12 @@ namespace RepaymentsDatabaseAccessLayer
             dcdr.Interest_Calculation_Method_Cd = ((InterestCalculationMethod)dc[DebtClassPropertyName.InterestPaymentCalculationMethod]).ToString();
             dcdr.Interest_Compounding_Frequency_Qty = (int)dc[DebtClassPropertyName.InterestCompoundingFrequency];
             dcdr.Interest_Pay_Option_Cd = ((InterestPaymentOption)dc[DebtClassPropertyName.InterestPayOption]).ToString();
-            // The payment frequency, the reset frequency and the months to first call are all read
-            // from the InterestCompoundingFrequency property.
-            dcdr.Interest_Payment_Frequency_Qty = (int)dc[DebtClassPropertyName.InterestCompoundingFrequency];
-            dcdr.Interest_Rate_Reset_Frequency_Qty = (int)dc[DebtClassPropertyName.InterestCompoundingFrequency];
+            dcdr.Interest_Payment_Frequency_Qty = (int)dc[DebtClassPropertyName.InterestPaymentFrequency];
+            dcdr.Interest_Rate_Reset_Frequency_Qty = (int)dc[DebtClassPropertyName.InterestRateResetFrequency];
             // Throws a KeyNotFoundException if the context has no id for this legacy bond type.
             dcdr.Legacy_Bond_Type_Id = Context.LegacyBondTypeIDs[(LegacyBondType)dc[DebtClassPropertyName.LegacyBondType]];
             dcdr.Minimum_Call_Amt = Convert.ToDecimal(dc[DebtClassPropertyName.MinimumCallAmount]);
-            dcdr.Months_to_First_Call_Qty = (int)dc[DebtClassPropertyName.InterestCompoundingFrequency];
+            dcdr.Months_to_First_Call_Qty = (int)dc[DebtClassPropertyName.MonthsToFirstCall];
             dcdr.Partial_Call_Allowed_Ind = (Boolean)dc[DebtClassPropertyName.PartialCallAllowed];
             // The forward rate may be held either as a raw id or as a ForwardTable object. If it
             // is null, Rate_Forward_Id keeps whatever the row held before.

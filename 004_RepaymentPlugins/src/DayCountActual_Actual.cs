@@ -45,6 +45,13 @@ namespace RepaymentPlugins
     {
       int ndays366 = 0;
       int ndays365 = 0;
+      // Callers pass the later date first as well, so the dates are put in order.
+      if (FirstDate > SecondDate)
+      {
+        DateTime earlier = SecondDate;
+        SecondDate = FirstDate;
+        FirstDate = earlier;
+      }
 
 
       /*

@@ -54,6 +54,16 @@ namespace DynamicRepayments.Tests
             Assert.Equal("Copy of the sample", copy.StudyParams.StudyName);
             Assert.Equal(new[] { "Federal Revenue", "Non-Federal Revenue" }, copy.DebtClassList.Keys.OrderBy(name => name));
             Assert.Equal(4, copy.IssuerSeriesNameMap.Count);
+            // Each frequency column loads into its own property and is saved back from it.
+            IDebtClass federal = copy.DebtClassList["Federal Revenue"];
+            Assert.Equal(6, (int)federal[DebtClassPropertyName.InterestPaymentFrequency]);
+            Assert.Equal(0, (int)federal[DebtClassPropertyName.InterestCompoundingFrequency]);
+            Assert.Equal(120, (int)federal[DebtClassPropertyName.MonthsToFirstCall]);
+
+            db = Load(db.StudyID);
+            db.Context.DebtClassList["Non-Federal Revenue"].Delete = true;
+            db.Write();
+            Assert.Equal(new[] { "Federal Revenue" }, Load(db.StudyID).Context.DebtClassList.Keys);
         }
 
         [Fact]

@@ -71,6 +71,8 @@ namespace DynamicRepayments.Tests
             // Past the last row: a quarter the table holds falls back to its last year, one it does not answers 0.
             Assert.Equal(0.035m, read.GetRate(2030, 2035, 3));
             Assert.Equal(0m, read.GetRate(2030, 2035, 1));
+            // A term past the row's longest interval keeps that interval's rate.
+            Assert.Equal(0.035m, read.GetRate(2022, 2032, 3));
         }
 
         static int ForwardTableID(string name)

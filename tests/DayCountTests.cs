@@ -28,5 +28,17 @@ namespace DynamicRepayments.Tests
         {
             Assert.Equal(182m / 366m, Fraction("Actual/365", new DateTime(2024, 1, 1), new DateTime(2024, 7, 1)));
         }
+
+        // February month ends, and spans over a leap year with the later date passed first, as the interest calculator does.
+        [Fact]
+        public void CountsFebruaryAndLeapYearsInEitherOrder()
+        {
+            Assert.Equal(30m / 360m, Fraction("30/360", new DateTime(2021, 2, 28), new DateTime(2021, 3, 31)));
+            Assert.Equal(3m / 360m, Fraction("30/360", new DateTime(2024, 2, 28), new DateTime(2024, 3, 1)));
+            Assert.Equal(182m / 366m, Fraction("Actual/365", new DateTime(2024, 7, 1), new DateTime(2024, 1, 1)));
+            decimal overALeapYear = 184m / 365m + 366m / 366m;
+            Assert.Equal(overALeapYear, Fraction("Actual/Actual", new DateTime(2023, 7, 1), new DateTime(2025, 1, 1)));
+            Assert.Equal(overALeapYear, Fraction("Actual/Actual", new DateTime(2025, 1, 1), new DateTime(2023, 7, 1)));
+        }
     }
 }

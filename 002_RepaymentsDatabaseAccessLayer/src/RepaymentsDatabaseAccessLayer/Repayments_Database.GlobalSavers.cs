@@ -6,8 +6,9 @@ using PluginArchitecture;
 namespace RepaymentsDatabaseAccessLayer
 {
     /// <summary>
-    /// The global savers UpdateGlobal calls. Like the savers in Repayments_Database.9.cs they run
-    /// inside the caller's open transaction and let any exception reach its rollback.
+    /// The global savers UpdateGlobal calls. Like the savers in
+    /// Repayments_Database.StudyDefinitionSavers.cs they run inside the caller's open transaction
+    /// and let any exception reach its rollback.
     /// </summary>
     public partial class Repayments_Database : DB_DS
     {

@@ -77,18 +77,18 @@ namespace RepaymentPlugins
         /// associated with that date.</returns>
         public Dictionary<System.DateTime, System.Decimal> CalculateOn(IDebtObject bond)
         {
-            var padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MaturityDate);
+            var maturityDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MaturityDate);
             var issue = (DateTime) bond.MergedPropertyValue(DebtPropertyName.IssueDate);
             // Unlike the call premium, the day-count method here is read from merged properties
             // rather than for a specific date.
             var method = (IRepaymentsDayCountMethod)bond.MergedPropertyValue(DebtPropertyName.DayCountMethod);
-            var interest = bond.GetInterestRate(issue);
-            var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
+            var interestRate = bond.GetInterestRate(issue);
+            var initialPrincipal = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
             // Interest runs from the issue date to maturity on the full principal, using the rate
             // in force at issue.
-            var fraction = method.CalculateDateFraction(issue, padate);
+            var fraction = method.CalculateDateFraction(issue, maturityDate);
             // Example: 1,000,000 principal at 0.05 for a fraction of 0.5 gives 25,000.
-            var amount = psUp * interest * fraction;
+            var amount = initialPrincipal * interestRate * fraction;
             var gaap = Utils.GetGAAPFraction(bond, issue, _Context.StudyContext.StudyParams.FiscalYearModel);
             // When a split applies, the earlier share is booked one year before the issue date.
             if (gaap > -1)
@@ -124,8 +124,8 @@ namespace RepaymentPlugins
         /// <returns>The additional interest for the period</returns>
         public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate)
         {
-            var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
-            return CalculateOnePayment(bond, PaymentDate, PreviousDate, psUp);
+            var initialPrincipal = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
+            return CalculateOnePayment(bond, PaymentDate, PreviousDate, initialPrincipal);
         }
 
         /// <summary>
@@ -140,9 +140,9 @@ namespace RepaymentPlugins
         public decimal CalculateOnePayment(IDebtObject bond, DateTime PaymentDate, DateTime PreviousDate, decimal Amount)
         {
             var method = (IRepaymentsDayCountMethod)bond.MergedPropertyValue(DebtPropertyName.DayCountMethod);
-            var interest = bond.GetInterestRate(PreviousDate);
+            var interestRate = bond.GetInterestRate(PreviousDate);
             var fraction = method.CalculateDateFraction(PreviousDate, PaymentDate);
-            return Amount * interest * fraction;
+            return Amount * interestRate * fraction;
         }
 
         /// <summary>

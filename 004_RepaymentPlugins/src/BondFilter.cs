@@ -66,10 +66,10 @@ namespace RepaymentPlugins
             List<IDebtObject> Results = new List<IDebtObject>();
             foreach (IDebtObject obj in objs)
             {
-                string IssueType = ((IDebtClass)obj.MergedPropertyValue(DebtPropertyName.Class)).DebtClassName;
-                if (BondFilters.ContainsKey(IssueType))
+                string ClassName = ((IDebtClass)obj.MergedPropertyValue(DebtPropertyName.Class)).DebtClassName;
+                if (BondFilters.ContainsKey(ClassName))
                 {
-                    List<IConstraintInfo> LocalInfo = BondFilters[IssueType];
+                    List<IConstraintInfo> LocalInfo = BondFilters[ClassName];
                     // Default is to keep the bond; constraints whose ApplyConstraint returns false
                     // do not change it.
                     bool Include = true;

@@ -77,9 +77,9 @@ namespace RepaymentPlugins
       Dictionary<DateTime, decimal> rps= new Dictionary<DateTime,decimal>();
       
       //this is the principal offering 
-      var paydate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
+      var issueDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
       var psUp = (decimal)bond.MergedPropertyValue(DebtPropertyName.InitialPrincipal);
-      rps[paydate] = psUp;
+      rps[issueDate] = psUp;
 
       Dictionary<DateTime, decimal> schs = new Dictionary<DateTime, decimal>();
       Dictionary<DateTime, decimal> schm = new Dictionary<DateTime, decimal>();
@@ -87,7 +87,7 @@ namespace RepaymentPlugins
       // The per-date totals are reset for each date, so nothing carries over from one payment date
       // to the next.
       decimal sch = 0.0m, schCPr = 0.0m, schCPu = 0.0m, schPr = 0.0m;
-      decimal schPyAmt, schCPyAmt;
+      decimal priorYearShare, currentYearShare;
       foreach (DateTime dt in bond.PaymentDates)
       {
         var prev = dt.AddYears(-1);
@@ -132,12 +132,12 @@ namespace RepaymentPlugins
             var fraction = Utils.GetGAAPFraction(bond, dt, _Context.StudyContext.StudyParams.FiscalYearModel);
             if (fraction > -1 )
             {
-              // Principal plus premium is split by the fraction: the schCPyAmt part goes to the
+              // Principal plus premium is split by the fraction: the priorYearShare part goes to the
               // prior year and the rest to the payment date.
-              schPyAmt = (sch + schCPr) * fraction; 
-              schCPyAmt = (sch + schCPr) * (1 - fraction); 
-              schCPu += schPyAmt;
-              schPr += schCPyAmt;
+              priorYearShare = (sch + schCPr) * fraction; 
+              currentYearShare = (sch + schCPr) * (1 - fraction); 
+              schCPu += priorYearShare;
+              schPr += currentYearShare;
             }
             else
             {

@@ -46,12 +46,12 @@ namespace RepaymentPlugins
             // The day count is always non-negative, so the order of the two dates does not matter
             // for the numerator.
             int days = CalculateDayCount(FirstDate, SecondDate);
-            int check = this.DaysPerYear;
+            int divisor = this.DaysPerYear;
             // The divisor becomes 366 when 29 February falls inside the span. Example: 366 days
             // across a leap day give 366/366 = 1.
             if (DateSpanIncludesFeb29(FirstDate, SecondDate))
-                check++;
-            return Convert.ToDecimal(days) / Convert.ToDecimal(check);
+                divisor++;
+            return Convert.ToDecimal(days) / Convert.ToDecimal(divisor);
         }
 
         /// <summary>
@@ -77,11 +77,11 @@ namespace RepaymentPlugins
             {
                 if (DateTime.IsLeapYear(i))
                 {
-                    DateTime vv = new DateTime(i, 02, 29);
+                    DateTime leapDay = new DateTime(i, 02, 29);
 
                     // The bounds are inclusive, so a span that starts or ends on 29 February
                     // counts as including it.
-                    if ((FirstDate <= vv) && (vv <= SecondDate))
+                    if ((FirstDate <= leapDay) && (leapDay <= SecondDate))
                     {
                         includes = true;
                         break;

@@ -89,9 +89,9 @@ namespace RepaymentPlugins
          * We need to calculate the number of days in each type of year - so as to account for 
          * leap years.
          */
-        for (DateTime firstdate = FirstDate; firstdate < SecondDate; firstdate = firstdate.AddDays(1.0))
+        for (DateTime day = FirstDate; day < SecondDate; day = day.AddDays(1.0))
         {
-          if (System.DateTime.IsLeapYear(firstdate.Year))
+          if (System.DateTime.IsLeapYear(day.Year))
             ndays366 += 1;
           else
             ndays365 += 1;
@@ -107,9 +107,9 @@ namespace RepaymentPlugins
        *    Convention II:  where one leap year and only one leap year appears in the date
        *                             span the denominator is 366 days.
        */
-       decimal tim = Convert.ToDecimal(ndays365) / Convert.ToDecimal(Convert.ToDecimal(365)) + Convert.ToDecimal(ndays366) / Convert.ToDecimal(366);
+       decimal dateFraction = Convert.ToDecimal(ndays365) / Convert.ToDecimal(DaysPerYear) + Convert.ToDecimal(ndays366) / Convert.ToDecimal(366);
       
-      return tim;
+      return dateFraction;
     }
 
     /// <summary>
@@ -127,9 +127,9 @@ namespace RepaymentPlugins
       {
         if (DateTime.IsLeapYear(i))
         {
-          DateTime vv = new DateTime(i, 02, 29);
+          DateTime leapDay = new DateTime(i, 02, 29);
 
-          if ((FirstDate <= vv) && (vv <= SecondDate))
+          if ((FirstDate <= leapDay) && (leapDay <= SecondDate))
           {
             includes = true;
             break;

@@ -1006,8 +1006,8 @@ namespace RepaymentPlugins
 
         private void PerformRevenueAdjustment()
         {
-            decimal revenue = 0.0m;
-            decimal reduce = 0.0m;
+            decimal totalSurplus = 0.0m;
+            decimal totalShortfall = 0.0m;
             decimal adjustment = 0.0m;
             CalculateAllowedVolatility();
 
@@ -1022,23 +1022,23 @@ namespace RepaymentPlugins
                         decimal diff = (ModelYearRevenueList[StudyFiscalYear] - ModelYearTotalDebtServiceAmounts[year]);
                         if (diff > 0)
                         {
-                            revenue = revenue + (ModelYearRevenueList[StudyFiscalYear] - ModelYearTotalDebtServiceAmounts[year]);
+                            totalSurplus = totalSurplus + (ModelYearRevenueList[StudyFiscalYear] - ModelYearTotalDebtServiceAmounts[year]);
                         }
                         else if (diff < 0 && Math.Abs(diff) > AllowedVolatility / 2.0m)
                         {
-                            reduce = reduce + (ModelYearRevenueList[StudyFiscalYear] - ModelYearTotalDebtServiceAmounts[year]);
+                            totalShortfall = totalShortfall + (ModelYearRevenueList[StudyFiscalYear] - ModelYearTotalDebtServiceAmounts[year]);
                         }
                     }
                 }
 
-                decimal reduceAbs = Math.Round(Math.Abs(reduce), _Context.RoundingDecimals);
-                revenue = Math.Round(revenue, _Context.RoundingDecimals);
+                decimal reduceAbs = Math.Round(Math.Abs(totalShortfall), _Context.RoundingDecimals);
+                totalSurplus = Math.Round(totalSurplus, _Context.RoundingDecimals);
 
                 // When the accumulated shortfall outweighs the accumulated surplus, revenue is
                 // raised by 30% of the per-year shortfall. For example, a shortfall of 90,000 over
                 // 3 years gives (90,000 / 3) * 0.3 = 9,000. This branch is never taken on the
                 // first pass.
-                if ((reduceAbs > (revenue) && !FirstPassInStudy))
+                if ((reduceAbs > (totalSurplus) && !FirstPassInStudy))
                 {
                     int years = EarliestShortfallYear - StudyFiscalYear;
                     // A shortfall in the study year itself would otherwise divide by zero.
@@ -1046,7 +1046,7 @@ namespace RepaymentPlugins
                         years = 1;
                     adjustment = ((EarliestShortfallAmount / years)) * .3m;
                 }
-                else if (reduceAbs < revenue)
+                else if (reduceAbs < totalSurplus)
                 {
                     int highestSurplusYear = FindHighestSurplusYearInRange(StudyFiscalYear, EarliestShortfallYear);
                     decimal surplus = Math.Round(ModelYearRevenueList[StudyFiscalYear] - ModelYearTotalDebtServiceAmounts[highestSurplusYear], _Context.RoundingDecimals);

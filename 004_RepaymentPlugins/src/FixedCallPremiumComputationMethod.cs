@@ -61,10 +61,10 @@ namespace RepaymentPlugins
             }
             // The premium is a flat share of the face called, e.g. 1000 at a rate of 0.025 gives
             // 25.
-            decimal callAmount = Amount * ratio;
+            decimal premium = Amount * ratio;
             // Rounding to the context's digits keeps the premium in line with the other amounts
             // the context rounds.
-            return Math.Round(callAmount, _Context.RoundingDecimals);
+            return Math.Round(premium, _Context.RoundingDecimals);
         }
         
         #region IRepaymentsPlugin Members

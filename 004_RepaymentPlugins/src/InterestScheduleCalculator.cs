@@ -45,9 +45,9 @@ namespace RepaymentPlugins
             {
                 DateTime firstPaymentDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCouponDate);
 
-                DateTime lastIssueDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
+                DateTime issueDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
                 // The first accrual period starts at the issue date.
-                DateTime lastPaymentDate = lastIssueDate;
+                DateTime lastPaymentDate = issueDate;
 
                 foreach (DateTime paymentDate in bond.PaymentDates)
                 {
@@ -59,17 +59,17 @@ namespace RepaymentPlugins
 
                         Payment = this.CalculateOnePayment(bond, paymentDate, lastPaymentDate);
 
-						decimal previousInterest = RepaymentsDatabaseAccessLayer.Utils.GetGAAPFraction(bond, paymentDate, _Context.StudyContext.StudyParams.FiscalYearModel);
+						decimal gaapFraction = RepaymentsDatabaseAccessLayer.Utils.GetGAAPFraction(bond, paymentDate, _Context.StudyContext.StudyParams.FiscalYearModel);
 
 						// The tolerance also treats a zero fraction as a split. For example, a
 						// fraction of 0.25 on a 100 payment puts 25 a year earlier and 75 on the
 						// payment date.
-						if (previousInterest > new decimal(-0.00001))
+						if (gaapFraction > new decimal(-0.00001))
 						{
 							// A date one year earlier may already hold a value from another
 							// payment, and this assignment overwrites it.
-							bond.InterestPaymentSchedule[paymentDate.AddYears(-1)] = Payment * previousInterest;
-							bond.InterestPaymentSchedule[paymentDate] = Payment * (1 - previousInterest);
+							bond.InterestPaymentSchedule[paymentDate.AddYears(-1)] = Payment * gaapFraction;
+							bond.InterestPaymentSchedule[paymentDate] = Payment * (1 - gaapFraction);
 						}
 						else
 						{

@@ -403,10 +403,10 @@ namespace RepaymentPlugins
             foreach (IDebtObject bond in this.AllBondsList)
             {
                 DateTime current_date = bond.GetFiscalYearCallDate(ActionYear);
-                DateTime callDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCallDate);
+                DateTime firstCallDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FirstCallDate);
                 DateTime finalMaturity = (DateTime)bond.MergedPropertyValue(DebtPropertyName.FinalMaturityDate);
 
-                if ((((bool)bond.PropertyValue(DebtPropertyName.Callability, current_date)) && (callDate <= current_date) && (current_date <= finalMaturity)) //bond still within term
+                if ((((bool)bond.PropertyValue(DebtPropertyName.Callability, current_date)) && (firstCallDate <= current_date) && (current_date <= finalMaturity)) //bond still within term
                      && (bond.RemainingPrincipalSchedule.ContainsKey(current_date) && (bond.RemainingPrincipalSchedule[current_date] > 0)))//bond still has outstanding principal
                 {
                     CallableBondList.Add(bond);
@@ -501,11 +501,11 @@ namespace RepaymentPlugins
                             {//but it may not have enough remaining space to fully accept the break
                                 // Partial fill scales the call by the share of the allocation that
                                 // fits. With remaining 300 and additional 400, the shortfall is
-                                // 100 and fractionfilled is 0.25, so 75% of AttemptedCallAmount is
+                                // 100 and unfilledFraction is 0.25, so 75% of AttemptedCallAmount is
                                 // allowed. The ratio is rounded to 8 places before scaling.
                                 decimal shortfall = additionalAllocationAmount - remainingCapacityAmount;
-                                decimal fractionfilled = Math.Round(shortfall / additionalAllocationAmount, 8);
-                                decimal amounttocall = AttemptedCallAmount * (1.0M - fractionfilled);
+                                decimal unfilledFraction = Math.Round(shortfall / additionalAllocationAmount, 8);
+                                decimal amounttocall = AttemptedCallAmount * (1.0M - unfilledFraction);
                                 retval = amounttocall;
                             }
                         }
@@ -536,7 +536,7 @@ namespace RepaymentPlugins
         /// </summary>
         private decimal CalculateAdditionalAllocationAmount(PluginLimitArgOperator pluginLimitArgOperator, IDebtObject BondAttempted, DateTime CallDate, decimal AttemptedCallAmount)
         {
-            decimal aa = 0.0M;
+            decimal additionalAllocation = 0.0M;
 
             // CallDate must be a key in RemainingPrincipalSchedule, or the indexer throws.
             decimal bondRemaing = BondAttempted.RemainingPrincipalSchedule[CallDate];
@@ -545,18 +545,18 @@ namespace RepaymentPlugins
             switch (pluginLimitArgOperator)
             {
                 case PluginLimitArgOperator.OutstandingPrincipal:
-                    aa = -1.0M * AttemptedCallAmount;
+                    additionalAllocation = -1.0M * AttemptedCallAmount;
                     break;
                 case PluginLimitArgOperator.TotalAmortization:
-                    aa = AttemptedCallAmount;
+                    additionalAllocation = AttemptedCallAmount;
                     break;
                 case PluginLimitArgOperator.TotalCallExpense:
                     IRepaymentsCalculationMethod m;
                     m = ((IRepaymentsCalculationMethod)BondAttempted.PropertyValue(DebtPropertyName.RepaymentsMethod, CallDate));
-                    aa = m.CalculateOn(BondAttempted, CallDate, AttemptedCallAmount);
+                    additionalAllocation = m.CalculateOn(BondAttempted, CallDate, AttemptedCallAmount);
                     break;
                 case PluginLimitArgOperator.TotalCalls:
-                    aa = AttemptedCallAmount;
+                    additionalAllocation = AttemptedCallAmount;
                     break;
                 case PluginLimitArgOperator.TotalInterest:
                     decimal EffectiveInterestAmount = BondAttempted.InterestPaymentSchedule[CallDate];
@@ -566,12 +566,12 @@ namespace RepaymentPlugins
                     int index = BondAttempted.PaymentDates.IndexOf(CallDate);
                     DateTime PreviousPaymentDate = BondAttempted.PaymentDates[index - 1];
                     DateTime NextPaymentDate = BondAttempted.PaymentDates[index + 1];
-                    IRepaymentsScheduleCalculationMethod si = ((IRepaymentsScheduleCalculationMethod)BondAttempted.PropertyValue(DebtPropertyName.InterestScheduleModel, CallDate));
-                    aa = si.CalculateOnePayment(BondAttempted, CallDate, PreviousPaymentDate, (bondRemaing - AttemptedCallAmount));
+                    IRepaymentsScheduleCalculationMethod interestMethod = ((IRepaymentsScheduleCalculationMethod)BondAttempted.PropertyValue(DebtPropertyName.InterestScheduleModel, CallDate));
+                    additionalAllocation = interestMethod.CalculateOnePayment(BondAttempted, CallDate, PreviousPaymentDate, (bondRemaing - AttemptedCallAmount));
                     break;
 
             }
-            return aa;
+            return additionalAllocation;
         }
 
         /// <summary>

@@ -59,21 +59,21 @@ namespace RepaymentPlugins
         public decimal CalculateOn(IDebtObject bond, DateTime Date, decimal Amount)
         {
             var rate = bond.GetInterestRate(Date);
-            DateTime padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
-            DateTime cpDate = (DateTime) bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
+            DateTime windowStart = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
+            DateTime windowEnd = (DateTime) bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
             var method = (IRepaymentsDayCountMethod)bond.PropertyValue(DebtPropertyName.DayCountMethod, Date);
             // Once the call-premium expiry date has passed, the window runs from that expiry to
             // maturity instead of from the start date.
-            if (Date > cpDate)
+            if (Date > windowEnd)
             {
-              padate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
-              cpDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MaturityDate);
+              windowStart = (DateTime)bond.MergedPropertyValue(DebtPropertyName.CallPremiumExpirationDate);
+              windowEnd = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MaturityDate);
             }
-            decimal full = (decimal)method.CalculateDayCount(cpDate, padate);
-            decimal left = (decimal)method.CalculateDayCount(Date, padate);
+            decimal windowDays = (decimal)method.CalculateDayCount(windowEnd, windowStart);
+            decimal elapsedDays = (decimal)method.CalculateDayCount(Date, windowStart);
             // Share of the window still ahead. Example: a 3650-day window with 1000 days elapsed
             // gives 2650/3650, about 0.726.
-            decimal oneFull = (full - left) / full;
+            decimal oneFull = (windowDays - elapsedDays) / windowDays;
             // The rate × share product is rounded before it is multiplied by the amount, so the
             // result can differ from rounding only once.
             var time = Math.Round(rate * oneFull, _Context.RoundingDecimals);

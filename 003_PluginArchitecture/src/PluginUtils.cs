@@ -84,10 +84,10 @@ namespace PluginArchitecture
                     // be shorter than Names.
                     try
                     {
-                        Assembly shared1Assembly = Assembly.ReflectionOnlyLoadFrom(filename);
-                        if (shared1Assembly != null)
+                        Assembly assembly = Assembly.ReflectionOnlyLoadFrom(filename);
+                        if (assembly != null)
                         {
-                            StrongName StrongName = PluginUtils.GetStrongName(shared1Assembly);
+                            StrongName StrongName = PluginUtils.GetStrongName(assembly);
                             if (StrongName != null)
                             {
                                 strongNames.Add(StrongName);

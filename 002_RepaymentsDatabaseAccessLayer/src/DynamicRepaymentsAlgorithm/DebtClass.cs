@@ -120,7 +120,7 @@ namespace DynamicRepaymentsAlgorithm
         {
             if (PropertyValue != null)
             {
-                this.Attributes.Add(PropertyName, new DebtProperty(((Enum)PropertyName).ToString(), PropertyValue));
+                this.Attributes.Add(PropertyName, new DebtProperty(PropertyName.ToString(), PropertyValue));
                 this.Changed = true;
             }
 
@@ -213,7 +213,7 @@ namespace DynamicRepaymentsAlgorithm
                 }
                 else
                 {
-                    this.Attributes[PropertyName] = new DebtProperty(((Enum)PropertyName).ToString(), Value);
+                    this.Attributes[PropertyName] = new DebtProperty(PropertyName.ToString(), Value);
                 }
             }
             else

@@ -504,10 +504,10 @@ namespace DynamicRepaymentsAlgorithm
             {
                 adjust = true;
             }
-            int radd = 6;
+            int paymentIntervalMonths = 6;
             if ((MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency) != null) && (0 < (int)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency)) )
             {
-                radd = (int)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency);
+                paymentIntervalMonths = (int)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency);
             }
             bool rolled = false;
             while (start <= end)
@@ -519,10 +519,10 @@ namespace DynamicRepaymentsAlgorithm
                 if (!rolled && (start >= refinDate ) && (refinDate != end))
                 {
                     start = refinDate;
-                    radd = 6;
+                    paymentIntervalMonths = 6;
                     if ((MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency) != null) && (0 < (int)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency)) )
                     {
-                        radd = (int)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency);
+                        paymentIntervalMonths = (int)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentFrequency);
                     }
                     rolled = true;
                 }
@@ -531,7 +531,7 @@ namespace DynamicRepaymentsAlgorithm
                     start = AdjustDate(start);
                 }
                 _PaymentDates.Add(start);
-                start = start.AddMonths(radd);
+                start = start.AddMonths(paymentIntervalMonths);
             }
             // Maturity is always a payment date, even when the monthly steps skip over it.
             if (!_PaymentDates.Contains(end))
@@ -548,7 +548,7 @@ namespace DynamicRepaymentsAlgorithm
         {
             _RateSchedule.Clear();
             DateTime rollDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
-            PluginArchitecture.InterestCalculationMethod orig = (PluginArchitecture.InterestCalculationMethod)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod);
+            PluginArchitecture.InterestCalculationMethod currentMethod = (PluginArchitecture.InterestCalculationMethod)MergedPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod);
             PluginArchitecture.InterestCalculationMethod roll = (PluginArchitecture.InterestCalculationMethod)MergedRollPropertyValue(PluginArchitecture.DebtPropertyName.InterestPaymentCalculationMethod);
             //generate rate schedule
             if (_PaymentDates.Count > 0)
@@ -557,9 +557,9 @@ namespace DynamicRepaymentsAlgorithm
                 {
                     if (PDate >= rollDate)
                     {
-                        orig = roll;
+                        currentMethod = roll;
                     }
-                    decimal nrate = GetNewRate(orig, PDate, rollDate, FiscalYearModel);
+                    decimal nrate = GetNewRate(currentMethod, PDate, rollDate, FiscalYearModel);
                     _RateSchedule[PDate] = nrate;
                 }
             }
@@ -589,21 +589,21 @@ namespace DynamicRepaymentsAlgorithm
                             else
                             {
                                 DateTime orig = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate);
-                                DateTime MuniMaturity = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate);
+                                DateTime termEndDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate);
                                 string termtype = (string)MergedPropertyValue(PluginArchitecture.DebtPropertyName.ForwardRateTerm);
-                                int ornum = Utils.MapDateTimeToModelYear(orig, FiscalYearModel);
-                                int onum = Utils.MapDateTimeToModelYear(MuniMaturity, FiscalYearModel);
+                                int issueYear = Utils.MapDateTimeToModelYear(orig, FiscalYearModel);
+                                int termEndYear = Utils.MapDateTimeToModelYear(termEndDate, FiscalYearModel);
                                 // The forward term defaults to the number of model years from
                                 // issue to RollActiveDate. For example, issue in model year 2 and
                                 // RollActiveDate in model year 12 give a term of 10.
-                                int orterm = onum - ornum;
+                                int term = termEndYear - issueYear;
                                 // Unless ForwardRateTerm reads "term" (ignoring case and spaces),
                                 // it is parsed as a number of years and replaces the computed
                                 // term. A text that does not parse sets the term to 0, because
                                 // int.TryParse writes 0 on failure. ForwardRateTerm must not be
                                 // null, or ToLower throws and the rate falls back to 0.
-                                if (termtype.ToLower().Trim() != "term") int.TryParse(termtype, out orterm);
-                                result = LookupRate(ornum, orterm);
+                                if (termtype.ToLower().Trim() != "term") int.TryParse(termtype, out term);
+                                result = LookupRate(issueYear, term);
                                 this[PluginArchitecture.DebtPropertyName.InterestRate] = result;
                             }
                         }
@@ -619,13 +619,13 @@ namespace DynamicRepaymentsAlgorithm
                             else
                             {
                                 DateTime rdate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
-                                DateTime MuniMaturity = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
+                                DateTime termEndDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
                                 string termtype = (string)MergedPropertyValue(PluginArchitecture.DebtPropertyName.ForwardRateTerm);
-                                int rnum = Utils.MapDateTimeToModelYear(rdate, FiscalYearModel);
-                                int onum = Utils.MapDateTimeToModelYear(MuniMaturity, FiscalYearModel);
-                                int orterm = onum - rnum;
-                                if (termtype.ToLower().Trim() != "term") int.TryParse(termtype, out orterm);
-                                result = LookupRate(rnum, orterm);
+                                int conversionYear = Utils.MapDateTimeToModelYear(rdate, FiscalYearModel);
+                                int termEndYear = Utils.MapDateTimeToModelYear(termEndDate, FiscalYearModel);
+                                int term = termEndYear - conversionYear;
+                                if (termtype.ToLower().Trim() != "term") int.TryParse(termtype, out term);
+                                result = LookupRate(conversionYear, term);
                                 this[PluginArchitecture.DebtPropertyName.RollRate] = result;
                             }
                         }
@@ -665,25 +665,25 @@ namespace DynamicRepaymentsAlgorithm
                             // RollActiveDate; on or after it the year and term are taken from
                             // RefinanceConversionDate to MaturityDate. The ForwardRateTerm override applies only
                             // before the roll.
-                            DateTime oMaturityDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate);
-                            DateTime oRefinanceDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate);
-                            int ornum = Utils.MapDateTimeToModelYear(oMaturityDate, FiscalYearModel);
-                            int onum = Utils.MapDateTimeToModelYear(oRefinanceDate, FiscalYearModel);
-                            int orterm = onum - ornum;
-                            int RateYear = ornum;
+                            DateTime issueDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.IssueDate);
+                            DateTime rollActiveDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RollActiveDate);
+                            int issueYear = Utils.MapDateTimeToModelYear(issueDate, FiscalYearModel);
+                            int rollActiveYear = Utils.MapDateTimeToModelYear(rollActiveDate, FiscalYearModel);
+                            int term = rollActiveYear - issueYear;
+                            int RateYear = issueYear;
                             string termtype = (string)MergedPropertyValue(PluginArchitecture.DebtPropertyName.ForwardRateTerm);
-                            if (termtype.ToLower().Trim() != "term") int.TryParse(termtype, out orterm);
+                            if (termtype.ToLower().Trim() != "term") int.TryParse(termtype, out term);
                             //till we hit refinancing date, use original roll methods
                             if (PDate >= RefinanceDate)
                             {
-                                DateTime rMaturityDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
-                                DateTime rRefinanceDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
-                                int rrnum = Utils.MapDateTimeToModelYear(rMaturityDate, FiscalYearModel);
-                                int rrterm = Utils.MapDateTimeToModelYear(rRefinanceDate, FiscalYearModel);
-                                orterm = rrterm - rrnum;
-                                RateYear = rrnum;
+                                DateTime conversionDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.RefinanceConversionDate);
+                                DateTime maturityDate = (DateTime)MergedPropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate);
+                                int conversionYear = Utils.MapDateTimeToModelYear(conversionDate, FiscalYearModel);
+                                int maturityYear = Utils.MapDateTimeToModelYear(maturityDate, FiscalYearModel);
+                                term = maturityYear - conversionYear;
+                                RateYear = conversionYear;
                             }
-                            result = LookupRate(RateYear, orterm);
+                            result = LookupRate(RateYear, term);
                         }
                         break;
                 }
@@ -790,14 +790,14 @@ namespace DynamicRepaymentsAlgorithm
             bool success = false;
             DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.IssueDate, CallDate);
             DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate, CallDate);
-            decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.Denomination, CallDate);
+            decimal denomination = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.Denomination, CallDate);
             bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.PartialCallAllowed, CallDate);
-            bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Callability, CallDate);
+            bool isCallable = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Callability, CallDate);
             if (     (CallDate > LastUserDefinedCallDate)
                 &&   (CallDate < FirstMinimumCallDate)
                 &&   (issueDate <= CallDate)
                 &&   (CallDate <= maturityDate)
-                &&   (activeUser)
+                &&   (isCallable)
                 &&   (Amount > 0)
                 &&  ( ((Amount < RemainingPrincipalSchedule[CallDate]) && (partial)) || (Amount >= RemainingPrincipalSchedule[CallDate]) ) )
             {
@@ -808,8 +808,8 @@ namespace DynamicRepaymentsAlgorithm
                 // principal is already below the factor, in which case only the whole remainder
                 // may be called. For example, with a factor of 5000 and 3000 remaining, a call of
                 // 3000 passes and a call of 2000 is refused.
-                if (  (   ((Amount >= rfactor) && (rfactor <= RemainingPrincipalSchedule[CallDate]))
-                      ||  ((RemainingPrincipalSchedule[CallDate] < rfactor) && (Amount == RemainingPrincipalSchedule[CallDate])) )
+                if (  (   ((Amount >= denomination) && (denomination <= RemainingPrincipalSchedule[CallDate]))
+                      ||  ((RemainingPrincipalSchedule[CallDate] < denomination) && (Amount == RemainingPrincipalSchedule[CallDate])) )
                     &&  (GetCallOscillationCount(CallDate,Amount) < 3) )
                 {
                     // Calls on the same date add up, not replace.
@@ -834,20 +834,20 @@ namespace DynamicRepaymentsAlgorithm
             bool success = false;
             DateTime issueDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.IssueDate, CallDate);
             DateTime maturityDate = (DateTime)PropertyValue(PluginArchitecture.DebtPropertyName.MaturityDate, CallDate);
-            decimal rfactor = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.Denomination, CallDate);
+            decimal denomination = (decimal)PropertyValue(PluginArchitecture.DebtPropertyName.Denomination, CallDate);
             bool partial = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.PartialCallAllowed, CallDate);
-            bool activeUser = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Callability, CallDate);
+            bool isCallable = (bool)PropertyValue(PluginArchitecture.DebtPropertyName.Callability, CallDate);
             if ((CallDate > LastUserDefinedCallDate)
                 && (issueDate <= CallDate)
                 && (CallDate <= maturityDate)
-                && (activeUser)
+                && (isCallable)
                 && (Amount > 0)
                 && (((Amount < RemainingPrincipalSchedule[CallDate]) && (partial)) || (Amount >= RemainingPrincipalSchedule[CallDate]))
                 )
             {
                 Amount = Math.Min(Amount, RemainingPrincipalSchedule[CallDate]);
-                if (((Amount >= rfactor) && (rfactor <= RemainingPrincipalSchedule[CallDate]))
-                    || ((RemainingPrincipalSchedule[CallDate] < rfactor) && (Amount == RemainingPrincipalSchedule[CallDate])))
+                if (((Amount >= denomination) && (denomination <= RemainingPrincipalSchedule[CallDate]))
+                    || ((RemainingPrincipalSchedule[CallDate] < denomination) && (Amount == RemainingPrincipalSchedule[CallDate])))
                 {
                     if (MinimumCallSchedule.ContainsKey(CallDate))
                         MinimumCallSchedule[CallDate] += Amount;

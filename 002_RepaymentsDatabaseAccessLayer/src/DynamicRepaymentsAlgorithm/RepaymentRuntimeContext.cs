@@ -393,41 +393,41 @@ namespace DynamicRepaymentsAlgorithm
             // filled in.
             _FederalDebtServiceOffsets.Clear();
             _NonFederalDebtServiceOffsets.Clear();
-            for (int FedYear = StudyContext.StudyParams.StartFiscalYear; FedYear <= StudyContext.StudyParams.EndFiscalYear; FedYear++)
+            for (int fiscalYear = StudyContext.StudyParams.StartFiscalYear; fiscalYear <= StudyContext.StudyParams.EndFiscalYear; fiscalYear++)
             {
                 // first Federal
-                ICashFlowEntry cashFlowEntry = StudyContext.FederalCashflows.Get(FedYear);
+                ICashFlowEntry cashFlowEntry = StudyContext.FederalCashflows.Get(fiscalYear);
                 if (cashFlowEntry != null)
                 {
                     if (cashFlowEntry.DebtServiceOffset.ContainsKey(StudyYear))
                     {
-                        _FederalDebtServiceOffsets[FedYear] = cashFlowEntry.DebtServiceOffset[StudyYear];
+                        _FederalDebtServiceOffsets[fiscalYear] = cashFlowEntry.DebtServiceOffset[StudyYear];
                     }
                     else
                     {
-                        _FederalDebtServiceOffsets[FedYear] = 0.0M;
+                        _FederalDebtServiceOffsets[fiscalYear] = 0.0M;
                     }
                 }
                 else
                 {
-                    _FederalDebtServiceOffsets[FedYear] = 0.0M;
+                    _FederalDebtServiceOffsets[fiscalYear] = 0.0M;
                 }
                 // next NonFederal
-                cashFlowEntry = StudyContext.NonFederalCashflows.Get(FedYear);
+                cashFlowEntry = StudyContext.NonFederalCashflows.Get(fiscalYear);
                 if (cashFlowEntry != null)
                 {
                     if (cashFlowEntry.DebtServiceOffset.ContainsKey(StudyYear))
                     {
-                        _NonFederalDebtServiceOffsets[FedYear] = cashFlowEntry.DebtServiceOffset[StudyYear];
+                        _NonFederalDebtServiceOffsets[fiscalYear] = cashFlowEntry.DebtServiceOffset[StudyYear];
                     }
                     else
                     {
-                        _NonFederalDebtServiceOffsets[FedYear] = 0.0M;
+                        _NonFederalDebtServiceOffsets[fiscalYear] = 0.0M;
                     }
                 }
                 else
                 {
-                    _NonFederalDebtServiceOffsets[FedYear] = 0.0M;
+                    _NonFederalDebtServiceOffsets[fiscalYear] = 0.0M;
                 }
             }
         }
@@ -811,16 +811,16 @@ namespace DynamicRepaymentsAlgorithm
                         }
                         if (debtClass[DebtClassPropertyName.RollClass] is int)
                         {
-                            int indicator = (int)debtClass[DebtClassPropertyName.RollClass];
-                            if (indicator == debtClass.ID)
+                            int rollClassID = (int)debtClass[DebtClassPropertyName.RollClass];
+                            if (rollClassID == debtClass.ID)
                             {
                                 // A class that refers to its own ID has its RollClass entry replaced
                                 // by the class object itself.
                                 debtClass[DebtClassPropertyName.RollClass] = debtClass;
                             }
-                            else if (StudyContext.DebtClassIDMap.ContainsKey(indicator.ToString()))
+                            else if (StudyContext.DebtClassIDMap.ContainsKey(rollClassID.ToString()))
                             {
-                                string complementClassKey = StudyContext.DebtClassIDMap[indicator.ToString()];
+                                string complementClassKey = StudyContext.DebtClassIDMap[rollClassID.ToString()];
                                 if (StudyContext.DebtClassList.ContainsKey(complementClassKey))
                                 {
                                     IDebtClass complementClass = StudyContext.DebtClassList[complementClassKey];

@@ -225,7 +225,7 @@ namespace DynamicRepaymentsObjectModel
         {
             bool bRet = false;
 
-            bool fg = false;
+            bool classMatches = false;
             if (this.Context != PluginArchitecture.ConstraintSetType.None)
             {
                 if (this.DebtClassNames.Count > 0)
@@ -236,14 +236,14 @@ namespace DynamicRepaymentsObjectModel
                     string classname = dc.DebtClassName;
                     if (this.DebtClassNames.Contains(classname))
                     {
-                        fg = true;
+                        classMatches = true;
                     }
                 }
                 else
                 {
-                    fg = true;
+                    classMatches = true;
                 }
-                if ((fg) && (this.MatchCollection.Count > 0))
+                if ((classMatches) && (this.MatchCollection.Count > 0))
                 {
                     foreach (IMatchCondition cond in this.MatchCollection.Values)
                     {
@@ -260,7 +260,7 @@ namespace DynamicRepaymentsObjectModel
                 }
                 else
                 {
-                    bRet = fg;
+                    bRet = classMatches;
                 }
             }
             return bRet;

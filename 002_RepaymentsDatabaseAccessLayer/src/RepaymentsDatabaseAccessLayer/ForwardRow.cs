@@ -291,7 +291,7 @@ namespace RepaymentsDatabaseAccessLayer
 
                 decimal BeforeEffect = GetRate(Before);
                 decimal AfterEffect = GetRate(After);
-                decimal min = After - Before;
+                decimal span = After - Before;
                 // With no neighbour below, the -1 from the lookup takes its place and
                 // GetRate(-1) gives 0. The result is then an extrapolation toward 0, not a clamp
                 // to the last known rate. With no neighbour above, the last known rate is kept.
@@ -301,7 +301,7 @@ namespace RepaymentsDatabaseAccessLayer
                 }
                 else
                 {
-                    decimal Factor = (interval - Before) / min;
+                    decimal Factor = (interval - Before) / span;
 
                     retval = BeforeEffect + ((AfterEffect - BeforeEffect) * Factor);
                 }

@@ -31,14 +31,14 @@ namespace RepaymentsDatabaseAccessLayer
         /// </summary>
         public static DateTime MapDateTimeToModelDateTime(DateTime MapDate, DateTime Model)
         {
-            int MapDateYear = 0;
+            int YearOffset = 0;
             if ((MapDate.Month > Model.Month)
                 || ((MapDate.Month == Model.Month) && (MapDate.Day > Model.Day)))
             {
-                MapDateYear = 1;
+                YearOffset = 1;
             }
 
-            MapDate = new DateTime(MapDate.Year + MapDateYear, Model.Month, Model.Day);
+            MapDate = new DateTime(MapDate.Year + YearOffset, Model.Month, Model.Day);
 
             return MapDate;
         }
@@ -189,14 +189,14 @@ namespace RepaymentsDatabaseAccessLayer
             DateTime FromDateMapped = MapDateTimeToModelDateTime(FromFiscalYearEndDate, ToFiscalYearEndDate);
 
             decimal Days = Convert.ToDecimal(DayCountMethod.CalculateDayCount(FromFiscalYearEndDate, FromDateMapped));
-            decimal DayNume = DayCountMethod.DaysPerMonth;
-            decimal DayCount = (decimal)DayCountMethod.DaysPerYear;
-            decimal YearDivisor = DayCount / DayNume;
+            decimal DaysPerMonth = DayCountMethod.DaysPerMonth;
+            decimal DaysPerYear = (decimal)DayCountMethod.DaysPerYear;
+            decimal MonthsPerYear = DaysPerYear / DaysPerMonth;
 
             // Adding a half before flooring rounds half-months up to the next month.
             decimal Rounder = new decimal(0.5);
             GAAPFraction =
-                Math.Floor(Rounder + (Days / DayNume)) / YearDivisor;
+                Math.Floor(Rounder + (Days / DaysPerMonth)) / MonthsPerYear;
 
             return GAAPFraction;
         }
@@ -208,13 +208,13 @@ namespace RepaymentsDatabaseAccessLayer
         public static decimal GetGAAPFraction(IDebtObject bond, DateTime ReferenceDate,
             DateTime FiscalYearEndDate)
         {
-            DateTime CurveDate = (DateTime)bond.MergedPropertyValue(
+            DateTime IssueDate = (DateTime)bond.MergedPropertyValue(
                    DebtPropertyName.IssueDate);
             DateTime FirstPayment = (DateTime)bond.MergedPropertyValue(
                 DebtPropertyName.FirstCouponDate);
             // The issue date is mapped onto the first payment's month and day to find the first
             // actual payment date.
-            DateTime FirstActual = MapDateTimeToModelDateTime(CurveDate, FirstPayment);
+            DateTime FirstActual = MapDateTimeToModelDateTime(IssueDate, FirstPayment);
 
             IRepaymentsDayCountMethod DayCountMethod = (IRepaymentsDayCountMethod)bond.PropertyValue(
                 DebtPropertyName.DayCountMethod, ReferenceDate);

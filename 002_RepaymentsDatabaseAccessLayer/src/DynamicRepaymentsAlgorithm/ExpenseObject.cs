@@ -24,7 +24,6 @@ namespace DynamicRepaymentsAlgorithm
             PaymentSchedule = new System.Collections.Generic.Dictionary<DateTime , decimal>();
         }
 
-        // 6.3
         public override string GetUniqueIDString
         {
             get
@@ -183,7 +182,6 @@ namespace DynamicRepaymentsAlgorithm
         /// Create a copy of our ExpenseObject in the appropriate state.
         /// </summary>
         /// <returns>A copy of this ExpenseObject.</returns>
-		// 6.3...
 		public override IEditableObject Copy()
         {
             ExpenseObject rt = new ExpenseObject();
@@ -214,7 +212,6 @@ namespace DynamicRepaymentsAlgorithm
         /// Create a replicated copy of our MRP in the appropriate state.
         /// </summary>
         /// <returns>A copy of this ExpenseObject without its object id.</returns>
-		// 6.3...
 		public override IEditableObject CopyAsNew()
         {
             ExpenseObject rt = new ExpenseObject();

@@ -19,10 +19,10 @@ namespace DynamicRepaymentsAlgorithm
         private bool _Abort = false;
 
         // This holds the definition of the IRepaymentsalgorithm class which operates this Remote Object.
-        private IRepaymentsAlgorithm ira = null;
+        private IRepaymentsAlgorithm algorithm = null;
 
         // This holds the running state information for the currently executing plugin.
-        private IRepaymentRuntimeContext irrc = null;
+        private IRepaymentRuntimeContext runtimeContext = null;
 
         // This object handles database access.
         private Repayments_Database Rdb = null;
@@ -31,7 +31,7 @@ namespace DynamicRepaymentsAlgorithm
 		/// Status monitor taken from the database layer; Initialize seeds its starting values once
 		/// the study data is loaded.
 		/// </summary>
-		private IRepaymentStatus irs = null;
+		private IRepaymentStatus status = null;
 
         public RepaymentModel()
         {
@@ -45,7 +45,7 @@ namespace DynamicRepaymentsAlgorithm
         {
 			// Declared outside the try so the status seeding after the try block can read the
 			// study parameters.
-			IRepaymentContext ids = null;
+			IRepaymentContext studyContext = null;
 
             // Part 1 -->    Load the Study Data Set, and StudyID.....
             try
@@ -54,24 +54,24 @@ namespace DynamicRepaymentsAlgorithm
                 Rdb.UserID = UserID;
                 Rdb.StudyID = StudyID;
 
-				ids = Rdb.GetStudyDataContext();
-				irs = Rdb.StatusMonitor;
-				irrc = new RepaymentRuntimeContext(ids , irs);
+				studyContext = Rdb.GetStudyDataContext();
+				status = Rdb.StatusMonitor;
+				runtimeContext = new RepaymentRuntimeContext(studyContext , status);
 
-				// The plugin is looked up only when the model data initializes; otherwise ira
+				// The plugin is looked up only when the model data initializes; otherwise algorithm
 				// stays null and Run does nothing.
-				if(irrc.InitializeModelData())
+				if(runtimeContext.InitializeModelData())
 				{
                     // Each level of the nested plugin table is checked for a key and a non-null
                     // value before indexing, because a missing key would throw. Only the first
                     // Execute plugin registered for RepaymentModel is used.
-                    if(irrc.Plugins != null)
-                        if(irrc.Plugins.ContainsKey(PluginContext.Repayment_Model) &&
-                            irrc.Plugins[PluginContext.Repayment_Model] != null)
-                            if(irrc.Plugins[PluginContext.Repayment_Model].ContainsKey(PluginOperation.Algorithm) &&
-                                irrc.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm] != null)
-                                if (irrc.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm].Count > 0)
-                                    ira = (IRepaymentsAlgorithm) irrc.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm][0];
+                    if(runtimeContext.Plugins != null)
+                        if(runtimeContext.Plugins.ContainsKey(PluginContext.Repayment_Model) &&
+                            runtimeContext.Plugins[PluginContext.Repayment_Model] != null)
+                            if(runtimeContext.Plugins[PluginContext.Repayment_Model].ContainsKey(PluginOperation.Algorithm) &&
+                                runtimeContext.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm] != null)
+                                if (runtimeContext.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm].Count > 0)
+                                    algorithm = (IRepaymentsAlgorithm) runtimeContext.Plugins[PluginContext.Repayment_Model][PluginOperation.Algorithm][0];
 				}
 
                 _Running = false;
@@ -85,17 +85,17 @@ namespace DynamicRepaymentsAlgorithm
 			// Seeded only when both the study context and the status monitor were obtained. Year
 			// counters and amounts start at zero, and the current fiscal year starts at the
 			// study's start year.
-			if(ids != null && irs != null)
+			if(studyContext != null && status != null)
 			{
-				((IStatusState) irs)["StartModelYear"]			= ids.StudyParams.StartFiscalYear;
-				((IStatusState) irs)["EndModelYear"]			= ids.StudyParams.EndFiscalYear;
-				((IStatusState) irs)["CurrentStudyYear"]		= 0;
-				((IStatusState) irs)["CurrentStudyFiscalYear"]	= ids.StudyParams.StartFiscalYear;
-				((IStatusState) irs)["MaxStudyYears"]			= ids.StudyParams.NumberOfStudyYears;
-				((IStatusState) irs)["ActionYear"]				= 0;
-				((IStatusState) irs)["ActionSurplus"]			= 0.0m;
-				((IStatusState) irs)["ShortfallYear"]			= 0;
-				((IStatusState) irs)["ShortfallAmount"]		= 0.0m;
+				((IStatusState) status)["StartModelYear"]			= studyContext.StudyParams.StartFiscalYear;
+				((IStatusState) status)["EndModelYear"]			= studyContext.StudyParams.EndFiscalYear;
+				((IStatusState) status)["CurrentStudyYear"]		= 0;
+				((IStatusState) status)["CurrentStudyFiscalYear"]	= studyContext.StudyParams.StartFiscalYear;
+				((IStatusState) status)["MaxStudyYears"]			= studyContext.StudyParams.NumberOfStudyYears;
+				((IStatusState) status)["ActionYear"]				= 0;
+				((IStatusState) status)["ActionSurplus"]			= 0.0m;
+				((IStatusState) status)["ShortfallYear"]			= 0;
+				((IStatusState) status)["ShortfallAmount"]		= 0.0m;
 			}
         }
 
@@ -105,7 +105,7 @@ namespace DynamicRepaymentsAlgorithm
         public void Run()
         {
             // only run when an algorithm plugin has been loaded
-            if(ira != null)
+            if(algorithm != null)
             {
                 try
                 {
@@ -113,16 +113,16 @@ namespace DynamicRepaymentsAlgorithm
                     // stop this one.
                     _Abort = false;
 
-                  ira.Initialize(irrc);
+                  algorithm.Initialize(runtimeContext);
                     // set the state to running once Initialize has reset the algorithm, so an
                     // abort sent while Running reads true reaches the run
                     _Running = true;
-                  // The context returned by Execute replaces irrc, so RuntimeContext and
+                  // The context returned by Execute replaces runtimeContext, so RuntimeContext and
                   // SaveResults see the algorithm's result context after a run.
-                  irrc = ira.Execute();
+                  runtimeContext = algorithm.Execute();
                   // The algorithm fills Results through the indexer; handing them back through the
                   // setter marks the study context as holding summary results for SaveResults.
-                  irrc.Results = irrc.Results;
+                  runtimeContext.Results = runtimeContext.Results;
                     
                     // work is done, release
                     _Running = false;
@@ -163,9 +163,9 @@ namespace DynamicRepaymentsAlgorithm
             set
             {
                 _Abort = value;
-                if(_Abort && ira != null)
+                if(_Abort && algorithm != null)
                 {
-                    ira.StopExecution();
+                    algorithm.StopExecution();
                 }
             }
         }
@@ -174,14 +174,14 @@ namespace DynamicRepaymentsAlgorithm
         {
             get
             {
-                return irrc;
+                return runtimeContext;
             }
         }
 		public IRepaymentStatus RuntimeStatus
 		{
 			get
 			{
-				return irs;
+				return status;
 			}
 		}
 
@@ -196,14 +196,14 @@ namespace DynamicRepaymentsAlgorithm
             // reports failure.
             if(Rdb != null)
             {
-                string s = irrc.StudyContext.StudyParams.StudyName;
-                string d = irrc.StudyContext.StudyParams.StudyDescription;
+                string runtimeName = runtimeContext.StudyContext.StudyParams.StudyName;
+                string runtimeDesc = runtimeContext.StudyContext.StudyParams.StudyDescription;
 
 				// The study context must also implement IRepaymentsDataSet, or this cast throws
 				// InvalidCastException.
-				Rdb.DataSet = (IRepaymentsDataSet) irrc.StudyContext;
+				Rdb.DataSet = (IRepaymentsDataSet) runtimeContext.StudyContext;
 
-                if(Rdb.SaveResultsBulk(s , d)) // 6.3
+                if(Rdb.SaveResultsBulk(runtimeName , runtimeDesc))
                     runid = Rdb.RuntimeID;
             }
             return runid;

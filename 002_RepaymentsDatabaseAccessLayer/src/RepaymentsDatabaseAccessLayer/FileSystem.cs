@@ -166,7 +166,7 @@ namespace RepaymentsDatabaseAccessLayer
         }
 
         /// <summary>
-        /// Writes one row for each bond roll entry. The order is model year, then study year, both
+        /// Writes one row for each bond roll entry. The order is study year, then model year, both
         /// ascending, and then the class order of the Rolls dictionary.
         /// </summary>
         private void CreateBondRollInformationWorksheet()
@@ -184,24 +184,24 @@ namespace RepaymentsDatabaseAccessLayer
 
             Dictionary<int, IResultsTableCollection> resultsTables = this.rds.Results;
 
-            List<int> modelYears = new List<int>();
+            List<int> studyYears = new List<int>();
             // Dictionary key order is not defined, so the keys are copied and sorted so that rows
             // come out in a stable year order. For example, keys {2012, 2010, 2011} are written as
             // 2010, 2011, 2012.
-            modelYears.AddRange(resultsTables.Keys);
-            modelYears.Sort();
+            studyYears.AddRange(resultsTables.Keys);
+            studyYears.Sort();
 
-            foreach (int modelYear in modelYears)
+            foreach (int studyYear in studyYears)
             {
-                IResultsTableCollection resultsTableCollection = resultsTables[modelYear];
+                IResultsTableCollection resultsTableCollection = resultsTables[studyYear];
 
                 List<int> tableYears = new List<int>();
                 tableYears.AddRange(resultsTableCollection.ResultsCollection.Keys);
                 tableYears.Sort();
 
-                foreach (int studyYear in tableYears)
+                foreach (int fiscalYear in tableYears)
                 {
-                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[studyYear];
+                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[fiscalYear];
                     IBondRollCollection bondRolls = resultsTableEntry.BondRolls;
                     Dictionary<string, List<IBondRollEntry>> bondRollEntries = bondRolls.Rolls;
 
@@ -391,21 +391,21 @@ namespace RepaymentsDatabaseAccessLayer
 
             Dictionary<int, IResultsTableCollection> resultsTables = this.rds.Results;
 
-            List<int> modelYears = new List<int>();
-            modelYears.AddRange(resultsTables.Keys);
-            modelYears.Sort();
+            List<int> studyYears = new List<int>();
+            studyYears.AddRange(resultsTables.Keys);
+            studyYears.Sort();
 
-            foreach (int modelYear in modelYears)
+            foreach (int studyYear in studyYears)
             {
-                IResultsTableCollection resultsTableCollection = resultsTables[modelYear];
+                IResultsTableCollection resultsTableCollection = resultsTables[studyYear];
 
                 List<int> tableYears = new List<int>();
                 tableYears.AddRange(resultsTableCollection.ResultsCollection.Keys);
                 tableYears.Sort();
 
-                foreach (int studyYear in tableYears)
+                foreach (int fiscalYear in tableYears)
                 {
-                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[studyYear];
+                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[fiscalYear];
                     // The curve lives on each cash-flow entry, so one bond can add a curve under
                     // several study years.
                     IBondCashFlowsCollection cashFlows = resultsTableEntry.DebtCashflows;
@@ -448,7 +448,7 @@ namespace RepaymentsDatabaseAccessLayer
         }
 
         /// <summary>
-        /// Writes one row for each cash-flow entry. The order is model year, then study year, both
+        /// Writes one row for each cash-flow entry. The order is study year, then model year, both
         /// ascending, and then the class order of the Flows dictionary.
         /// </summary>
         private void CreateBondCashflowResultsWorksheet()
@@ -475,21 +475,21 @@ namespace RepaymentsDatabaseAccessLayer
 
             Dictionary<int, IResultsTableCollection> resultsTables = this.rds.Results;
 
-            List<int> modelYears = new List<int>();
-            modelYears.AddRange(resultsTables.Keys);
-            modelYears.Sort();
+            List<int> studyYears = new List<int>();
+            studyYears.AddRange(resultsTables.Keys);
+            studyYears.Sort();
 
-            foreach (int modelYear in modelYears)
+            foreach (int studyYear in studyYears)
             {
-                IResultsTableCollection resultsTableCollection = resultsTables[modelYear];
+                IResultsTableCollection resultsTableCollection = resultsTables[studyYear];
 
                 List<int> tableYears = new List<int>();
                 tableYears.AddRange(resultsTableCollection.ResultsCollection.Keys);
                 tableYears.Sort();
 
-                foreach (int studyYear in tableYears)
+                foreach (int fiscalYear in tableYears)
                 {
-                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[studyYear];
+                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[fiscalYear];
                     IBondCashFlowsCollection cashFlows = resultsTableEntry.DebtCashflows;
                     Dictionary<string, List<IBondCashflowEntry>> cashflowEntries = cashFlows.Flows;
 
@@ -548,21 +548,21 @@ namespace RepaymentsDatabaseAccessLayer
 
             Dictionary<int, IResultsTableCollection> resultsTables = this.rds.Results;
 
-            List<int> modelYears = new List<int>();
-            modelYears.AddRange(resultsTables.Keys);
-            modelYears.Sort();
+            List<int> studyYears = new List<int>();
+            studyYears.AddRange(resultsTables.Keys);
+            studyYears.Sort();
 
-            foreach (int modelYear in modelYears)
+            foreach (int studyYear in studyYears)
             {
-                IResultsTableCollection resultsTableCollection = resultsTables[modelYear];
+                IResultsTableCollection resultsTableCollection = resultsTables[studyYear];
 
                 List<int> tableYears = new List<int>();
                 tableYears.AddRange(resultsTableCollection.ResultsCollection.Keys);
                 tableYears.Sort();
 
-                foreach (int studyYear in tableYears)
+                foreach (int fiscalYear in tableYears)
                 {
-                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[studyYear];
+                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[fiscalYear];
 
                     // The cast to the concrete DebtClass type needs every entry in DebtClassList
                     // to be a DebtClass.
@@ -604,11 +604,11 @@ namespace RepaymentsDatabaseAccessLayer
 
                         ListOfDataRows.Clear();
                         ListOfDataRows.Add(new XLSColumnValue("className", debtClass.DebtClassName, "String"));
-                        // The outer loop key (modelYear) goes into the "study_year" column and the
+                        // The outer loop key (studyYear) goes into the "study_year" column and the
                         // inner key into "model_year". The summary sheet keeps the same mapping,
                         // so the two sheets line up.
-                        ListOfDataRows.Add(new XLSColumnValue("study_year", modelYear.ToString(), "Number"));
-                        ListOfDataRows.Add(new XLSColumnValue("model_year", studyYear.ToString(), "Number"));
+                        ListOfDataRows.Add(new XLSColumnValue("study_year", studyYear.ToString(), "Number"));
+                        ListOfDataRows.Add(new XLSColumnValue("model_year", fiscalYear.ToString(), "Number"));
                         ListOfDataRows.Add(new XLSColumnValue("total_amort", Amt_Amortization.ToString(), "Number"));
                         ListOfDataRows.Add(new XLSColumnValue("total_interest", Amt_Interest.ToString(), "Number"));
                         ListOfDataRows.Add(new XLSColumnValue("total_calls", Amt_CallAmount.ToString(), "Number"));
@@ -621,7 +621,7 @@ namespace RepaymentsDatabaseAccessLayer
         }
 
         /// <summary>
-        /// Writes one row for each results entry. The order is model year, then study year, both
+        /// Writes one row for each results entry. The order is study year, then model year, both
         /// ascending.
         /// </summary>
         private void CreateSummaryResultDataWorksheet()
@@ -646,27 +646,27 @@ namespace RepaymentsDatabaseAccessLayer
 
             Dictionary<int, IResultsTableCollection> resultsTables = this.rds.Results;
 
-            List<int> modelYears = new List<int>();
-            modelYears.AddRange(resultsTables.Keys);
-            modelYears.Sort();
+            List<int> studyYears = new List<int>();
+            studyYears.AddRange(resultsTables.Keys);
+            studyYears.Sort();
 
-            foreach (int modelYear in modelYears)
+            foreach (int studyYear in studyYears)
             {
-                IResultsTableCollection resultsTableCollection = resultsTables[modelYear];
+                IResultsTableCollection resultsTableCollection = resultsTables[studyYear];
 
                 List<int> tableYears = new List<int>();
                 tableYears.AddRange(resultsTableCollection.ResultsCollection.Keys);
                 tableYears.Sort();
 
-                foreach (int studyYear in tableYears)
+                foreach (int fiscalYear in tableYears)
                 {
-                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[studyYear];
+                    IResultsTableEntry resultsTableEntry = resultsTableCollection.ResultsCollection[fiscalYear];
 
                     ListOfDataRows.Clear();
                     // This column mapping matches the per-class summary sheet, where the outer key
                     // fills "study_year".
-                    ListOfDataRows.Add(new XLSColumnValue("study_year", modelYear.ToString(), "Number"));
-                    ListOfDataRows.Add(new XLSColumnValue("model_year", studyYear.ToString(), "Number"));
+                    ListOfDataRows.Add(new XLSColumnValue("study_year", studyYear.ToString(), "Number"));
+                    ListOfDataRows.Add(new XLSColumnValue("model_year", fiscalYear.ToString(), "Number"));
                     ListOfDataRows.Add(new XLSColumnValue("EstimatedRevenue", resultsTableEntry.EstimatedRevenue.ToString(), "Number"));
                     ListOfDataRows.Add(new XLSColumnValue("TotalDebtService", resultsTableEntry.TotalDebtService.ToString(), "Number"));
                     ListOfDataRows.Add(new XLSColumnValue("SurplusAmount", resultsTableEntry.SurplusAmount.ToString(), "Number"));

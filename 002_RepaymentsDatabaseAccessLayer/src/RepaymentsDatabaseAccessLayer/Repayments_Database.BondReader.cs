@@ -274,10 +274,10 @@ namespace RepaymentsDatabaseAccessLayer
                         // The aggregator is found in two hops: the ID of the bond's parent debt
                         // class is turned into a name through DebtClassIDMap, then that name is
                         // looked up in DebtClassList.
-                        int AssetClassID = (int)Context.DebtClassList[DebtClassName][DebtClassPropertyName.DebtClassID];
-                        if (Context.DebtClassIDMap.ContainsKey(AssetClassID.ToString()))
+                        int DebtClassID = (int)Context.DebtClassList[DebtClassName][DebtClassPropertyName.DebtClassID];
+                        if (Context.DebtClassIDMap.ContainsKey(DebtClassID.ToString()))
                         {
-                            string ParentDebtClassName = Context.DebtClassIDMap[AssetClassID.ToString()];
+                            string ParentDebtClassName = Context.DebtClassIDMap[DebtClassID.ToString()];
                             if (Context.DebtClassList.ContainsKey(ParentDebtClassName))
                             {
                                 Bond[DebtPropertyName.ParentDebtClassAggregator] = Context.DebtClassList[ParentDebtClassName];
@@ -503,12 +503,12 @@ namespace RepaymentsDatabaseAccessLayer
                 }
                 if (!Convert.IsDBNull(Reader["LegacyBondTypeID"]))
                 {
-                    int LegalBondTypeID = Convert.ToInt32(Reader["LegacyBondTypeID"]);
-                    if (Context.LegacyBondTypeMapping.ContainsKey(LegalBondTypeID))
+                    int LegacyBondTypeID = Convert.ToInt32(Reader["LegacyBondTypeID"]);
+                    if (Context.LegacyBondTypeMapping.ContainsKey(LegacyBondTypeID))
                     {
                         // The stored value is the mapped legacy type, not the raw database ID. The
                         // callers' switch depends on this.
-                        Bond[DebtPropertyName.LegacyBondType] = Context.LegacyBondTypeMapping[LegalBondTypeID];
+                        Bond[DebtPropertyName.LegacyBondType] = Context.LegacyBondTypeMapping[LegacyBondTypeID];
                     }
                 }
                 if (!Convert.IsDBNull(Reader["AmortizationRedemptionTypeCd"]))

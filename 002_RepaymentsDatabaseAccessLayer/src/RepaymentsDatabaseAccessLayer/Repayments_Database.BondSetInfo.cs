@@ -80,18 +80,18 @@ namespace RepaymentsDatabaseAccessLayer
                                              ((Context.BusinessLineMapping.Count > 0) &&
                                               ((BLine == BusinessLine.GenerationAndTransmission))))
                                         {
-                                            int nFieldCount = 0;
+                                            int modelYear = 0;
 
                                             // The per-type counters restart whenever this value
                                             // differs from the last one seen, and lastModelYear
                                             // records it.
-                                            if (nFieldCount != lastModelYear)
+                                            if (modelYear != lastModelYear)
                                             {
                                                 fNumObligations = 0;
                                                 mNumObligations = 0;
                                                 dNumObligations = 0;
                                                 oNumObligations = 0;
-                                                lastModelYear = nFieldCount;
+                                                lastModelYear = modelYear;
                                             }
 
                                             IDebtObject bond = ProcessBondReader(rdr, Study_Set_ID);
@@ -592,11 +592,11 @@ namespace RepaymentsDatabaseAccessLayer
 
                                         DateTime dtEnd = Convert.ToDateTime(rdr["EndDate"]);
 
-                                        decimal dec = 0.0M;
+                                        decimal rate = 0.0M;
 
                                         if (!Convert.IsDBNull(rdr["Rate"]))
                                         {
-                                            dec = Convert.ToDecimal(rdr["Rate"]);
+                                            rate = Convert.ToDecimal(rdr["Rate"]);
                                         }
 
                                         Dictionary<DateTime, IVariableRateInfo> rateList;
@@ -613,7 +613,7 @@ namespace RepaymentsDatabaseAccessLayer
                                         // Two periods of one bond with the same begin date
                                         // collapse into one. Because rows arrive ordered by begin
                                         // date, the last row read wins.
-                                        rateList[dtStart] = new VariableRateInfo(bondID, dtStart, dtEnd, dec);
+                                        rateList[dtStart] = new VariableRateInfo(bondID, dtStart, dtEnd, rate);
 
                                         Context.VariableRateInfo[bondID.ToString()] = rateList;
                                     }
@@ -686,11 +686,11 @@ namespace RepaymentsDatabaseAccessLayer
                                         // throws and rolls back the load.
                                         DateTime dtCall = Convert.ToDateTime(rdr["CallDate"]);
 
-                                        decimal dec = 0.0M;
+                                        decimal callPrice = 0.0M;
 
                                         if (!Convert.IsDBNull(rdr["CallPremium"]))
                                         {
-                                            dec = Convert.ToDecimal(rdr["CallPremium"]);
+                                            callPrice = Convert.ToDecimal(rdr["CallPremium"]);
                                         }
 
                                         Dictionary<DateTime, ICallPremiumInfo> callList;
@@ -706,7 +706,7 @@ namespace RepaymentsDatabaseAccessLayer
 
                                         // A repeated call date for one bond keeps only the last
                                         // row read.
-                                        callList[dtCall] = new CallPremiumInfo(bondID, dtCall, dec);
+                                        callList[dtCall] = new CallPremiumInfo(bondID, dtCall, callPrice);
 
                                         Context.CallPremiumInfo[bondID.ToString()] = callList;
                                     }
@@ -785,11 +785,11 @@ namespace RepaymentsDatabaseAccessLayer
                                         // throws and rolls back the load.
                                         DateTime dttm = Convert.ToDateTime(rdr["PaymentDttm"]);
 
-                                        decimal dec = 0.0M;
+                                        decimal paymentAmount = 0.0M;
 
                                         if (!Convert.IsDBNull(rdr["PaymentAmt"]))
                                         {
-                                            dec = Convert.ToDecimal(rdr["PaymentAmt"]);
+                                            paymentAmount = Convert.ToDecimal(rdr["PaymentAmt"]);
                                         }
 
                                         Dictionary<DateTime, IPaymentPlanInfo> payList;
@@ -803,7 +803,7 @@ namespace RepaymentsDatabaseAccessLayer
                                             payList = BondPaymentPlanSets[bondID.ToString()];
                                         }
 
-                                        payList[dttm] = new PaymentPlanInfo(bondID, dttm, dec);
+                                        payList[dttm] = new PaymentPlanInfo(bondID, dttm, paymentAmount);
 
                                         BondPaymentPlanSets[bondID.ToString()] = payList;
                                     }

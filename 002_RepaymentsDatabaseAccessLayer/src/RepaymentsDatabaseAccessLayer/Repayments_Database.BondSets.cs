@@ -501,8 +501,8 @@ namespace RepaymentsDatabaseAccessLayer
             var currYear = 0;
             var currYearLMRCount = 0;
             var currYearCTECount = 0;
-            var currYearCOP_LMRCount = 0;
-            var currYearCOP_CTECount = 0;
+            var copCount = 0;
+            var runningRatesCount = 0;
 
             try
             {
@@ -557,8 +557,8 @@ namespace RepaymentsDatabaseAccessLayer
                                         {
                                             currYearLMRCount = 0;
                                             currYearCTECount = 0;
-                                            currYearCOP_LMRCount = 0;
-                                            currYearCOP_CTECount = 0;
+                                            copCount = 0;
+                                            runningRatesCount = 0;
                                             currYear = nextYear;
                                         }
                                         IDebtObject replaccmentBond = ProcessBondReader(Reader, Study_Set_ID);
@@ -580,12 +580,12 @@ namespace RepaymentsDatabaseAccessLayer
                                                 currYearCTECount++;
                                                 break;
                                             case LegacyBondType.COP:
-                                                replaccmentBond[DebtPropertyName.BondCount] = 300000 + currYearCOP_LMRCount;
-                                                currYearCOP_LMRCount++;
+                                                replaccmentBond[DebtPropertyName.BondCount] = 300000 + copCount;
+                                                copCount++;
                                                 break;
                                             case LegacyBondType.RunningRates:
-                                                replaccmentBond[DebtPropertyName.BondCount] = 400000 + currYearCOP_CTECount;
-                                                currYearCOP_CTECount++;
+                                                replaccmentBond[DebtPropertyName.BondCount] = 400000 + runningRatesCount;
+                                                runningRatesCount++;
                                                 break;
                                         }
 
@@ -633,8 +633,8 @@ namespace RepaymentsDatabaseAccessLayer
             var currYear = 0;
             var currYearLMRCount = 0;
             var currYearCTECount = 0;
-            var currYearCOP_LMRCount = 0;
-            var currYearCOP_CTECount = 0;
+            var copCount = 0;
+            var runningRatesCount = 0;
 
             try
             {
@@ -675,8 +675,8 @@ namespace RepaymentsDatabaseAccessLayer
                                     {
                                         currYearLMRCount = 0;
                                         currYearCTECount = 0;
-                                        currYearCOP_LMRCount = 0;
-                                        currYearCOP_CTECount = 0;
+                                        copCount = 0;
+                                        runningRatesCount = 0;
                                         currYear = nextYear;
                                     }
                                     IDebtObject replaccmentBond = ProcessBondReader(Reader, Study_Set_ID);
@@ -698,12 +698,12 @@ namespace RepaymentsDatabaseAccessLayer
                                             currYearCTECount++;
                                             break;
                                         case LegacyBondType.COP:
-                                            replaccmentBond[DebtPropertyName.BondCount] = 300000 + currYearCOP_LMRCount;
-                                            currYearCOP_LMRCount++;
+                                            replaccmentBond[DebtPropertyName.BondCount] = 300000 + copCount;
+                                            copCount++;
                                             break;
                                         case LegacyBondType.RunningRates:
-                                            replaccmentBond[DebtPropertyName.BondCount] = 400000 + currYearCOP_CTECount;
-                                            currYearCOP_CTECount++;
+                                            replaccmentBond[DebtPropertyName.BondCount] = 400000 + runningRatesCount;
+                                            runningRatesCount++;
                                             break;
                                     }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using PluginArchitecture;
-using _System = System;
 using DynamicRepaymentsAlgorithm;
 using DynamicRepaymentsObjectModel;
 
@@ -27,33 +26,33 @@ namespace RepaymentsDatabaseAccessLayer
             int BondCount = AllBonds.Count;
             for (int i = 0; i < BondCount; i++)
             {
-                DebtObject thisLS = (DebtObject)AllBonds[i];
-                DateTime lsIssue = (DateTime)thisLS.MergedPropertyValue(DebtPropertyName.IssueDate);
-                DateTime lsMaturity = (DateTime)thisLS.MergedPropertyValue(DebtPropertyName.MaturityDate);
+                DebtObject bond = (DebtObject)AllBonds[i];
+                DateTime issueDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.IssueDate);
+                DateTime maturityDate = (DateTime)bond.MergedPropertyValue(DebtPropertyName.MaturityDate);
                 // Both bounds are inclusive, so a bond issued on the fiscal year end, or maturing
                 // on it, still counts as covering the year.
-                if (lsIssue > CurrentFiscalYearEndDate || CurrentFiscalYearEndDate > lsMaturity)
+                if (issueDate > CurrentFiscalYearEndDate || CurrentFiscalYearEndDate > maturityDate)
                     continue;
                 //we have a bond that covers this fiscal year
                 //need to now see if we are using market or model (and if market is it premium/discount)
-                DateTime fiscalYearCallDate = thisLS.GetFiscalYearCallDate(Utils.MapDateTimeToModelYear(lsMaturity, FiscalYearModel));
+                DateTime fiscalYearCallDate = bond.GetFiscalYearCallDate(Utils.MapDateTimeToModelYear(maturityDate, FiscalYearModel));
                 // The legacy type is read as of the call date for the maturity's model year, not
                 // as of the current year end, so a bond whose type changes over time is judged by
                 // its type at that date.
-                LegacyBondType LSLegacyType = (LegacyBondType)thisLS.PropertyValue(DebtPropertyName.LegacyBondType, fiscalYearCallDate);
+                LegacyBondType legacyType = (LegacyBondType)bond.PropertyValue(DebtPropertyName.LegacyBondType, fiscalYearCallDate);
                 // Only hardwired amortization and call redemption bonds carry amounts that this
                 // total uses.
-                if (LSLegacyType != LegacyBondType.HardwiredAmortization && LSLegacyType != LegacyBondType.CallRedemption)
+                if (legacyType != LegacyBondType.HardwiredAmortization && legacyType != LegacyBondType.CallRedemption)
                     continue;
 
                 // A bond can cover many fiscal years but contributes only in the model year of its
                 // maturity. Earlier covered years are skipped.
-                if (Utils.MapDateTimeToModelYear(CurrentFiscalYearEndDate, FiscalYearModel) != Utils.MapDateTimeToModelYear(lsMaturity, FiscalYearModel))
+                if (Utils.MapDateTimeToModelYear(CurrentFiscalYearEndDate, FiscalYearModel) != Utils.MapDateTimeToModelYear(maturityDate, FiscalYearModel))
                     continue;
 
                 // Only the schedule entry keyed by the exact maturity date is used. Entries at
                 // other dates are ignored here.
-                AmortTotal = thisLS.AmortizationSchedule[lsMaturity] + AmortTotal;
+                AmortTotal = bond.AmortizationSchedule[maturityDate] + AmortTotal;
             }
 
             return AmortTotal;
@@ -271,7 +270,7 @@ namespace RepaymentsDatabaseAccessLayer
                             // The parameter is null for a StudyID of zero or below, which selects
                             // the global rows.
                             AddCommandParameter("StudyId", (StudyID > 0 ? StudyID : Convert.DBNull));
-                            _System.Data.SqlClient.SqlDataReader reader = ExecuteDataReaderCommand();
+                            SqlDataReader reader = ExecuteDataReaderCommand();
                             if (reader == null)
                             {
                                 Exception err = new Exception("Could not Read the Cashflow Information!");
@@ -287,9 +286,9 @@ namespace RepaymentsDatabaseAccessLayer
                                     if (!Convert.IsDBNull(reader["Fiscal_Year_Adjustments_Id"]))
                                         tempFiscalYearAdjID = Convert.ToInt32(reader["Fiscal_Year_Adjustments_Id"]);
 
-                                    Int32 tempFiscalYearNum = 0;
+                                    Int32 studyYear = 0;
                                     if (!Convert.IsDBNull(reader["Study_Year_Nbr"]))
-                                        tempFiscalYearNum = Convert.ToInt32(reader["Study_Year_Nbr"]);
+                                        studyYear = Convert.ToInt32(reader["Study_Year_Nbr"]);
 
                                     decimal tempAmortAmt = 0.0M;
                                     if (!Convert.IsDBNull(reader["Hardwired_Amort_Amt"]))
@@ -301,7 +300,7 @@ namespace RepaymentsDatabaseAccessLayer
 
 
 
-                                    IFiscalYearAdjustment tempFY = new FiscalYearAdjustment(tempFiscalYearAdjID, tempFiscalYearNum, tempAmortAmt, tempFloatRate);
+                                    IFiscalYearAdjustment tempFY = new FiscalYearAdjustment(tempFiscalYearAdjID, studyYear, tempAmortAmt, tempFloatRate);
                                     // Entries are keyed by the adjustment id as a string.
                                     Context.FiscalYearAdjustments.Add(tempFiscalYearAdjID.ToString(), tempFY);
 
@@ -512,14 +511,14 @@ namespace RepaymentsDatabaseAccessLayer
                 DateTime expStart = (DateTime)eo[ExpensePropertyName.StartDate];
                 DateTime expModel = (DateTime)eo[ExpensePropertyName.FiscalYearModel];
                 DateTime expDateValue = Utils.MapDateTimeToModelDateTime(expStart, expModel);
-                string expXMLKey = string.Format("{0}:{1}",
+                string issuerSeriesKey = string.Format("{0}:{1}",
                     (string)eo[ExpensePropertyName.IssuerName], (string)eo[ExpensePropertyName.SeriesName]);
                 // When the issuer and series pair is not mapped, the empty string is used as the
                 // class key. DebtClassList must then hold an entry under that key.
                 string ClassKey = "";
-                if (Context.IssuerSeriesNameMap.ContainsKey(expXMLKey))
+                if (Context.IssuerSeriesNameMap.ContainsKey(issuerSeriesKey))
                 {
-                    IIssuerSeriesMapInfo issersmap = Context.IssuerSeriesNameMap[expXMLKey];
+                    IIssuerSeriesMapInfo issersmap = Context.IssuerSeriesNameMap[issuerSeriesKey];
                     ClassKey = issersmap.DebtClassName;
                 }
                 decimal fraction = 0.0M;
@@ -527,8 +526,8 @@ namespace RepaymentsDatabaseAccessLayer
                 // amount lands on the end date.
                 if (Context.DebtClassList[ClassKey][DebtClassPropertyName.DayCountMethod] is IRepaymentsDayCountMethod)
                 {
-                    var GAAPcalc = (IRepaymentsDayCountMethod)Context.DebtClassList[ClassKey][DebtClassPropertyName.DayCountMethod];
-                    fraction = Utils.CalculateGAAPFraction(expDateValue, FiscalYearEndDate, GAAPcalc);
+                    var dayCountMethod = (IRepaymentsDayCountMethod)Context.DebtClassList[ClassKey][DebtClassPropertyName.DayCountMethod];
+                    fraction = Utils.CalculateGAAPFraction(expDateValue, FiscalYearEndDate, dayCountMethod);
                 }
 
                 // Each expense object's schedule is rebuilt on every call, so values from a
@@ -536,10 +535,10 @@ namespace RepaymentsDatabaseAccessLayer
                 eo.PaymentSchedule.Clear(); //we need to reallocate schedules since every year is different
                 //now allocate the 2 values needed (no need to loop when using these methods
                 DateTime beforeDate = Utils.MapDateTimeToModelDateTime(expEndDate, FiscalYearEndDate);
-                DateTime afterDate = expEndDate.AddYears(-1);
+                DateTime priorYearDate = expEndDate.AddYears(-1);
                 // For example, a yearly amount of 1200 with a fraction of 0.25 puts 300 one year
                 // before the end date and 900 on the end date.
-                eo.PaymentSchedule[afterDate] = yearlyamt * fraction;
+                eo.PaymentSchedule[priorYearDate] = yearlyamt * fraction;
                 eo.PaymentSchedule[expEndDate] = yearlyamt * (1.0M - fraction);
                 // The result accumulates across expenses, so two expenses sharing a date are
                 // summed.
@@ -570,7 +569,7 @@ namespace RepaymentsDatabaseAccessLayer
                             if (CreateCommand(sQry, CommandType.Text))
                             {
                                 AddCommandParameter("Study_Nm", Context.StudyParams.StudyName);
-                                _System.Data.SqlClient.SqlDataReader reader = ExecuteDataReaderCommand();
+                                SqlDataReader reader = ExecuteDataReaderCommand();
                                 if (reader == null)
                                 {
                                     Exception err = new Exception("Could Read the study table!");

@@ -63,17 +63,17 @@ namespace RepaymentsDatabaseAccessLayer
                                 DataTable BulkTable = BulkCopyTables.RateForwardPeriodTable;
                                 SetBulkCopySource(BulkTable);
 
-                                List<int> years = coll.GetQuarters();
+                                List<int> quarters = coll.GetQuarters();
                                 // The outer key comes from GetQuarters and the inner values from
                                 // GetQuarterYears. ProcessRateForwardPeriod receives them as
                                 // (year, quarter) in that order.
-                                foreach (int quarter in years)
+                                foreach (int quarter in quarters)
                                 {
-                                    List<int> quarters = coll.GetQuarterYears(quarter);
+                                    List<int> yearsInQuarter = coll.GetQuarterYears(quarter);
                                     ((IStatusState)StatusMonitor)["SaveState"] = quarter;
 
 
-                                    foreach (int year in quarters)
+                                    foreach (int year in yearsInQuarter)
                                     {
                                         ForwardRow fr = coll.GetRow(year, quarter);
                                         ProcessRateForwardPeriod(ForwardTableID, year, quarter);
@@ -802,8 +802,8 @@ namespace RepaymentsDatabaseAccessLayer
                                             // class are left unset on the expense.
                                             if (Context.IssuerSeriesNameMap.ContainsKey(issuerSeriesName))
                                             {
-                                                IIssuerSeriesMapInfo fein = Context.IssuerSeriesNameMap[issuerSeriesName];
-                                                debtClassName = fein.DebtClassName;
+                                                IIssuerSeriesMapInfo issuerSeriesMap = Context.IssuerSeriesNameMap[issuerSeriesName];
+                                                debtClassName = issuerSeriesMap.DebtClassName;
                                             }
 
                                             global::DynamicRepaymentsAlgorithm.ExpenseObject eo = new global::DynamicRepaymentsAlgorithm.ExpenseObject();

@@ -140,25 +140,25 @@ namespace RepaymentsDatabaseAccessLayer
                 if ((CopyStudy || (issuerSeriesMap.New && !issuerSeriesMap.Delete)) && issuerSeriesMap.Issuer != null && issuerSeriesMap.Series != null && issuerSeriesMap.Issuer.ID > 0 && issuerSeriesMap.Series.ID > 0)
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Project_Class_Bond_Type_MappingRow repaymentSeries = data.NewProject_Class_Bond_Type_MappingRow();
-                    repaymentSeries = helper.SetIssuerSeriesMappingProperties(repaymentSeries, issuerSeriesMap);
-                    data.AddProject_Class_Bond_Type_MappingRow(repaymentSeries);
+                    DebtRepayments_DynamicDataSet.Project_Class_Bond_Type_MappingRow mappingRow = data.NewProject_Class_Bond_Type_MappingRow();
+                    mappingRow = helper.SetIssuerSeriesMappingProperties(mappingRow, issuerSeriesMap);
+                    data.AddProject_Class_Bond_Type_MappingRow(mappingRow);
                 }
                 else if (!issuerSeriesMap.New && issuerSeriesMap.Changed && !issuerSeriesMap.Delete && issuerSeriesMap.Issuer != null && issuerSeriesMap.Series != null && issuerSeriesMap.Issuer.ID > 0 && issuerSeriesMap.Series.ID > 0)
                 {
                     updates++;
                     // Rows are found by the issuer id and series id pair, which is the table's
                     // key.
-                    DebtRepayments_DynamicDataSet.Project_Class_Bond_Type_MappingRow repaymentSeries = data.FindByIssuer_Name_IdSeries_Name_Id(issuerSeriesMap.Issuer.ID, issuerSeriesMap.Series.ID);
-                    repaymentSeries = helper.SetIssuerSeriesMappingProperties(repaymentSeries, issuerSeriesMap);
+                    DebtRepayments_DynamicDataSet.Project_Class_Bond_Type_MappingRow mappingRow = data.FindByIssuer_Name_IdSeries_Name_Id(issuerSeriesMap.Issuer.ID, issuerSeriesMap.Series.ID);
+                    mappingRow = helper.SetIssuerSeriesMappingProperties(mappingRow, issuerSeriesMap);
 
                 }
                 else if (issuerSeriesMap.Delete && issuerSeriesMap.Issuer != null && issuerSeriesMap.Series != null && issuerSeriesMap.Issuer.ID > 0 && issuerSeriesMap.Series.ID > 0)
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Project_Class_Bond_Type_MappingRow repaymentSeries = data.FindByIssuer_Name_IdSeries_Name_Id(issuerSeriesMap.Issuer.ID, issuerSeriesMap.Series.ID);
+                    DebtRepayments_DynamicDataSet.Project_Class_Bond_Type_MappingRow mappingRow = data.FindByIssuer_Name_IdSeries_Name_Id(issuerSeriesMap.Issuer.ID, issuerSeriesMap.Series.ID);
                     // Delete marks the row; the database delete happens at the Update call below.
-                    repaymentSeries.Delete();
+                    mappingRow.Delete();
 
                 }
             }
@@ -217,21 +217,21 @@ namespace RepaymentsDatabaseAccessLayer
                 if ((CopyStudy || (series.New && !series.Delete)) && !string.IsNullOrEmpty(series.SeriesName))
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Series_NameRow SeriesName = data.NewSeries_NameRow();
-                    SeriesName = helper.SetSeriesProperties(SeriesName, series);
-                    data.AddSeries_NameRow(SeriesName);
+                    DebtRepayments_DynamicDataSet.Series_NameRow seriesRow = data.NewSeries_NameRow();
+                    seriesRow = helper.SetSeriesProperties(seriesRow, series);
+                    data.AddSeries_NameRow(seriesRow);
                 }
                 else if (!series.New && series.Changed && !series.Delete && series.ID > 0)
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Series_NameRow SeriesName = data.FindBySeries_Name_Id(series.ID);
-                    SeriesName = helper.SetSeriesProperties(SeriesName, series);
+                    DebtRepayments_DynamicDataSet.Series_NameRow seriesRow = data.FindBySeries_Name_Id(series.ID);
+                    seriesRow = helper.SetSeriesProperties(seriesRow, series);
                 }
                 else if (series.Delete && series.ID > 0 )
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Series_NameRow SeriesName = data.FindBySeries_Name_Id(series.ID);
-                    SeriesName.Delete();
+                    DebtRepayments_DynamicDataSet.Series_NameRow seriesRow = data.FindBySeries_Name_Id(series.ID);
+                    seriesRow.Delete();
                 }
 
             }
@@ -282,21 +282,21 @@ namespace RepaymentsDatabaseAccessLayer
                 if ((CopyStudy || (issuer.New && !issuer.Delete)) && !string.IsNullOrEmpty(issuer.IssuerName))
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Issuer_NameRow IssuerName = data.NewIssuer_NameRow();
-                    IssuerName = helper.SetIssuerProperties(IssuerName, issuer);
-                    data.AddIssuer_NameRow(IssuerName);
+                    DebtRepayments_DynamicDataSet.Issuer_NameRow issuerRow = data.NewIssuer_NameRow();
+                    issuerRow = helper.SetIssuerProperties(issuerRow, issuer);
+                    data.AddIssuer_NameRow(issuerRow);
                 }
                 else if (!issuer.New && issuer.Changed && !issuer.Delete && issuer.ID > 0)
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Issuer_NameRow IssuerName = data.FindByIssuer_Name_Id(issuer.ID);
-                    IssuerName = helper.SetIssuerProperties(IssuerName, issuer);
+                    DebtRepayments_DynamicDataSet.Issuer_NameRow issuerRow = data.FindByIssuer_Name_Id(issuer.ID);
+                    issuerRow = helper.SetIssuerProperties(issuerRow, issuer);
                 }
                 else if (issuer.Delete && issuer.ID > 0)
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.Issuer_NameRow IssuerName = data.FindByIssuer_Name_Id(issuer.ID);
-                    IssuerName.Delete();
+                    DebtRepayments_DynamicDataSet.Issuer_NameRow issuerRow = data.FindByIssuer_Name_Id(issuer.ID);
+                    issuerRow.Delete();
                 }
 
             }
@@ -349,21 +349,21 @@ namespace RepaymentsDatabaseAccessLayer
                 if ((CopyStudy || (project.New && !project.Delete)) && !string.IsNullOrEmpty(project.GenericProjectName))
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.ProjectRow ProjectName = data.NewProjectRow();
-                    ProjectName = helper.SetProjectProperties(ProjectName, project);
-                    data.AddProjectRow(ProjectName);
+                    DebtRepayments_DynamicDataSet.ProjectRow projectRow = data.NewProjectRow();
+                    projectRow = helper.SetProjectProperties(projectRow, project);
+                    data.AddProjectRow(projectRow);
                 }
                 else if (!project.New && project.Changed && !project.Delete && project.ProjectID > 0)
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.ProjectRow ProjectName = data.FindByProject_Id(project.ProjectID);
-                    helper.SetProjectProperties(ProjectName, project);
+                    DebtRepayments_DynamicDataSet.ProjectRow projectRow = data.FindByProject_Id(project.ProjectID);
+                    helper.SetProjectProperties(projectRow, project);
                 }
                 else if (project.Delete && project.ProjectID > 0)
                 {
                     updates++;
-                    DebtRepayments_DynamicDataSet.ProjectRow ProjectName = data.FindByProject_Id(project.ProjectID);
-                    ProjectName.Delete();
+                    DebtRepayments_DynamicDataSet.ProjectRow projectRow = data.FindByProject_Id(project.ProjectID);
+                    projectRow.Delete();
                 }
 
             }

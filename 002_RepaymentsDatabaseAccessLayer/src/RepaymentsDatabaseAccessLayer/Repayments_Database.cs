@@ -206,12 +206,12 @@ namespace RepaymentsDatabaseAccessLayer
                                                         DataRow dr = dt.Rows[idx];
                                                         int iteration = Convert.ToInt32(dr["Year_Nbr"]);
                                                         int fiscalyear = Convert.ToInt32(dr["Fiscal_Year_Dt"]);
-                                                        int rtsid = Convert.ToInt32(dr["Result_Summary_ID"]);
+                                                        int resultSummaryID = Convert.ToInt32(dr["Result_Summary_ID"]);
                                                         ((IStatusState)StatusMonitor)["SaveState"] = iteration;
                                                         IResultsTableCollection resEntry = Context.Results[iteration];
                                                         Dictionary<int, IResultsTableEntry> bResult = resEntry.ResultsCollection;
                                                         IResultsTableEntry ent = bResult[fiscalyear];
-                                                        ProcessResultValues(rtsid, ent);
+                                                        ProcessResultValues(resultSummaryID, ent);
                                                     }
                                                 }
                                             }
@@ -293,9 +293,9 @@ namespace RepaymentsDatabaseAccessLayer
                                                                 ((IStatusState)StatusMonitor)["SaveState"] = iteration;
                                                                 IResultsTableCollection resEntry = Context.Results[iteration];
                                                                 // the key is the fiscal year.
-                                                                IResultsTableEntry ey = resEntry.ResultsCollection[fiscalyear];
-                                                                IBondCashFlowsCollection dp = ey.DebtCashflows;
-                                                                ProcessBondCashFlows(dp, Event_Id);
+                                                                IResultsTableEntry resultEntry = resEntry.ResultsCollection[fiscalyear];
+                                                                IBondCashFlowsCollection cashFlows = resultEntry.DebtCashflows;
+                                                                ProcessBondCashFlows(cashFlows, Event_Id);
                                                             }
                                                             // one more bulk save.
                                                             if (BulkCopySource.Rows.Count > 0)
@@ -345,8 +345,8 @@ namespace RepaymentsDatabaseAccessLayer
                                                                                 // row matches, the curve for that key is not
                                                                                 // written.
                                                                                 DataRow dr = dt.Rows[0];
-                                                                                int sv=Convert.ToInt32(dr["series_value_id"]);
-                                                                                ProcessBondRateCurve(sv, rates);
+                                                                                int seriesValueID=Convert.ToInt32(dr["series_value_id"]);
+                                                                                ProcessBondRateCurve(seriesValueID, rates);
                                                                             }
                                                                         }
                                                                     }
@@ -403,13 +403,13 @@ namespace RepaymentsDatabaseAccessLayer
                                                                     ((IStatusState)StatusMonitor)["SaveState"] = iteration;
                                                                     IResultsTableCollection resEntry = Context.Results[iteration];
                                                                     // the key is the fiscal year.
-                                                                    IResultsTableEntry ey = resEntry.ResultsCollection[fiscalyear];
+                                                                    IResultsTableEntry resultEntry = resEntry.ResultsCollection[fiscalyear];
                                                                     // Fiscal years without rolls add no rows, so only
                                                                     // years that have a ROLL event contribute.
-                                                                    if (ey.BondRolls.Count > 0)
+                                                                    if (resultEntry.BondRolls.Count > 0)
                                                                     {
-                                                                        IBondRollCollection dp = ey.BondRolls;
-                                                                        ProcessRolls(dp, Event_Id);
+                                                                        IBondRollCollection bondRolls = resultEntry.BondRolls;
+                                                                        ProcessRolls(bondRolls, Event_Id);
                                                                     }
                                                                 }
                                                                 // one more bulk save.
@@ -558,14 +558,14 @@ namespace RepaymentsDatabaseAccessLayer
             // event, set and bond identify it.
             string key;
             BondRollEntry row;
-            foreach (string keyiIndx in Data.Rolls.Keys)
+            foreach (string className in Data.Rolls.Keys)
             {
-                key = keyiIndx;
-                foreach (IBondRollEntry row2 in Data.Rolls[key])
+                key = className;
+                foreach (IBondRollEntry rollEntry in Data.Rolls[key])
                 {
                     // The cast throws InvalidCastException if the collection holds an
                     // IBondRollEntry that is not a BondRollEntry.
-                    row = (BondRollEntry)row2;
+                    row = (BondRollEntry)rollEntry;
                     ProcessBondFlow(RuntimeEventID, row.SetID, row.BondID, "ROLL", 0);
                 }
 

@@ -62,9 +62,8 @@ namespace RepaymentPlugins
       // A missing property gives a zero premium; a value that is not a decimal throws on the cast.
       if (bond[DebtPropertyName.CallPremiumAmount] != null )
         amt = (decimal) bond[DebtPropertyName.CallPremiumAmount];
-      var premium = amt;
       // Rounded to the context's RoundingDecimals, so the context must be initialized before use.
-      return Math.Round(premium, _Context.RoundingDecimals);
+      return Math.Round(amt, _Context.RoundingDecimals);
     }
 
     public PluginContext Context

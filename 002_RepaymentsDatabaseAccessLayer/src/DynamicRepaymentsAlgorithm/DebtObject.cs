@@ -559,8 +559,7 @@ namespace DynamicRepaymentsAlgorithm
                     {
                         currentMethod = roll;
                     }
-                    decimal nrate = GetNewRate(currentMethod, PDate, rollDate, FiscalYearModel);
-                    _RateSchedule[PDate] = nrate;
+                    _RateSchedule[PDate] = GetNewRate(currentMethod, PDate, rollDate, FiscalYearModel);
                 }
             }
         }

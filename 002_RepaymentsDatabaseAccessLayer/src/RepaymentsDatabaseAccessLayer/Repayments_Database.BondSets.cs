@@ -269,13 +269,13 @@ namespace RepaymentsDatabaseAccessLayer
                         // changes what is written.
                         AddCommandParameter("Bond_Type_Nm", bond[DebtPropertyName.LegacyBondType] == null ? Convert.DBNull : ((LegacyBondType)bond[DebtPropertyName.LegacyBondType]).ToString());
                         // When there is no delivery date, the issue date is used instead.
-                        AddCommandParameter("Delivery_Dttm", (DateTime)(bond[DebtPropertyName.DeliveryDate] == null ? (DateTime)bond[DebtPropertyName.IssueDate] : (DateTime)bond[DebtPropertyName.DeliveryDate]));
+                        AddCommandParameter("Delivery_Dttm", bond[DebtPropertyName.DeliveryDate] == null ? (DateTime)bond[DebtPropertyName.IssueDate] : (DateTime)bond[DebtPropertyName.DeliveryDate]);
                         // The amount is stored times 1000, so 12.5 becomes 12500. A missing amount
                         // is sent as 0, not as null.
-                        AddCommandParameter("Initial_Principal_Amt", (decimal)(bond[DebtPropertyName.InitialPrincipal] == null ? 0.0M : (decimal)bond[DebtPropertyName.InitialPrincipal]) * 1000);
+                        AddCommandParameter("Initial_Principal_Amt", (bond[DebtPropertyName.InitialPrincipal] == null ? 0.0M : (decimal)bond[DebtPropertyName.InitialPrincipal]) * 1000);
                         // The amount is scaled by 1000 like the initial principal, so 7.25 becomes
                         // 7250. A missing value becomes 0.
-                        AddCommandParameter("Current_Principal_Amt", (decimal)(bond[DebtPropertyName.CurrentPrincipal] == null ? 0.0M : (decimal)bond[DebtPropertyName.CurrentPrincipal]) * 1000);
+                        AddCommandParameter("Current_Principal_Amt", (bond[DebtPropertyName.CurrentPrincipal] == null ? 0.0M : (decimal)bond[DebtPropertyName.CurrentPrincipal]) * 1000);
                         AddCommandParameter("First_Interest_Pay_Dttm", bond[DebtPropertyName.FirstCouponDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstCouponDate]);
                         AddCommandParameter("First_Call_Dttm", bond[DebtPropertyName.FirstCallDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.FirstCallDate]);
                         AddCommandParameter("Last_Call_Dttm", bond[DebtPropertyName.LastCallDate] == null ? Convert.DBNull : (DateTime)bond[DebtPropertyName.LastCallDate]);

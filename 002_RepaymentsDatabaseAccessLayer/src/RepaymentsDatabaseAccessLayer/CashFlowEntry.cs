@@ -25,8 +25,15 @@ namespace RepaymentsDatabaseAccessLayer
             // Marks the start state before the handlers are attached, so filling the dictionary
             // during construction is not taken for a user edit.
             SetInitialized();
-            // Add, change and remove events all reach the same handler, so any edit to the offsets
-            // marks this entry changed.
+            AttachOffsetHandlers();
+        }
+
+        /// <summary>
+        /// Add, change and remove events all reach the same handler, so any edit to the offsets
+        /// marks this entry changed.
+        /// </summary>
+        private void AttachOffsetHandlers()
+        {
             _DebtServiceOffset.AddEvent += new DynamicEditableDictionary<int, decimal>.AddEventHandler(_DebtServiceOffset_ChangedEvent);
             _DebtServiceOffset.ChangedEvent += new DynamicEditableDictionary<int, decimal>.ChangedEventHandler(_DebtServiceOffset_ChangedEvent);
             _DebtServiceOffset.RemoveEvent += new DynamicEditableDictionary<int, decimal>.RemoveEventHandler(_DebtServiceOffset_ChangedEvent);
@@ -83,10 +90,7 @@ namespace RepaymentsDatabaseAccessLayer
                 _DebtServiceOffset = value;
                 if (_DebtServiceOffset != null)
                 {
-                    _DebtServiceOffset.AddEvent += new DynamicEditableDictionary<int, decimal>.AddEventHandler(_DebtServiceOffset_ChangedEvent);
-                    _DebtServiceOffset.ChangedEvent += new DynamicEditableDictionary<int, decimal>.ChangedEventHandler(_DebtServiceOffset_ChangedEvent);
-                    _DebtServiceOffset.RemoveEvent += new DynamicEditableDictionary<int, decimal>.RemoveEventHandler(_DebtServiceOffset_ChangedEvent);
-                    _DebtServiceOffset.ClearEvent += new DynamicEditableDictionary<int, decimal>.ClearEventHandler(_DebtServiceOffset_ClearEvent);
+                    AttachOffsetHandlers();
                 }
                 Changed = true;
             }

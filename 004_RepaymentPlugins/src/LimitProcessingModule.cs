@@ -167,8 +167,8 @@ namespace RepaymentPlugins
         }
 
         /// <summary>
-        /// Repeats until no year inside the limit window is short. Each pass tries to call one bond
-        /// in a year before the earliest shortfall. On success the totals are recomputed and the
+        /// Repeats until no year inside the limit window is short, or no year is left to call in.
+        /// Each pass tries to call one bond in a year before the earliest shortfall. On success the totals are recomputed and the
         /// search distance resets to 1. On failure that year is skipped and the search moves one
         /// year further back.
         /// </summary>
@@ -176,11 +176,13 @@ namespace RepaymentPlugins
         {
             CalculateTotalYearlyLimitAmounts();
             int attempts = 1;
-            // The loop ends only when FindLimitViolation finds no shortfall, so each pass must
-            // either lower a total through a call or grow SkipList.
+            // The loop ends when FindLimitViolation finds no shortfall, or when FindCallYear finds
+            // no year left to call in.
             while (FindLimitViolation())
             {
                 ActionYear = FindCallYear(attempts);
+                if (ActionYear == -1)
+                    break;
                 SelectCallableBonds();
                 CallableBondList = _context.CallableBondRankingModule.Execute(this.CallableBondList,StudyFiscalYear);
                 if (CallOneBond())
@@ -306,8 +308,8 @@ namespace RepaymentPlugins
 
         /// <summary>
         /// Looks back from the earliest shortfall year by Attempts years for a year with limit
-        /// headroom. It returns -1 when Attempts exceeds the study length or no year is found. The
-        /// search stops at or before the current fiscal year.
+        /// headroom, passing over years on the skip list. It returns -1 when Attempts exceeds the
+        /// study length or no year is found. The search stops at or before the current fiscal year.
         /// </summary>
         private int FindCallYear(int Attempts)
         {
@@ -315,18 +317,14 @@ namespace RepaymentPlugins
             if (!(Attempts > _context.StudyContext.StudyParams.NumberOfStudyYears))
             {
                 int checkyear = EarliestLimitShortfallYear - Attempts;
-                while (SkipList.Contains(checkyear))
+                while (checkyear > StudyFiscalYear)
                 {
-                    checkyear--;
-                    if (checkyear <= StudyFiscalYear)
-                    {
-                        break;
-                    }
-                    if (LimitAvailable(checkyear))
+                    if (!SkipList.Contains(checkyear) && LimitAvailable(checkyear))
                     {
                         callyear = checkyear;
                         break;
                     }
+                    checkyear--;
                 }
             }
             return callyear;

@@ -18,6 +18,10 @@ namespace DynamicRepayments.Tests
             model.Initialize(DatabaseTests.ConnectionString, 1, "tester");
             model.Run();
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, model.RuntimeContext.Results.Keys.OrderBy(year => year));
+            // A second run of the same model loads the same bonds again.
+            int bondCount = model.RuntimeContext.AllBondsList.Count;
+            model.Run();
+            Assert.Equal(bondCount, model.RuntimeContext.AllBondsList.Count);
 
             int runID = model.SaveResults();
             Assert.True(runID > 0);
@@ -45,6 +49,21 @@ namespace DynamicRepayments.Tests
             Assert.True(model.RuntimeContext.Results.Count < 5);
         }
 
+        // Timeframes as the runtime hands them to the time iterator: a single-year range without an interval, and a step back from past the end.
+        [Fact]
+        public void TimeIteratorWalksTheTimeframesAndStepsBackFromTheEnd()
+        {
+            var iterator = (IRepaymentsTimeIterator)new PluginManager().GetFirstPlugin(PluginContext.Timeframe, PluginOperation.Time_Iterator);
+            iterator.Initialize(new List<IConstraintInfo> {
+                new ConstraintInfo { Context = ConstraintSetType.Timeframe, StartYear = 1, EndYear = 2, IntervalYears = 1 },
+                new ConstraintInfo { Context = ConstraintSetType.Timeframe, StartYear = 4, EndYear = 4 } });
+            Assert.Equal(1, iterator.SetToFirst());
+            Assert.Equal(2, iterator.Next());
+            Assert.Equal(4, iterator.Next());
+            Assert.Equal(-1, iterator.Next());
+            Assert.Equal(4, iterator.Previous());
+        }
+
         // The limit branch with one outstanding principal limit of 0, which no year falls below: it walks every
         // study year once. LoadBonds needs a replacement list for every study year; the sample has one for year 2 only.
         [Fact]
@@ -70,6 +89,13 @@ namespace DynamicRepayments.Tests
             context.LimitProcessingModule.Initialize(new List<IConstraintInfo> { limit });
             context.LimitProcessingModule.PreProcess(context);
             Assert.Equal(5, ((IStatusState)context.RuntimeStatus)["CurrentStudyYear"]);
+
+            // A limit that 2028 cannot meet: bonds are called in an earlier year until none is left to call, and the solution ends.
+            limit.ConstraintValue = "1000000000";
+            limit.StartYear = limit.EndYear = 2028;
+            context.LimitProcessingModule.Initialize(new List<IConstraintInfo> { limit });
+            context.LimitProcessingModule.PreProcess(context);
+            Assert.Contains(context.StudyContext.FederalHistoricalBonds.Concat(context.StudyContext.NonFederalHistoricalBonds), bond => bond.MinimumCallSchedule.Count > 0);
         }
     }
 }

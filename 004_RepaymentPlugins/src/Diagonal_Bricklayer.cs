@@ -58,6 +58,7 @@ namespace RepaymentPlugins
             _Initialized = false;
             
             StudyYear = 0;
+            StudyYearLoaded = 0;
             StudyFiscalYear = 0;
             ActionYear = 0;
             ActionYearSurplus = 0;

@@ -76,8 +76,8 @@ namespace RepaymentPlugins
                 End = this.TimeArgs[i].EndYear;
                 Interval = this.TimeArgs[i].IntervalYears;
 
-                // An Interval of zero or less never moves j forward, so this loop does not end.
-                for (int j = Start; j <= End; j += Interval)
+                // An Interval of zero or less adds no steps, only End below.
+                for (int j = Start; j <= End && Interval > 0; j += Interval)
                 {
                     this.YearList.Add(j);
                 }
@@ -156,7 +156,7 @@ namespace RepaymentPlugins
 
         /// <summary>
         /// Returns the current year and then steps back. Right after Next has run off the end, the
-        /// position equals Count, so this indexes past the list.
+        /// position equals Count, so it starts again from the last year.
         /// </summary>
         public int Previous()
         {
@@ -169,6 +169,10 @@ namespace RepaymentPlugins
             else
             {
                 ret = -1;
+                if (this.CurrentTimePos >= this.YearList.Count)
+                {
+                    this.CurrentTimePos = this.YearList.Count - 1;
+                }
                 if (this.CurrentTimePos >= 0)
                 {
                     ret = this.YearList[this.CurrentTimePos];

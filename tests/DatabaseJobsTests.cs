@@ -130,6 +130,30 @@ namespace DynamicRepayments.Tests
             Assert.Equal(1500m, readExpense[ExpensePropertyName.AdjustmentAmount]);
         }
 
+        // A set saved and read back with the sample study's issuer mappings: the bonds of its historical issuers, one without a legacy type.
+        [Fact]
+        public void ReadsTheHistoricalBondsOfASet()
+        {
+            Repayments_Database db = Load(1);
+            List<IDebtObject> bonds = new List<IDebtObject>();
+            foreach (string issuer in new[] { "PWRADM", "CITYPWR", "PWRADM-P" })
+            {
+                DebtObject bond = new DebtObject();
+                bond[DebtPropertyName.IssuerName] = issuer;
+                bond[DebtPropertyName.SeriesName] = "2020A";
+                bond[DebtPropertyName.ComponentName] = "TERM2030";
+                bond[DebtPropertyName.IssueDate] = new DateTime(2020, 5, 1);
+                bond[DebtPropertyName.MaturityDate] = new DateTime(2030, 5, 1);
+                bond[DebtPropertyName.InterestRate] = 0.04m;
+                bond[DebtPropertyName.LegacyBondType] = issuer == "CITYPWR" ? (object)null : LegacyBondType.NewMoney;
+                bonds.Add(bond);
+            }
+            int setID = db.SaveBonds(bonds, "Set by timeline", "Saved by a test", "H");
+
+            Assert.Equal(3, db.GetBondSetInfo(db.Context, setID).LoadedBondSet.Count);
+            Assert.Equal(new[] { "CITYPWR", "PWRADM" }, db.GetBonds(setID, BondTimeline.Historical, BusinessLine.Generation, 2026, 2030).Select(bond => (string)bond[DebtPropertyName.IssuerName]).OrderBy(name => name));
+        }
+
         [Fact]
         public void SavesAndRemovesCashFlows()
         {

@@ -84,10 +84,9 @@ namespace RepaymentsDatabaseAccessLayer
                                 }
                                 IDebtObject Bond = ProcessBondReader(Reader, BondSetID);
                                 // ProcessBondReader sets LegacyBondType only when the mapping
-                                // has the row's type, so this cast depends on that value being
-                                // present. Types not listed in the switch keep their
-                                // StudySetBondID unset.
-                                switch ((LegacyBondType)Bond[DebtPropertyName.LegacyBondType])
+                                // has the row's type. A bond without one, like types not listed
+                                // in the switch, keeps its StudySetBondID unset.
+                                switch ((LegacyBondType?)Bond[DebtPropertyName.LegacyBondType])
                                 {
                                     case LegacyBondType.Refund:
                                         // Each legacy type has its own block of IDs, and the
@@ -180,7 +179,9 @@ namespace RepaymentsDatabaseAccessLayer
                             string IssuerSeriesName = String.Format("{0}:{1}", IssuerName, SeriesName);
                             // Unlike GetBondSet, there is no study-ID bypass. When the mapping is
                             // empty, no row passes, even with BusinessLine.GenerationAndTransmission.
-                            if ((Context.BusinessLineMapping.ContainsKey(IssuerName) && Context.BusinessLineMapping[IssuerName] == BLine) || (Context.BusinessLineMapping.Count > 0 && BLine == BusinessLine.GenerationAndTransmission))
+                            // The issuer must also be mapped to the requested timeline.
+                            if (((Context.BusinessLineMapping.ContainsKey(IssuerName) && Context.BusinessLineMapping[IssuerName] == BLine) || (Context.BusinessLineMapping.Count > 0 && BLine == BusinessLine.GenerationAndTransmission))
+                                && Context.BondTimelineMapping.ContainsKey(IssuerName) && Context.BondTimelineMapping[IssuerName] == type)
                             {
                                 int YearNbr = 0;
                                 if (!Convert.IsDBNull(Reader["YearNbr"]))
@@ -198,7 +199,7 @@ namespace RepaymentsDatabaseAccessLayer
                                     LastYear = YearNbr;
                                 }
                                 IDebtObject Bond = ProcessBondReader(Reader, Study_Set_ID);
-                                switch ((LegacyBondType)Bond[DebtPropertyName.LegacyBondType])
+                                switch ((LegacyBondType?)Bond[DebtPropertyName.LegacyBondType])
                                 {
                                     case LegacyBondType.Refund:
                                         // Same ID blocks as GetBondSet. For example, the second

@@ -168,6 +168,9 @@ namespace DynamicRepayments.Tests
             CashFlowEntry read = (CashFlowEntry)db.GetStudyContext().FederalCashflows.Get(2022);
             Assert.Equal(2.5m, read.DebtServiceOffset[1]);
             Assert.Equal(4m, read.DebtServiceOffset[2]);
+            // A new amount replaces the old one even when both share a hash code, as 2.5 and 65561 do under Mono.
+            read.DebtServiceOffset[1] = 65561m;
+            Assert.Equal(65561m, read.DebtServiceOffset[1]);
             Assert.True(db.RemoveCashFlows(read.CashFlowID));
             Assert.Equal(0, db.GetStudyContext().FederalCashflows.Count);
         }

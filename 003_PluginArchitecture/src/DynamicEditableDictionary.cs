@@ -83,15 +83,15 @@ namespace PluginArchitecture {
 		}
 		
 		/// <summary>
-		/// Assigning null removes the key, and assigning a value whose hash code equals the stored
-		/// one raises no event and leaves the stored value in place.
+		/// Assigning null removes the key, and assigning a value equal to the stored one raises no
+		/// event and leaves the stored value in place.
 		/// </summary>
 		public TItem this[TKey key] {
 			get { return _ElementStorage[key]; }
 			set {
 				TItem tValue = value;
 				//Determine what type of change is being applied by the change to the value
-				if (tValue != null && _ElementStorage.ContainsKey(key) && _ElementStorage[key].GetHashCode() != tValue.GetHashCode()) {
+				if (tValue != null && _ElementStorage.ContainsKey(key) && !_ElementStorage[key].Equals(tValue)) {
 					//RaiseEvent ChangedEvent
 					if (ChangedEvent != null)
 						ChangedEvent(new DictionaryEventArgs(key, tValue, _ElementStorage[key]));

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -29,6 +30,11 @@ namespace DynamicRepayments.Tests
             Assert.Equal("Sample Study", Cell(xml, ns, "Study Parameters", 2, "study_nm"));
             Assert.Equal("AtPar", Cell(xml, ns, "Class Defaults", 2, "CallPremiumComputationMethod"));
             Assert.Equal("30/360", Cell(xml, ns, "Federal Historical Bonds", 2, "DayCountMethod"));
+            // Typed cells hold what the format reads: ISO dates, 1 or 0 for a bool, numbers in Number cells, captions as text.
+            Assert.Equal("2025-05-01T00:00:00", Cell(xml, ns, "Class Defaults", 2, "RecordCallDate"));
+            Assert.Equal("1", Cell(xml, ns, "Class Defaults", 2, "Callability"));
+            Assert.All(xml.SelectNodes("//ss:Data[@ss:Type='Number']", ns).Cast<XmlNode>(),
+                data => Assert.True(data.InnerText == "" || decimal.TryParse(data.InnerText, NumberStyles.Float, CultureInfo.InvariantCulture, out decimal number), data.InnerText));
         }
 
         // An empty context holds nothing to write: the transfer leaves no file behind.

@@ -779,10 +779,8 @@ namespace RepaymentsDatabaseAccessLayer
 
                     ListOfDataRows.Clear();
                     ListOfDataRows.Add(new XLSColumnValue("bondid", premiumInfo.BondID.ToString(), "Number"));
-                    // ToShortDateString uses the current culture, while a DateTime cell in this
-                    // format normally expects ISO text. A culture-formatted value may not be read
-                    // as a date.
-                    ListOfDataRows.Add(new XLSColumnValue("begin_call_date", premiumInfo.CallDate.ToShortDateString(), "DateTime"));
+                    // A DateTime cell takes ISO text, whatever the current culture.
+                    ListOfDataRows.Add(new XLSColumnValue("begin_call_date", premiumInfo.CallDate.ToString("s"), "DateTime"));
                     ListOfDataRows.Add(new XLSColumnValue("call_price", premiumInfo.CallPrice.ToString(), "Number"));
                     this.AddDataRows(ListOfDataRows);
                 }
@@ -816,10 +814,8 @@ namespace RepaymentsDatabaseAccessLayer
 
                     ListOfDataRows.Clear();
                     ListOfDataRows.Add(new XLSColumnValue("bondid", rateInfo.BondID.ToString(), "Number"));
-                    // Dates are formatted with the current culture's short date pattern even
-                    // though the cell is typed DateTime.
-                    ListOfDataRows.Add(new XLSColumnValue("begin_date", rateInfo.BeginDate.ToShortDateString(), "DateTime"));
-                    ListOfDataRows.Add(new XLSColumnValue("end_date",rateInfo.EndDate.ToShortDateString(), "DateTime"));
+                    ListOfDataRows.Add(new XLSColumnValue("begin_date", rateInfo.BeginDate.ToString("s"), "DateTime"));
+                    ListOfDataRows.Add(new XLSColumnValue("end_date",rateInfo.EndDate.ToString("s"), "DateTime"));
                     ListOfDataRows.Add(new XLSColumnValue("interest_rate",rateInfo.InterestRate.ToString(), "Number"));
                     this.AddDataRows(ListOfDataRows);
                 }
@@ -1010,7 +1006,7 @@ namespace RepaymentsDatabaseAccessLayer
                 ListOfDataRows.Add(new XLSColumnValue("class_name", debtclass.DebtClassName, "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.AmortizationRedemptionType.ToString(), ((RedemptionType)debtclass[DebtClassPropertyName.AmortizationRedemptionType]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.BondClassification.ToString(), ((BondClassification)debtclass[DebtClassPropertyName.BondClassification]).ToString(), "String"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Callability.ToString(), ((bool)debtclass[DebtClassPropertyName.Callability]).ToString(), "Boolean"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Callability.ToString(), ((bool)debtclass[DebtClassPropertyName.Callability] ? "1" : "0"), "Boolean"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallPremiumComputationMethod.ToString(), ((CallPremiumComputationMethod)debtclass[DebtClassPropertyName.CallPremiumComputationMethod]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.CallRedemptionType.ToString(), ((RedemptionType)debtclass[DebtClassPropertyName.CallRedemptionType]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.DayCountMethod.ToString(), (debtclass[DebtClassPropertyName.DayCountMethod] is IRepaymentsPlugin ? ((IRepaymentsPlugin)debtclass[DebtClassPropertyName.DayCountMethod]).Name : debtclass[DebtClassPropertyName.DayCountMethod].ToString()), "String"));
@@ -1023,9 +1019,9 @@ namespace RepaymentsDatabaseAccessLayer
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.LegacyBondType.ToString(), ((LegacyBondType)debtclass[DebtClassPropertyName.LegacyBondType]).ToString(), "String"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.MinimumCallAmount.ToString(), ((int)debtclass[DebtClassPropertyName.MinimumCallAmount]).ToString(), "Number"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.MonthsToFirstCall.ToString(), ((int)debtclass[DebtClassPropertyName.MonthsToFirstCall]).ToString(), "Number"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.PartialCallAllowed.ToString(), ((bool)debtclass[DebtClassPropertyName.PartialCallAllowed]).ToString(), "Boolean"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RecordCallDate.ToString(), ((DateTime)debtclass[DebtClassPropertyName.RecordCallDate]).ToShortDateString(), "DateTime"));
-                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Rollability.ToString(), ((bool)debtclass[DebtClassPropertyName.Rollability]).ToString(), "Boolean"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.PartialCallAllowed.ToString(), ((bool)debtclass[DebtClassPropertyName.PartialCallAllowed] ? "1" : "0"), "Boolean"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RecordCallDate.ToString(), ((DateTime)debtclass[DebtClassPropertyName.RecordCallDate]).ToString("s"), "DateTime"));
+                ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.Rollability.ToString(), ((bool)debtclass[DebtClassPropertyName.Rollability] ? "1" : "0"), "Boolean"));
                 ListOfDataRows.Add(new XLSColumnValue(DebtClassPropertyName.RollClass.ToString(), (debtclass[DebtClassPropertyName.RollClass] is IDebtClass ? ((IDebtClass)debtclass[DebtClassPropertyName.RollClass]).DebtClassName : debtclass[DebtClassPropertyName.RollClass].ToString()), "String"));
                 AddDataRows(ListOfDataRows);
             }
@@ -1162,9 +1158,9 @@ namespace RepaymentsDatabaseAccessLayer
                 xmlcell.SetAttribute("name", hdr.PropertyName);
 
                 XmlElement xmldata = xmldoc.CreateElement("ss:Data", SpreadsheetNamespace);
-                // The header cells are typed with the value given in each XLSColumnValue, which is
-                // "String" for the captions.
-                xmldata.SetAttribute("Type", SpreadsheetNamespace, hdr.Type);
+                // The header cells hold captions, so they are typed "String" whatever type the
+                // column's data has.
+                xmldata.SetAttribute("Type", SpreadsheetNamespace, "String");
                 xmldata.InnerText = hdr.ColumnValue;
                 xmlcell.AppendChild(xmldata);
                 xmlrow.AppendChild(xmlcell);
@@ -1206,8 +1202,7 @@ namespace RepaymentsDatabaseAccessLayer
         {
             List<XLSColumnValue> ListOfDataRows = new List<XLSColumnValue>();
             // The cell types here can differ from the header's "String". For example,
-            // Active is typed Number even though its text comes from ToString, which for a
-            // bool gives "True".
+            // Active is typed Number, and FormatBondProperty writes a bool as 1 or 0.
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Active.ToString(), this.FormatBondProperty(bond,DebtPropertyName.Active), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CUSIP.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CUSIP), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.SerialNumber.ToString(), this.FormatBondProperty(bond, DebtPropertyName.SerialNumber), "String"));
@@ -1223,7 +1218,7 @@ namespace RepaymentsDatabaseAccessLayer
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Term.ToString(), this.FormatBondProperty(bond, DebtPropertyName.Term), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.AmortType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.AmortType), "Number"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.Callability.ToString(), this.FormatBondProperty(bond, DebtPropertyName.Callability), "Number"));
-            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CallRedemptionType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CallRedemptionType), "Number"));
+            ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CallRedemptionType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CallRedemptionType), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CallType.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CallType), "String"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.CallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.CallDate), "DateTime"));
             ListOfDataRows.Add(new XLSColumnValue(DebtPropertyName.FirstCallDate.ToString(), this.FormatBondProperty(bond, DebtPropertyName.FirstCallDate), "DateTime"));
@@ -1254,8 +1249,8 @@ namespace RepaymentsDatabaseAccessLayer
 
         /// <summary>
         /// Turns a bond property into text. A null property gives an empty string, plugins give
-        /// their Name, classes give DebtClassName, dates use the short date pattern, forward tables
-        /// give their Name, and any other value uses ToString.
+        /// their Name, classes give DebtClassName, dates are ISO text, forward tables give their
+        /// Name, bools give 1 or 0, and any other value uses ToString.
         /// </summary>
         private string FormatBondProperty(IDebtObject bond, DebtPropertyName propertyName)
         {
@@ -1286,7 +1281,7 @@ namespace RepaymentsDatabaseAccessLayer
                     case DebtPropertyName.LastCallDate:
                     case DebtPropertyName.DeliveryDate:
                     case DebtPropertyName.HistApprovalDate:
-                        propertyValue = ((DateTime)bond[propertyName]).ToShortDateString();
+                        propertyValue = ((DateTime)bond[propertyName]).ToString("s");
                         break;
                     case DebtPropertyName.InterestRateForwardTable:
                         // InterestRateForwardTable and InterestRateSpreadTable must hold the concrete ForwardTable type,
@@ -1297,7 +1292,7 @@ namespace RepaymentsDatabaseAccessLayer
                         propertyValue = ((ForwardTable)bond[propertyName]).Name;
                         break;
                     default:
-                        propertyValue = bond[propertyName].ToString();
+                        propertyValue = bond[propertyName] is bool ? ((bool)bond[propertyName] ? "1" : "0") : bond[propertyName].ToString();
                         break;
                 }
             }
@@ -1330,8 +1325,7 @@ namespace RepaymentsDatabaseAccessLayer
 
         /// <summary>
         /// Turns an expense property into text. A null property gives an empty string, the feeder
-        /// gives its plugin Name, the four dates use the short date pattern, and any other value
-        /// uses ToString.
+        /// gives its plugin Name, the four dates are ISO text, and any other value uses ToString.
         /// </summary>
         private string FormatExpenseProperty(IExpenseObject expense, ExpensePropertyName propertyName)
         {
@@ -1347,7 +1341,7 @@ namespace RepaymentsDatabaseAccessLayer
                     case ExpensePropertyName.ScopeEndDate:
                     case ExpensePropertyName.ApprovalDate:
                     case ExpensePropertyName.FileImportDate:
-                        propertyValue = ((DateTime)expense[propertyName]).ToShortDateString();
+                        propertyValue = ((DateTime)expense[propertyName]).ToString("s");
                         break;
                     default:
                         propertyValue = expense[propertyName].ToString();

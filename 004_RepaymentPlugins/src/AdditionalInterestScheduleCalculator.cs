@@ -95,12 +95,11 @@ namespace RepaymentPlugins
             {
                 bond.AdditionalInterestExpenseSchedule[issue.AddYears(-1)] = amount * gaap;
                 bond.AdditionalInterestExpenseSchedule[issue] = amount * (1 - gaap);
-                // The payment schedule is only updated in the split case; when there is no split,
-                // the amount is recorded here but not added to the payment schedule.
-                bond.PaymentSchedule = Utils.SumSchedules(bond.PaymentSchedule, bond.AdditionalInterestExpenseSchedule);
             }
             else
                 bond.AdditionalInterestExpenseSchedule[issue] = amount;
+            // Split or not, the additional interest is added to the payment schedule.
+            bond.PaymentSchedule = Utils.SumSchedules(bond.PaymentSchedule, bond.AdditionalInterestExpenseSchedule);
 
             return bond.AdditionalInterestExpenseSchedule;
         }

@@ -60,9 +60,9 @@ namespace RepaymentPlugins
        */
       bool firstLeapYear = System.DateTime.IsLeapYear(FirstDate.Year);
       bool secondLeapYear = System.DateTime.IsLeapYear(SecondDate.Year);
-      // The second test asks whether FirstDate's year is one greater than SecondDate's year. With
+      // The second test asks whether SecondDate's year is one greater than FirstDate's year. With
       // no leap year at either end, the plain day difference is counted against a 365-day year.
-      if (((FirstDate.Year == SecondDate.Year) || ((FirstDate.Year != SecondDate.Year) && (FirstDate.Year - SecondDate.Year  ==  1))) && (!firstLeapYear && !secondLeapYear) )
+      if (((FirstDate.Year == SecondDate.Year) || ((FirstDate.Year != SecondDate.Year) && (SecondDate.Year - FirstDate.Year  ==  1))) && (!firstLeapYear && !secondLeapYear) )
       {
         /* 
          * There are not leap years in the date span,  therefore,  just compute the difference in days.

@@ -751,9 +751,9 @@ namespace RepaymentsDatabaseAccessLayer
                             }
                             NewStudySetID = Convert.ToInt32(GetCommandParameter("IdentityValue"));
                             DisposeCommand();
-                            // Commits and closes the connection on every call. That includes a
-                            // call from SaveReplacements, which opened its own transaction before
-                            // calling this.
+                            // Commits only at the outermost open. Called from SaveReplacements or
+                            // SaveBonds, which opened the connection and transaction first, this
+                            // commits nothing and Close only counts that open back down.
                             CommitTransaction();
                         }
                     }

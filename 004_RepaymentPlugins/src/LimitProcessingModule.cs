@@ -168,9 +168,9 @@ namespace RepaymentPlugins
 
         /// <summary>
         /// Repeats until no year inside the limit window is short, or no year is left to call in.
-        /// Each pass tries to call one bond in a year before the earliest shortfall. On success the totals are recomputed and the
-        /// search distance resets to 1. On failure that year is skipped and the search moves one
-        /// year further back.
+        /// Each pass tries to call one bond in a year before the earliest shortfall. On success
+        /// the totals are recomputed and the search distance resets to 1. On failure that year is
+        /// skipped and the search moves one year further back.
         /// </summary>
         private void CalculateLimitSolution()
         {

@@ -90,6 +90,18 @@ namespace DynamicRepayments.Tests
             context.LimitProcessingModule.PreProcess(context);
             Assert.Equal(5, ((IStatusState)context.RuntimeStatus)["CurrentStudyYear"]);
 
+            // Under a total interest limit a call takes up its change to the interest on the call date, not the whole new payment.
+            limit.DebtPropertyName = PluginLimitArgOperator.TotalInterest.ToString();
+            context.LimitProcessingModule.Initialize(new List<IConstraintInfo> { limit });
+            context.LimitProcessingModule.PreProcess(context);
+            IDebtObject called = context.StudyContext.FederalHistoricalBonds.First();
+            System.DateTime callDate = called.PaymentDates.First(date => date.Year == 2026);
+            IDebtClass debtClass = (IDebtClass)called.PropertyValue(DebtPropertyName.Class, callDate);
+            context.RemainingLimitAmounts[PluginLimitArgOperator.TotalInterest] = new Dictionary<IDebtClass, Dictionary<int, decimal>> {
+                { debtClass, new Dictionary<int, decimal> { { RepaymentsDatabaseAccessLayer.Utils.MapDateTimeToModelYear(callDate, context.StudyContext.StudyParams.FiscalYearModel), 100000.0M } } } };
+            Assert.Equal(1000.0M, context.LimitProcessingModule.RuntimeCheck(context, callDate, 1000.0M, called));
+            limit.DebtPropertyName = PluginLimitArgOperator.OutstandingPrincipal.ToString();
+
             // A limit that 2028 cannot meet: bonds are called in an earlier year until none is left to call, and the solution ends.
             limit.ConstraintValue = "1000000000";
             limit.StartYear = limit.EndYear = 2028;

@@ -252,7 +252,7 @@ namespace RepaymentPlugins
                     _context.AmortizationCalculationModule.CalculateOn(o);
                     // Interest needs the call and amortization results first, because it depends
                     // on the principal left after them.
-                    IRepaymentsScheduleCalculationMethod m = (IRepaymentsScheduleCalculationMethod)o.MergedPropertyValue(DebtPropertyName.InterestScheduleModel);
+                    IRepaymentsScheduleCalculationMethod m = _context.InterestPaymentMethods[(InterestPaymentOption)o.MergedPropertyValue(DebtPropertyName.InterestPayOption)];
                     m.CalculateOn(o);
                 }
                 ModelDayTotalOutstandingSchedule = Utils.SumSchedules(ModelDayTotalOutstandingSchedule, o.InterestPaymentSchedule);
@@ -529,8 +529,8 @@ namespace RepaymentPlugins
         /// <summary>
         /// Computes the change this call would make to the limited quantity. Outstanding principal
         /// falls, so its value is negative. Amortization and calls rise by the called amount. Call
-        /// expense comes from the bond's call-cost model, and interest is recomputed on the
-        /// principal left after the call.
+        /// expense comes from the bond's call-cost model, and interest changes from the current
+        /// payment to the one recomputed on the principal left after the call.
         /// </summary>
         private decimal CalculateAdditionalAllocationAmount(PluginLimitArgOperator pluginLimitArgOperator, IDebtObject BondAttempted, DateTime CallDate, decimal AttemptedCallAmount)
         {
@@ -564,8 +564,8 @@ namespace RepaymentPlugins
                     int index = BondAttempted.PaymentDates.IndexOf(CallDate);
                     DateTime PreviousPaymentDate = BondAttempted.PaymentDates[index - 1];
                     DateTime NextPaymentDate = BondAttempted.PaymentDates[index + 1];
-                    IRepaymentsScheduleCalculationMethod interestMethod = ((IRepaymentsScheduleCalculationMethod)BondAttempted.PropertyValue(DebtPropertyName.InterestScheduleModel, CallDate));
-                    additionalAllocation = interestMethod.CalculateOnePayment(BondAttempted, CallDate, PreviousPaymentDate, (bondRemaing - AttemptedCallAmount));
+                    IRepaymentsScheduleCalculationMethod interestMethod = _context.InterestPaymentMethods[(InterestPaymentOption)BondAttempted.PropertyValue(DebtPropertyName.InterestPayOption, CallDate)];
+                    additionalAllocation = interestMethod.CalculateOnePayment(BondAttempted, CallDate, PreviousPaymentDate, (bondRemaing - AttemptedCallAmount)) - EffectiveInterestAmount;
                     break;
 
             }
